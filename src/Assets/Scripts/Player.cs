@@ -1,0 +1,81 @@
+using UnityEngine;
+
+public class Player : CPlayer
+{
+    public Rigidbody2D rb;
+    public float speed = 2f;
+    public AudioClip walkClip;
+    public AudioClip killClip;
+    public Transform lightOverlay;
+
+    public static Player instance;
+
+    bool moving;
+
+    private void Awake()
+    {
+        instance = this;
+    }
+
+    protected override void Start()
+    {
+        joystick = FindObjectOfType<Joystick>();
+        joystick.OnAnalogStickMoving += OnAnalogStickMoving;
+        joystick.OnAnalogStickEndMoving += OnAnalogStickEndMoving;
+    }
+
+    private void OnAnalogStickMoving()
+    {
+        if (!moving)
+        {
+            moving = true;
+            AudioController.Play(walkClip, true);
+        }
+    }
+
+    private void OnAnalogStickEndMoving()
+    {
+        moving = false;
+    }
+
+    private void FixedUpdate()
+    {
+        Vector2 prev = rb.position;
+
+        if (!isLockMove)
+        {
+            Vector2 move = new Vector2(joystick.Horizontal, joystick.Vertical);
+            rb.MovePosition(rb.position + move * speed * Time.fixedDeltaTime);
+            animator.Animate(move);
+        }
+
+        Vector2 dir = rb.position - prev;
+        if (dir.sqrMagnitude < 0.01f)
+        {
+            moving = false;
+            AudioController.Stop(walkClip);
+        }
+    }
+
+    private void OnFinished()
+    {
+        UIController.OpedDialog("MainDialog");
+    }
+
+
+    private void OnFinished2()
+    {
+        animator.SetState(Constant.State.Idle);
+    }
+
+    public override void VentIn(Vent vent)
+    {
+        base.VentIn(vent);
+        lightOverlay.gameObject.SetActive(false);
+    }
+
+    public void PlayKillSound()
+    {
+        AudioController.Play(killClip);
+    }
+}

@@ -1,0 +1,24 @@
+using DG.Tweening;
+using Framework;
+using Framework.Audio;
+using Framework.UI;
+using ZaldevoGames;
+using TMPro;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.U2D;
+using UnityEngine.UI;
+
+// Token: 0x0200006B RID: 107
+public class Level29 : MonoBehaviour
+{
+    public ZoomManager zoomManager;
+
+    public void CheckComplete()
+    {
+        if (Physics2D.BoxCast(base.transform.position, Vector2.one * 0.5f, 0f, Vector2.zero).collider.GetComponent<RulerCheckComplete>().checkComplete && this.zoomManager.playable)
+        {
+            this.zoomManager.CheckComplete();
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using DG.Tweening;
+using Framework;
+using Framework.Audio;
+using Framework.UI;
+using ZaldevoGames;
+using TMPro;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.U2D;
+using UnityEngine.UI;
+
+// Token: 0x0200007B RID: 123
+public class Level57 : MonoBehaviour
+{
+    public Transform hen;
+
+    private void Start()
+    {
+        base.Invoke("JumpAnim", 1f);
+    }
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class PlayerPreview : MonoBehaviour
+{
+    public SharedData sharedData;
+    public Image playerMainImage;
+    public Image playerDeadImage;
+    public Image hatFront;
+    public Image hatBack;
+
+    public void SetColor(int index)
+    {
+        playerMainImage.material = sharedData.materials[index];
+        playerDeadImage.color = playerMainImage.color;
+    }
+    public void SetHat(int index)
+    {
+        hatFront.sprite = sharedData.hats[index].front;
+        hatBack.sprite = sharedData.hats[index].back;
+    }
+
+    public void SetStatus(bool isDead)
+    {
+        playerMainImage.gameObject.SetActive(!isDead);
+        playerDeadImage.gameObject.SetActive(isDead);
+
+        if (isDead)
+        {
+            hatFront.gameObject.SetActive(false);
+            hatBack.gameObject.SetActive(false);
+        }
+    }
+
+}
