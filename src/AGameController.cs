@@ -8,7 +8,6 @@ using System.Linq;
 using System;
 using Pathfinding;
 using Random = UnityEngine.Random;
-using Timer;
 using TMPro;
 
 public class AGameController : BaseController
@@ -131,6 +130,11 @@ public class AGameController : BaseController
     private bool speedingUp;
     private bool showingVoteResult;
     private float lastSendTime;
+    public ChatButton chatButton;
+    private List<ObserveData> dataObserved = new List<ObserveData>();
+    private bool isDarkMode, questionAnswerPrepared;
+    private float sqrKillMagnitude { get { return Mathf.Pow(1.7f / CPlayer.spriteScale, 2); } }
+    public static float PassedTime { get { return Time.timeSinceLevelLoad; } }
 
     public enum Task
     {
@@ -188,6 +192,7 @@ public class AGameController : BaseController
     private void InitGame()
     {
         instance = this;
+        BaseController.emergencyButton = emergencyButton.gameObject;
         if (startingPoints == null || startingPoints.Count == 0)
         {
             startingPoints = new List<Vector3>();
@@ -264,7 +269,7 @@ public class AGameController : BaseController
             {
                 player = Instantiate(playerPrefab, GameObject.Find("StartPosition").transform.position, Quaternion.identity).GetComponent<Player>();
                 player.colorId = color.ToString();
-                player.IsImpostor = true;
+                player.IsImpostor = sharedData.isImpostor;
                 //set position
                 var position = startingPoints[(int)color];
                 player.transform.position = position;
@@ -302,7 +307,7 @@ public class AGameController : BaseController
             }
         }
         var playerLinePositions = GetLinePositions();
-        followPlayer.player = player;
+        followPlayer.SetTarget(player.transform);
 
         StartCoroutine(StartVoting());
 
@@ -340,7 +345,7 @@ public class AGameController : BaseController
             m.missionTask.player = player;
         }
 
-        for (int i = 0; i < Sconfig.config.numPlayers + 1; i++)
+        for (int i = 0; i < activePlayers.Count; i++)
         {
             CPlayer.Behavior behavior = (CPlayer.Behavior)Random.Range(0, 8);
             if (!isHardcore)
@@ -528,6 +533,7 @@ public class AGameController : BaseController
             victim.gameObject.Hide();
             deadBody = Instantiate(aiPrefab, victim.transform.position, Quaternion.identity).GetComponent<Player_AI>();
             deadBody.Died();
+            deadAIs.Add(deadBody);
             UpdateReportButton(GetBody() != null);
             AvatarSpawner.Instance.ShowMarksOnVictim(victim.player.bottomId, deadBody.transform);
             if (dangerousAI != null)
@@ -616,7 +622,7 @@ public class AGameController : BaseController
         else
         {
             meetingCallerHandImage.gameObject.Hide();
-            meetingCallerImage.color = ai.GetComponent<Player_AI>().player.color;
+            meetingCallerImage.color = PlayerManager.instance.ColorMaterials[(int)ai.GetComponent<Player_AI>().player.color].color;
         }
     }
 
@@ -658,7 +664,7 @@ public class AGameController : BaseController
             voteTimer--;
             voteTimeText.text = string.Format("{0:00}:{1:00}", voteTimer / 60, voteTimer % 60);
         }
-        OnComplete(false);
+        StartCoroutine(StartChatting());
     }
 
     IEnumerator StartVoting()
@@ -824,7 +830,7 @@ public class AGameController : BaseController
             {
                 var dialog = reportBodyImage.GetComponentInParent<ReportBodyDialog>();
                 dialog.Show();
-                reportBodyImage.color = ai.GetComponent<Player_AI>().player.color;
+                reportBodyImage.color = PlayerManager.instance.ColorMaterials[(int)ai.GetComponent<Player_AI>().player.color].color;
                 discussing = true;
             }
         }
@@ -942,7 +948,7 @@ public class AGameController : BaseController
             if (cd.sender.IsDead)
                 continue;
 
-            int generateInt = Random.Range(0, 100000);
+            int generateInt = Random.Range(0, 1000);
             int chatTimeValue = 2 + (int)(Mathf.Pow(generateInt, 2) * 4);
             float chatTime = (chatTimeValue / 1000000f);
             BaseController.debugLog("chatTimeValue:" + chatTimeValue);
@@ -1209,7 +1215,7 @@ public class AGameController : BaseController
         if (Impostors.Count == 0)
         {
             mustWaitText.text = "Choose Personality";
-            meetingCallerHandImage.color = rejectedPlayer.color;
+            meetingCallerHandImage.color = PlayerManager.instance.ColorMaterials[(int)rejectedPlayer.color].color;
         }
 
         isDarkMode = false;
@@ -1324,7 +1330,7 @@ public class AGameController : BaseController
     {
         if (rateDialog != null)
         {
-            rateDialog.StartShowRateDialog();
+            rateDialog.Show();
         }
     }
 
@@ -1379,7 +1385,7 @@ public class AGameController : BaseController
             gridLayoutComponent.constraintCount = voteEnableImageIndices.Count;
         }
 
-        for (int i = 0; i < voteItems.Count; i++)
+        for (int i = 0; i < voteItems.Count && i < voteEnableImageIndices.Count; i++)
         {
             voteEnableImageIndices.Shuffle();
             var parent = voteItems[i].transform.parent;
@@ -1394,7 +1400,7 @@ public class AGameController : BaseController
 
             var circle = voteItems[i].transform.GetChild(1).GetChild(1).GetComponent<Image>();
 
-            CPlayer p = activePlayers[index];
+            CPlayer p = activePlayers.Find(x => (int)x.color == index);
             circle.material = Instantiate(PlayerManager.instance.ColorMaterials[(int)p.color]);
             circle.gameObject.Show();
 
@@ -1548,6 +1554,7 @@ public class AGameController : BaseController
     {
         VideoAd.GetInstance().ShowVideoAd(null);
         DataManager.Instance.ShowAds(500);
+        CallEmergency(player);
     }
 
     IEnumerator SetEmergencyTimer(int time)
@@ -1654,6 +1661,20 @@ public class AGameController : BaseController
     {
         messageInputField.text = "";
         AddChatMessage(sender, message);
+    }
+
+    private void AddChatMessage(CPlayer sender, string message)
+    {
+        var item = Instantiate(sender == player ? playerChatItemPrefab : chatItemPrefab, chatContent.transform);
+        item.SetPlayer(sender);
+        item.SetMessage(message);
+        lastSendTime = Time.time;
+        updateChatNotification();
+    }
+
+    private void updateChatNotification()
+    {
+        chatNotification.SetActive(!chat.activeSelf && chatContent.transform.childCount > 0);
     }
 
     private string GetArea(Vector3 position)

@@ -94,6 +94,8 @@ public class CustomizeManager : MonoBehaviour
 		}
 		set
 		{
+			while (GameState.playerDatas.Count < value) GameState.playerDatas.Add(GameState.NewPlayerData(GameState.playerDatas.Count));
+			while (GameState.playerDatas.Count > value) GameState.playerDatas.RemoveAt(GameState.playerDatas.Count - 1);
 			this.numPlayerText.text = GameState.playerDatas.Count.ToString();
 			this.lobbyController.SendPlayerDataToAll();
 		}

@@ -3,6 +3,9 @@ using UnityEngine.UI;
 
 public partial class EnableVerticalLayoutGroup : MonoBehaviour
 {
+	public VerticalLayoutGroup verticalLayourGroup;
+	public Component[] checkComponents;
+
 	private void OnEnable()
 	{
 		this.verticalLayourGroup.enabled = true;

@@ -9,7 +9,28 @@ public class GameState
 
 	public static bool settingDialogOpenning;
 
-	public static List<PlayerData> playerDatas;
+	private static List<PlayerData> datas;
+
+	public static List<PlayerData> playerDatas
+	{
+		get
+		{
+			if (datas == null)
+			{
+				datas = new List<PlayerData>();
+				while (datas.Count < APrefs.NumPlayers)
+					datas.Add(NewPlayerData(datas.Count));
+				voteTime = APrefs.GetVoteTime(0);
+			}
+			return datas;
+		}
+		set { datas = value; }
+	}
+
+	public static PlayerData NewPlayerData(int index)
+	{
+		return new PlayerData { playerIndex = index, colorIndex = index, hatIndex = index == 0 ? APrefs.HatIndex : 0, PlayerSpeed = APrefs.PlayerSpeed, KillCooldown = APrefs.KillCooldown, numImpostors = APrefs.NumImpostors, emergencyMeetings = APrefs.EmergencyMeetings, emergencyCooldown = APrefs.EmergencyCooldown, confirmEjects = APrefs.ConfirmEjects };
+	}
 
 	public static bool impostorMode;
 

@@ -2,6 +2,11 @@ using UnityEngine;
 
 public class HomeController : BaseController
 {
+    public AudioClip menuClip, buttonClip;
+    public CustomizeManager Customize;
+    public SettingDialog Store, RoleSelect;
+    public Transform leaderboardPanel;
+
     private void Start()
     {
         SoundManager.instances.PlayMusic(this.menuClip, 0.6f);

@@ -13,6 +13,7 @@ public class DropCheckComplete : MonoBehaviour
     //For SendMessage's.
     [HideInInspector] public bool mouseDown;
     [HideInInspector] public bool mouseUp;
+    [HideInInspector] public bool checkComplete;
 
     public UnityEvent onComplete;
 
@@ -39,6 +40,7 @@ public class DropCheckComplete : MonoBehaviour
             }
 
 
+            checkComplete = true;
             onComplete.Invoke();
         }
     }

@@ -6,6 +6,7 @@ public class Fire : MonoBehaviour
 
     void OnMouseDown()
     {
+        beginPosition = transform.position;
         GetComponent<DragManager>().mouseDown = true;
     }
 

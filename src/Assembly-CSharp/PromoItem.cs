@@ -22,6 +22,6 @@ public class PromoItem : MonoBehaviour
 
     public void PlayClick()
     {
-        Application.OpenURL("https://games.example/promo");
+        Application.OpenURL("market://details?id=" + appID);
     }
 }

@@ -20,6 +20,17 @@ public class PlayerPreview : MonoBehaviour
         hatBack.sprite = sharedData.hats[index].back;
     }
 
+    public void UpdateSkin(int playerIndex)
+    {
+        SetColor(GameState.playerDatas[playerIndex].colorIndex);
+        SetHat(GameState.playerDatas[playerIndex].hatIndex);
+    }
+
+    public void SetExist(bool exist)
+    {
+        gameObject.SetActive(exist);
+    }
+
     public void SetStatus(bool isDead)
     {
         playerMainImage.gameObject.SetActive(!isDead);

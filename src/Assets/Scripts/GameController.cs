@@ -126,7 +126,7 @@ public class GameController : BaseController
     public void ShowLevelSelector()
     {
         Transform root = levelsGrid.transform;
-        Button[] buttons = root.GetComponentsInChildren<Button>();
+        Button[] buttons = root.GetComponentsInChildren<Button>(true);
         for (int i = 0; i < buttons.Length; i++)
             buttons[i].gameObject.SetActive(level >= i);
         Button button = buttons[level];
@@ -149,7 +149,7 @@ public class GameController : BaseController
     public void HideLevelSelector()
     {
         if (level % 10 == 0)
-            UIAdManager.instance.RequestAndShowInterstitialAd();
+            AdmobController.instance.ShowInterstitial();
         DOTween.Init();
         levelSelectorCG.DOFade(0, 0.75f).OnComplete(() => 
         {
@@ -232,7 +232,7 @@ public class GameController : BaseController
 
     public void OnRewardedVideo()
     {
-        UIAdManager.instance.ShowRewardedVideoAd();
+        AdmobController.instance.ShowRewardedAd();
     }
 
     public void UpdateLanguage()
@@ -290,9 +290,8 @@ public class GameController : BaseController
         Sound.instance.systemLanguage = language;
     }
 
-    public void OnLanguageSelected()
+    public void OnLanguageSelected(SystemLanguage systemLanguage)
     {
-        SystemLanguage systemLanguage = langConfigs.langConfigs[PlayerPrefs.GetInt("lang-idx")].language;
         List<LangConfig> configs = langConfigs.langConfigs.FindAll(x => x.language == systemLanguage);
         PlayerPrefs.SetInt("lang-idx", langConfigs.langConfigs.IndexOf(configs[Random.Range(0, configs.Count)]));
         OnSelectedLanguage(systemLanguage);
@@ -349,11 +348,11 @@ public class GameController : BaseController
     public void GoPremiumClick()
     {
         HidePremium();
-        foreach (Promo promo in promoContent.GetComponentsInChildren<Promo>())
+        foreach (PromoItem promo in promoContent.GetComponentsInChildren<PromoItem>())
         {
-            if (promo.appLink.Equals("com.examplestudio.placer.go.click"))
+            if (promo.appID.Equals("com.examplestudio.placer.go.click"))
             {
-                Application.OpenURL("market://details?id=" + promo.appLink);
+                Application.OpenURL("market://details?id=" + promo.appID);
                 break;
             }
         }
@@ -379,5 +378,50 @@ public class GameController : BaseController
     public void CloseGame()
     {
         Application.Quit();
+    }
+
+    public static float PassedTime
+    {
+        get
+        {
+            return Time.timeSinceLevelLoad;
+        }
+    }
+
+    private void Initialize()
+    {
+        PlayerPrefs.SetInt(CONST_DEFINE.linearLevelTotalStr, levelPrefabs.Length);
+        level = QuickSaveDataManager.instance.Load("level", 0) - 1;
+        for (int i = 0; i < langItems.Length; i++)
+        {
+            langItems[i].SetLanguage(langConfigs.langConfigs[i].language);
+            langItems[i].SetText(langConfigs.langConfigs[i].name);
+        }
+    }
+
+    private void OnSelectedLanguage(SystemLanguage language)
+    {
+        PlayerPrefs.SetString("language-selected", language.ToString());
+        GetTextContents(language, Encoding.UTF8);
+        textContents = Sound.instance.textContents;
+    }
+
+    private void GetTextContents(SystemLanguage language, Encoding encoding)
+    {
+        Sound.instance.textContents = new Dictionary<string, string>();
+        foreach (TextAsset textAsset in new TextAsset[] { levelInfoKeyText, langKeysText })
+        {
+            foreach (string line in textAsset.text.Split('\n'))
+            {
+                int index = line.IndexOf('=');
+                if (index > 0)
+                    Sound.instance.textContents[line.Substring(0, index)] = line.Substring(index + 1).TrimEnd('\r');
+            }
+        }
+    }
+
+    private void OpenRateSite()
+    {
+        Application.OpenURL("market://details?id=com.examplestudio.braintest");
     }
 }

@@ -19,7 +19,7 @@ public class LanguageItem : MonoBehaviour
 
 	public void OnClick()
 	{
-		GameController.instance.OnLanguageSelected();
+		GameController.instance.OnLanguageSelected(language);
 		SetSelected(true);
 	}
 	public void SetSelected(bool selected)

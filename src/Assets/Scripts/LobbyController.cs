@@ -105,6 +105,16 @@ public class LobbyController : BaseController
         }
     }
 
+    public void SendPlayerDataToAll()
+    {
+        OnNumPlayersChanged(GameState.playerDatas.Count - allPlayers.Count);
+        for (int i = 0; i < allPlayers.Count; i++)
+        {
+            allPlayers[i].playerData.playerColor = GameState.playerDatas[i].colorIndex;
+            allPlayers[i].playerData.hatIndex = GameState.playerDatas[i].hatIndex;
+        }
+    }
+
     public void OnStartClick()
     {
         UIController.OpenScene("GameScene");

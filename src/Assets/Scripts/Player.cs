@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 public class Player : CPlayer
@@ -11,6 +12,22 @@ public class Player : CPlayer
     public static Player instance;
 
     bool moving;
+    AnalogStick joystick;
+    public List<Mission> missions
+    {
+        get
+        {
+            var list = new List<Mission>();
+            var parent = GameObject.Find("Missions");
+            if (parent != null)
+                foreach (Transform t in parent.transform)
+                    if (t.GetComponent<Mission>() != null)
+                        list.Add(t.GetComponent<Mission>());
+            return list;
+        }
+    }
+    public bool DidVote { get; set; }
+    public bool missionSkipped { get; set; }
 
     private void Awake()
     {
@@ -19,9 +36,9 @@ public class Player : CPlayer
 
     protected override void Start()
     {
-        joystick = FindObjectOfType<Joystick>();
-        joystick.OnAnalogStickMoving += OnAnalogStickMoving;
-        joystick.OnAnalogStickEndMoving += OnAnalogStickEndMoving;
+        joystick = FindObjectOfType<AnalogStick>();
+        joystick.onMoving += OnAnalogStickMoving;
+        joystick.onEndMoving += OnAnalogStickEndMoving;
     }
 
     private void OnAnalogStickMoving()
@@ -44,7 +61,7 @@ public class Player : CPlayer
 
         if (!isLockMove)
         {
-            Vector2 move = new Vector2(joystick.Horizontal, joystick.Vertical);
+            Vector2 move = joystick.direction;
             rb.MovePosition(rb.position + move * speed * Time.fixedDeltaTime);
             animator.Animate(move);
         }
@@ -77,5 +94,16 @@ public class Player : CPlayer
     public void PlayKillSound()
     {
         AudioController.Play(killClip);
+    }
+
+    public void MissionHide()
+    {
+        foreach (var m in missions)
+            m.gameObject.SetActive(false);
+    }
+
+    public void SetAnimationState(PlayerAnimation.State state)
+    {
+        GetComponent<PlayerAnimation>().SetState(state);
     }
 }

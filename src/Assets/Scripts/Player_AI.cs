@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
@@ -29,6 +30,109 @@ public class Player_AI : CPlayer
 
     private CPlayer targetVictim;
 
+    [HideInInspector]
+    public Transform lightOverlay;
+    [HideInInspector]
+    public Component task;
+    private Component[] tasks;
+    private Vent[] vents;
+    private List<CPlayer> allPlayers;
+    private bool hideLookout, targetEmergency;
+    private PlayerStatus status;
+    private Queue<MeetData> meetHistory = new Queue<MeetData>();
+    public CPlayer player { get { return this; } }
+    public int code { get { return AGameController.instance.activePlayers.IndexOf(this); } }
+    public float AIDistance { get { return Player.instance == null ? 0 : Vector3.Distance(transform.position, Player.instance.transform.position); } }
+    public CPlayer.Behavior behavior { get; set; }
+    public List<int> factors { get; } = new List<int>();
+    public List<string> neighborRooms { get; } = new List<string>();
+    public Suspicions ReportedSuspicious { get; } = new Suspicions();
+    public Dictionary<QuestionLine, AnswerReaction> AnswerReactionDictionary { get; } = new Dictionary<QuestionLine, AnswerReaction>();
+    public float speedUp { get; set; } = -1;
+
+    public class Suspicions : Dictionary<CPlayer, SusData>
+    {
+        public new void Add(CPlayer player, SusData data)
+        {
+            this[player] = data;
+        }
+    }
+
+    public void Initialize()
+    {
+        tasks = FindObjectsOfType<TaskTrigger>();
+        vents = FindObjectsOfType<Vent>();
+        if (AGameController.instance.areaColliders != null)
+            foreach (var area in AGameController.instance.areaColliders)
+                neighborRooms.Add(area.name);
+    }
+
+    public void Died()
+    {
+        enabled = false;
+        isLockMove = true;
+        playerData.isDead = true;
+        playerData.killer = Player.instance;
+        var body = gameObject.AddComponent<DeadBody>();
+        body.victim = this;
+        body.killer = Player.instance;
+    }
+
+    public void DarkMode(Action onComplete = null)
+    {
+        DOTween.Kill(transform);
+        if (onComplete != null)
+            onComplete();
+    }
+
+    public void Report(CharacterStatus status, Player_AI body)
+    {
+        DOTween.Kill(transform);
+        isLockMove = true;
+        moveStatus = status;
+        speedUp = -1;
+        if (player.IsAlive)
+            Invoke(nameof(Vote), Random.Range(5f, 15f));
+    }
+
+    public void ProceedVote(float delay)
+    {
+        Invoke(nameof(Vote), delay);
+    }
+
+    private void Vote()
+    {
+        if (speedUp != -1 || !player.IsAlive)
+            return;
+        speedUp = 0;
+        var suspect = ReportedSuspicious.Keys.FirstOrDefault(x => x != null && x != player && x.IsAlive);
+        if (suspect != null)
+            AGameController.instance.OnPlayerVoted(suspect);
+    }
+
+    public void ContinueWalk()
+    {
+        isLockMove = false;
+        if (player.IsAlive)
+            FreeMove();
+    }
+
+    public bool HearTheMessage(CPlayer sender, string message)
+    {
+        return sender != player && AnswerReactionDictionary.Keys.Any(x => x != null && x.question == message);
+    }
+
+    public IEnumerator AnswerDelay(string answer, GameObject target)
+    {
+        yield return new WaitForSeconds(Random.Range(0.5f, 2f));
+        AGameController.instance.SendChatMessage(this, answer);
+    }
+
+    private void SetStatus(PlayerStatus status)
+    {
+        this.status = status;
+    }
+
     protected override void Start()
     {
         allPlayers = new List<CPlayer>(FindObjectsOfType<Player_AI>());
@@ -39,7 +143,8 @@ public class Player_AI : CPlayer
             disableRecordMeeting = true;
         }
 
-        GameController gc = FindObjectOfType<GameController>();
+        AGameController gc = FindObjectOfType<AGameController>();
+        if (gc == null) return;
         limitLeft = gc.limitLeft;
         limitRight = gc.limitRight;
         limitTop = gc.limitTop;
@@ -292,7 +397,7 @@ public class Player_AI : CPlayer
             ObserveData data = new ObserveData();
             data.who = this;
             data.type = (int)ObserveType.Meet;
-            data.time = GameController.PassedTime;
+            data.time = AGameController.PassedTime;
             victim.AddObservation(data);
         }
 
@@ -305,7 +410,7 @@ public class Player_AI : CPlayer
             ObserveData data = new ObserveData();
             data.who = player;
             data.type = playerData.killer == player ? (int)ObserveType.Meet : (int)ObserveType.Find;
-            data.time = GameController.PassedTime;
+            data.time = AGameController.PassedTime;
 
             player.AddObservation(data);
             meetHistory.Enqueue(data);
@@ -425,7 +530,7 @@ public class Player_AI : CPlayer
         ObserveData data = new ObserveData();
         data.who = who;
         data.type = (int)type;
-        data.time = GameController.PassedTime;
+        data.time = AGameController.PassedTime;
         observeDataQueue.Enqueue(data);
     }
 

@@ -6,6 +6,12 @@ public class RateDialog : MonoBehaviour
 {
     public Transform content;
     public Image overlay;
+    public static bool moodChanged;
+
+    public static void changeMood(bool bySelf)
+    {
+        moodChanged = bySelf;
+    }
 
     public void Show()
     {

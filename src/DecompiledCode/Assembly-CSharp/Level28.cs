@@ -24,7 +24,7 @@ public class Level28 : MonoBehaviour
 
     public void ButtonStart()
     {
-        base.StartCoroutine(this.IEButtonStart());
+        this.startCoroutine = base.StartCoroutine(this.IEButtonStart());
     }
 
     public IEnumerator IEButtonStart()

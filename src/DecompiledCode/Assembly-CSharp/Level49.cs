@@ -30,11 +30,11 @@ public class Level49 : MonoBehaviour
         }
         float? num = this.lastTapTime;
         float time = Time.time;
-        if (!((num.GetValueOrDefault() < time) & (num != null)) || this.numQuickTap <= 2)
+        if (!((num.GetValueOrDefault() + 0.5f > time) & (num != null)))
         {
             this.numQuickTap = 0;
         }
-        else
+        else if (this.numQuickTap > 2)
         {
             this.dog1.SetActive(false);
             this.dog2.SetActive(true);

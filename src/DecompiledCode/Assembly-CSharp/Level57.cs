@@ -18,4 +18,13 @@ public class Level57 : MonoBehaviour
     {
         base.Invoke("JumpAnim", 1f);
     }
+
+    private void JumpAnim()
+    {
+        Vector3 position = this.hen.position;
+        this.hen.DOMove(position + Vector3.up, 0.25f).OnComplete(delegate
+        {
+            this.hen.DOMove(position, 0.25f);
+        });
+    }
 }

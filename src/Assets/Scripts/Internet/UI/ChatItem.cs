@@ -8,6 +8,6 @@ public class ChatItem : MonoBehaviour
     public Text usernameText;
     public Image avatar;
     [HideInInspector] public CPlayer player;
-    public void SetMessage(string message) { }
-    public void SetPlayer(CPlayer player) { }
+    public void SetMessage(string message) { messageText.text = message; }
+    public void SetPlayer(CPlayer player) { this.player = player; usernameText.text = player.colorId; }
 }

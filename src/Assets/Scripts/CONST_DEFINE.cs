@@ -1,0 +1,4 @@
+public static class CONST_DEFINE
+{
+    public const string linearLevelTotalStr = "linearLevelTotal";
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class DeadBody : MonoBehaviour
+{
+    public static DeadBody current;
+    public CPlayer killer;
+    public CPlayer victim;
+
+    private void Awake()
+    {
+        current = this;
+    }
+
+    private void OnDestroy()
+    {
+        if (current == this)
+            current = null;
+    }
+
+    public void SwitchKiller(Player_AI killer)
+    {
+        this.killer = killer;
+        if (victim != null)
+            victim.playerData.killer = killer;
+    }
+}

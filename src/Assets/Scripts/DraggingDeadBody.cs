@@ -1,0 +1,9 @@
+public static class DraggingDeadBody
+{
+    public static DeadBody body;
+
+    public static void Clear()
+    {
+        body = null;
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class LangConfig
+{
+    public SystemLanguage language;
+    public string name;
+}

@@ -1,0 +1,4 @@
+public class MeetData
+{
+    public float time;
+}

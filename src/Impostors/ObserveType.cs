@@ -1,0 +1,5 @@
+public enum ObserveType
+{
+    Meet,
+    Find
+}

@@ -1,0 +1,5 @@
+public enum PlayerStatus
+{
+    Alive,
+    Dead
+}

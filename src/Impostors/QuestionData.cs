@@ -1,0 +1,6 @@
+public class QuestionData
+{
+    public int playerIndex;
+    public string question;
+    public QuestionView questionView;
+}

@@ -1,0 +1,9 @@
+public class LocalizationManager
+{
+    public static LocalizationManager instance = new LocalizationManager();
+
+    public string GetLocalizedValue(string key)
+    {
+        return key;
+    }
+}

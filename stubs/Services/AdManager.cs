@@ -1,0 +1,45 @@
+// Stands in for the outside ad-view service (AdManager and its ad views): Show and Hide print.
+using UnityEngine;
+
+public class AdManager : MonoBehaviour
+{
+    private static AdManager current;
+
+    public AdView BannerAdView = new AdView("banner");
+
+    public AdView InterBanner = new AdView("inter banner");
+
+    public static AdManager instances
+    {
+        get
+        {
+            if (current == null) current = FindObjectOfType<AdManager>();
+            if (current == null)
+            {
+                current = new GameObject("AdManager").AddComponent<AdManager>();
+                DontDestroyOnLoad(current.gameObject);
+            }
+            return current;
+        }
+    }
+}
+
+public class AdView
+{
+    private readonly string name;
+
+    public AdView(string name)
+    {
+        this.name = name;
+    }
+
+    public void Show()
+    {
+        Debug.Log("Ad shown: " + name);
+    }
+
+    public void Hide()
+    {
+        Debug.Log("Ad hidden: " + name);
+    }
+}
