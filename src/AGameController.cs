@@ -23,14 +23,14 @@ public class AGameController : BaseController
     {
         get
         {
-            return activePlayers.FindAll(x => x.IsImpostor);
+            return activePlayers.FindAll(x => x.IsImpostor && x.IsAlive);
         }
     }
     public List<CPlayer> Crewmates
     {
         get
         {
-            return activePlayers.FindAll(x => x.role == CPlayer.Role.None);
+            return activePlayers.FindAll(x => x.role == CPlayer.Role.None && x.IsAlive);
         }
     }
     public List<CPlayer> AllImpostors
@@ -146,16 +146,16 @@ public class AGameController : BaseController
     {
         instance = this;
 
-        KillCoolDown = 30;
-        EmergencyCooldown = 15;
-        EmergencyMeetings = 1;
+        KillCoolDown = GameState.playerDatas[0].KillCooldown;
+        EmergencyCooldown = GameState.playerDatas[0].emergencyCooldown;
+        EmergencyMeetings = GameState.playerDatas[0].emergencyMeetings;
 
         activePlayers = new List<CPlayer>();
         playerAIs = new List<Player_AI>();
         deadAIs = new List<Player_AI>();
         vents = new List<Vent>();
         chatDatas = new List<ChatData>();
-        questionDatas = new List<QuestionData>();
+        questionDatas = QuestionLine.All.Select(x => new QuestionData { question = x.question }).ToList();
 
         killButtonImage.sprite = killButtonDisable;
         ventButtonImage.sprite = ventButtonDisable;
@@ -312,6 +312,7 @@ public class AGameController : BaseController
         StartCoroutine(StartVoting());
 
         impostorIndexes = new List<int>();
+        emergencyTimerCoroutine = StartCoroutine(SetEmergencyTimer(EmergencyCooldown));
 
         if (player.IsImpostor)
         {
@@ -331,6 +332,7 @@ public class AGameController : BaseController
                     imtText.text = "THERE ARE " + Sconfig.config.numImpostors + " IMPOSTERS AMONG THEM";
             }
             lightBackImpostor.Show();
+            killTimerCoroutine = StartCoroutine(StartKillTimer(KillCoolDown));
         }
         //set missions
         int randomMissionId = Sconfig.myConfig.randomMissionId;
@@ -392,6 +394,13 @@ public class AGameController : BaseController
     // Update is called once per frame
     void Update()
     {
+        if (player == null || discussing)
+            return;
+        victim = player.IsImpostor ? GetVictim() : null;
+        vent = player.IsImpostor ? GetVent() : null;
+        UpdateKillButton(victim != null);
+        UpdateVentButton(vent != null);
+        UpdateReportButton(GetBody() != null);
     }
 
     private Player_AI GetVictim()
@@ -418,7 +427,7 @@ public class AGameController : BaseController
 
     private Player_AI GetNearestPlayer()
     {
-        var players = playerAIs.FindAll(x => x.player != player);
+        var players = playerAIs.FindAll(x => x.player != player && !x.player.IsImpostor);
         for (int i = players.Count - 1; i >= 0; i--)
         {
             if(!players[i].transform.gameObject.activeInHierarchy)
@@ -481,6 +490,7 @@ public class AGameController : BaseController
     {
         var timer = Sconfig.personalityDifficulty == 1 ? time * 2 : time;
         killCoolDownText.text = timer.ToString();
+        killCoolDownText.gameObject.Show();
         while (timer > 0)
         {
             BaseController.debugLog("KillCoolDown: " + timer);
@@ -504,6 +514,7 @@ public class AGameController : BaseController
     private void UpdateVentButton(bool hasVent)
     {
         ventButtonImage.sprite = (hasVent ? ventButtonEnable : ventButtonDisable);
+        ventButton.interactable = hasVent;
     }
 
     private void UpdateReportButton(bool hasBody)
@@ -553,6 +564,7 @@ public class AGameController : BaseController
 
     public void Vent()
     {
+        player.VentIn(vent);
         player.transform.position = vent.NeighborPoint.position;
         AvatarSpawner.Instance.moveMarksOnPlayer(player.bottomId, player.transform);
         player.SetAnimationState(PlayerAnimation.State.Idle);
@@ -629,6 +641,9 @@ public class AGameController : BaseController
     public void OnPlayerVoted(CPlayer voteWho)
     {
         BaseController.debugLog("Vote Who:" + voteWho.name);
+        if (!player.DidVote)
+            UpdateVoteResult(voteWho, 1, 0f);
+        player.DidVote = true;
     }
 
     public void OnSkipVoteClick()
@@ -804,6 +819,7 @@ public class AGameController : BaseController
     {
         BaseController.debugLog("Scheduled meeting");
         voteResult = new List<float>();
+        player.DidVote = false;
         skipVoted = new List<VoteItem>();
         foreach (var vi in voteItems)
         {
@@ -853,18 +869,18 @@ public class AGameController : BaseController
 
         if (reporter == player)
         {
-            voteTimer = 20;
+            voteTimer = GameState.voteTime;
             voteTimeText.text = string.Format("{0:00}:{1:00}", voteTimer / 60, voteTimer % 60);
             voteTimerCoroutine = StartCoroutine(SetVoteTimer(voteTimer));
         }
         else
         {
-            voteTimer = 15;
+            voteTimer = GameState.voteTime;
             voteTimeText.text = string.Format("{0:00}:{1:00}", voteTimer / 60, voteTimer % 60);
         }
     }
 
-    private void UpdateVoteResult(CPlayer p, float delta, float inTime)
+    public void UpdateVoteResult(CPlayer p, float delta, float inTime)
     {
         DOVirtual.DelayedCall(inTime, () =>
         {
@@ -991,7 +1007,7 @@ public class AGameController : BaseController
                         }
                     }
 
-                    if (criteria && ai.HearTheMessage(sender, message))
+                    if (criteria && ai.HearTheMessage(sender, cd.message))
                     {
 
                         var reaction = ai.AnswerReactionDictionary[cd.ql];
@@ -1037,6 +1053,7 @@ public class AGameController : BaseController
         }
         if (speedingUp)
             voteSpeedupButton.Hide();
+        speedingUp = false;
         yield return new WaitForSeconds(1);
 
         foreach (var ai in playerAIs)
@@ -1057,17 +1074,19 @@ public class AGameController : BaseController
         updateChatNotification();
         yield return ShowVoteResult(() =>
         {
-            var index = Random.Range(0, Sconfig.myConfig.numPlayers);
+            var index = voteResult.IndexOf(voteResult.Max());
+            var tie = voteResult[index] > 0 && voteResult.Count(x => x == voteResult[index]) > 1;
             CPlayer rejectedPlayer;
-            if (voteResult[index] <= 1)
+            if (voteResult[index] <= 1 || tie)
                 rejectedPlayer = null;
             else
             {
-                rejectedPlayer = activePlayers[index];
+                rejectedPlayer = activePlayers.Find(x => (int)x.color == index);
                 if (rejectedPlayer != null && rejectedPlayer.IsImpostor)
                     Impostors.Remove(rejectedPlayer);
-                playerAIs.Find(x => x.player == rejectedPlayer).player.IsAlive = false;
+                rejectedPlayer.IsAlive = false;
             }
+            ShowAfterVoteScreen(rejectedPlayer, !tie, tie);
             if (PlayerManager.instance.Level == 10)
             {
                 OnReportingComplete(null);
@@ -1075,12 +1094,12 @@ public class AGameController : BaseController
             else if (Impostors.Count == 0)
             {
                 OnReportingComplete(rejectedPlayer);
-                EndGame(true);
+                EndGame(!player.IsImpostor);
             }
             else if (Crewmates.Count <= 2)
             {
                 OnReportingComplete(rejectedPlayer);
-                EndGame(false);
+                EndGame(player.IsImpostor);
             }
             else
                 OnReportingComplete(rejectedPlayer);
@@ -1145,6 +1164,8 @@ public class AGameController : BaseController
         }
         
 
+        afterVoteMessageText.text = messageText;
+        afterVote.Show();
         AChatbox.Instance.AddTextToBox(messageText, Constants.MessageType.Game);
     }
 
@@ -1222,7 +1243,7 @@ public class AGameController : BaseController
         gameOverlay.sprite = null;
         gameOverlay.color = new Color(0, 0, 0, 0);
 
-        if (rejectedPlayer != null)
+        if (rejectedPlayer != null && rejectedPlayer != player)
         {
             var ai = playerAIs.Find(x => x.player == rejectedPlayer);
             rejectedPlayer.IsAlive = false;
@@ -1747,6 +1768,7 @@ public class AGameController : BaseController
                     chatButton.imageComponent.color = new Color(48f / 255, 74f / 255, 70f / 255);
                     chatNotification.Hide();
                     SendChatMessage(sender, question);
+                    chatDatas.Add(new ChatData(sender, question) { ql = QuestionLine.All[index] });
                 });
             });
             if (questionView != null)

@@ -2,8 +2,13 @@ using System.Linq;
 
 public class AnswerReaction
 {
-    public string[] AnswerRate = Enumerable.Repeat(Constants.MessageOnly, 100).ToArray();
+    public string[] AnswerRate;
     private bool changed;
+
+    public AnswerReaction(string answerType)
+    {
+        AnswerRate = Enumerable.Repeat(answerType, 100).ToArray();
+    }
 
     public bool UpdateReactionMatrix(string answerType)
     {

@@ -36,6 +36,7 @@ public class Player : CPlayer
 
     protected override void Start()
     {
+        speed = GameState.playerDatas[0].PlayerSpeed;
         joystick = FindObjectOfType<AnalogStick>();
         joystick.onMoving += OnAnalogStickMoving;
         joystick.onEndMoving += OnAnalogStickEndMoving;

@@ -65,6 +65,8 @@ public class Player_AI : CPlayer
         if (AGameController.instance.areaColliders != null)
             foreach (var area in AGameController.instance.areaColliders)
                 neighborRooms.Add(area.name);
+        foreach (var ql in QuestionLine.All)
+            AnswerReactionDictionary[ql] = new AnswerReaction(PlayerManager.instance.AnswerQuestion(ql.question, colorId));
     }
 
     public void Died()
@@ -105,9 +107,8 @@ public class Player_AI : CPlayer
         if (speedUp != -1 || !player.IsAlive)
             return;
         speedUp = 0;
-        var suspect = ReportedSuspicious.Keys.FirstOrDefault(x => x != null && x != player && x.IsAlive);
-        if (suspect != null)
-            AGameController.instance.OnPlayerVoted(suspect);
+        var suspect = ReportedSuspicious.Where(x => x.Key != null && x.Key != player && x.Key.IsAlive).OrderByDescending(x => x.Value.type).FirstOrDefault().Key;
+        AGameController.instance.UpdateVoteResult(suspect ?? player, suspect != null ? 1 : 0, 0f);
     }
 
     public void ContinueWalk()

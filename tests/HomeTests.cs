@@ -1,0 +1,120 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class HomeTests
+{
+    static string Run(string scene, string prefs, params string[] commands)
+    {
+        GameState.playerDatas = null;
+        GameState.customizeOpenning = false;
+        return Play.Run(scene, prefs, commands);
+    }
+
+    static string Customize(params string[] commands) => Run("MainMenu", Play.NewPrefs(), new[] { "wait 0.6", "click GameTab" }.Concat(commands).ToArray());
+
+    static string[] Rep(string command, int n) => Enumerable.Repeat(command, n).ToArray();
+
+    static int Ais() => Object.FindObjectsOfType<Player_AI>().Length;
+
+    [Fact]
+    public void HomeScreenPlaysMusicOpensCustomizeAndItsButtonsReachTheirResults()
+    {
+        var start = Run("MainMenu", Play.NewPrefs(), "wait 0.4", "show Customize", "show LeaderboardPanel");
+        Assert.Contains("Play music: menu", start);
+        Assert.Contains("Customize active=False", start);
+        Assert.Contains("LeaderboardPanel active=False", start);
+        Assert.Contains("Customize active=True", Play.More("wait 0.1", "show Customize"));
+        Assert.Contains("RoleSelect active=True", Play.More("click Customize/Close", "click Play", "wait 0.5", "show RoleSelect"));
+        Assert.Contains("Customize active=True", Play.More("click Impostor", "show Customize"));
+        Assert.Contains("Customize active=True", Play.More("click Customize/Close", "click Crewmate", "show Customize"));
+        Assert.Contains("Store active=True", Play.More("click Buy", "show Store"));
+        Assert.Contains("Ad shown: rewarded", Play.More("click Tip"));
+        Assert.DoesNotContain("LoadScene", Play.More("click BrainTest", "wait 0.2"));
+        Assert.Contains("LoadScene: BrainTest_MainMenu", Play.More("wait 0.1"));
+    }
+
+    [Fact]
+    public void CustomizeStartsFromSavedPrefsAndSetsTabsColourHatEjectsAndRole()
+    {
+        var prefs = Play.NewPrefs();
+        File.WriteAllText(Path.Combine(prefs, "PlayerPrefs.json"), "{\"NumPlayers\":\"i:6\",\"KillCooldown\":\"i:45\",\"VoteTime2\":\"i:0\"}");
+        var start = Run("MainMenu", prefs, "wait 0.6", "show NumPlayers", "show KillCooldown", "show VoteTime", "show ConfirmEjects");
+        Assert.Contains("NumPlayers active=False pos=(0.00, 0.00, 0.00) scale=(1.00, 1.00, 1.00) text=\"6\"", start);
+        Assert.Contains("text=\"45\"", start);
+        Assert.Contains("text=\"30\"", start);
+        Assert.Contains("sprite=CheckBoxOn", start);
+        Assert.Equal(5, Ais());
+        var tabs = Play.More("click HatsTab", "show Hats", "show Colors", "show HatsTab");
+        Assert.Contains("Hats active=True", tabs);
+        Assert.Contains("Colors active=False", tabs);
+        Assert.Contains("HatsTab active=True pos=(0.00, 0.00, 0.00) scale=(1.00, 1.00, 1.00) color=RGBA(0.000, 1.000, 0.000, 1.000)", tabs);
+        var hat = Play.More("click HatButton3", "show Preview/HatFront", "show Customize");
+        Assert.Contains("HatFront active=False pos=(0.00, 0.00, 0.00) scale=(1.00, 1.00, 1.00) color=RGBA(1.000, 1.000, 1.000, 1.000) sprite=Hat3", hat);
+        Assert.Contains("Customize active=False", hat);
+        var colour = Play.More("click Play", "click Crewmate", "click ColorsTab", "click ColorContent/Green", "show ColorContent/Green/Border", "show ColorContent/Red/Border");
+        Assert.Contains("Border active=True", colour);
+        Assert.Contains("Border active=False", colour);
+        var game = Play.More("click GameTab", "click ConfirmEjects", "show ConfirmEjects", "click ImpostorRole", "show ImpostorRole/Icon", "show ImpostorRole/Label");
+        Assert.Contains("sprite=CheckBoxOff", game);
+        Assert.Contains("Icon active=True", game);
+        Assert.Contains("color=RGBA(0.800, 0.000, 0.000, 1.000)", game);
+    }
+
+    [Fact]
+    public void EachSettingStaysWithinItsClamps()
+    {
+        string[] names = { "PlayerSpeed", "KillCooldown", "EmergencyMeetings", "EmergencyCooldown", "VoteTime" };
+        var low = Customize(names.SelectMany(n => Rep("click " + n + "-", 60).Append("show " + n)).Concat(Rep("click NumImpostors-", 6)).Concat(Rep("click NumPlayers-", 8)).Append("show NumImpostors").Append("show NumPlayers").ToArray());
+        foreach (var text in new[] { "0.25", "10", "Unlimited", "Unavailable", "30", "1", "4" })
+            Assert.Contains("text=\"" + text + "\"", low);
+        var high = Play.More(names.SelectMany(n => Rep("click " + n + "+", 60).Append("show " + n)).Concat(Rep("click NumPlayers+", 8)).Concat(Rep("click NumImpostors+", 8)).Append("show NumPlayers").Append("show NumImpostors").ToArray());
+        foreach (var text in new[] { "3", "60", "3", "60", "300", "10", "5" })
+            Assert.Contains("text=\"" + text + "\"", high);
+    }
+
+    [Fact]
+    public void FewerPlayersThanTwiceTheImpostorsIsRefused()
+    {
+        Assert.Contains("text=\"10\"", Customize(Rep("click NumImpostors+", 3).Append("click NumPlayers-").Append("show NumPlayers").ToArray()));
+        Assert.Equal(9, Ais());
+        Assert.Contains("text=\"9\"", Play.More("click NumImpostors-", "click NumPlayers-", "show NumPlayers", "wait 0.1"));
+        Assert.Equal(8, Ais());
+    }
+
+    [Fact]
+    public void RandomRoleGivesOneOfTheTwoRoles()
+    {
+        var shown = Customize("click RandomRole", "show ImpostorRole/Icon", "show CrewmateRole/Icon");
+        Assert.Single(shown.Split('\n'), l => l.StartsWith("Icon active=True"));
+    }
+
+    [Fact]
+    public void LobbySpawnsThePlayersFollowsCustomizeAndStartsTheMatch()
+    {
+        Run("LobbyScene", Play.NewPrefs());
+        var player = Object.FindObjectOfType<Player>().transform.position;
+        Assert.Equal(9, Ais());
+        Assert.All(Object.FindObjectsOfType<Player_AI>(), ai => Assert.True(Mathf.Abs(ai.transform.position.x - player.x) <= 2 && Mathf.Abs(ai.transform.position.y - player.y) <= 2));
+        Assert.Contains("LoadScene: GameScene", Play.More("click Start"));
+        Customize("click NumPlayers-", "click NumPlayers-", "wait 0.1");
+        Assert.Equal(7, Ais());
+        Assert.Contains("AV", Play.More("click NumPlayers+"));
+        Assert.Equal(8, Ais());
+    }
+
+    [Fact]
+    public void SettingAndRateDialogsShowHideAndGoToTheLobby()
+    {
+        var shown = Run("LobbyScene", Play.NewPrefs(), "click Settings", "wait 0.4", "show SettingDialog/Content", "show SettingDialog/Overlay", "click SettingDialog/Content/Close", "wait 0.4", "show SettingDialog");
+        Assert.Contains("Content active=True pos=(0.00, 0.00, 0.00) scale=(1.00, 1.00, 1.00)", shown);
+        Assert.Contains("color=RGBA(0.000, 0.000, 0.000, 0.500)", shown);
+        Assert.Contains("SettingDialog active=False", shown);
+        Assert.Contains("LoadScene: LobbyScene", Play.More("click Settings", "click LeaveGame"));
+        var rate = Play.More("click Rate", "wait 0.4", "show RateDialog", "click RateDialog/Content/Close", "wait 0.4", "show RateDialog");
+        Assert.Contains("RateDialog active=True", rate);
+        Assert.Contains("RateDialog active=False", rate);
+        Assert.Contains("LoadScene: LobbyScene", Play.More("click Rate", "click RateDialog/Content/Play"));
+    }
+}

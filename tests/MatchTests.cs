@@ -1,0 +1,139 @@
+using System.IO;
+using System.Linq;
+using Xunit;
+
+public class MatchTests
+{
+    static string Run(bool impostor, string prefs, params string[] commands)
+    {
+        var dir = Play.NewPrefs();
+        File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{" + string.Join(",", prefs.Split(' ', System.StringSplitOptions.RemoveEmptyEntries).Select(p => "\"" + p.Replace("=", "\":\"") + "\"")) + "}");
+        GameState.playerDatas = null;
+        GameState.impostorMode = impostor;
+        return Play.Run("GameScene", dir, commands);
+    }
+
+    static string[] Rep(string command, int n) => Enumerable.Repeat(command, n).ToArray();
+
+    static AGameController Game => AGameController.instance;
+
+    [Fact]
+    public void MatchStartsWithTheCustomizedPlayersOnTheirPointsAndTheCameraOnThePlayer()
+    {
+        var output = Run(false, "NumPlayers=i:6 NumImpostors=i:1", "show Player(Clone)", "show Main Camera", "show Missions", "show OneImpostor", "show VentButton", "show ReportButton");
+        Assert.Contains("Player(Clone) active=True pos=(1.50, 0.00, 0.00)", output);
+        Assert.Contains("Main Camera active=True pos=(1.50, 0.00, -10.00)", output);
+        Assert.Contains("OneImpostor active=False", output);
+        Assert.Contains("sprite=vent_off interactable=False", output);
+        Assert.Contains("ReportButton active=True pos=(0.00, 0.00, 0.00) scale=(1.00, 1.00, 1.00) color=RGBA(1.000, 1.000, 1.000, 1.000) sprite=none interactable=False", output);
+        Assert.Equal(6, Game.activePlayers.Select(p => p.colorId).Distinct().Count());
+        Assert.All(Game.activePlayers, p => Assert.Equal(Game.playerLine.GetChild((int)p.color).position, p.transform.position));
+        Assert.Single(Game.Impostors);
+        Assert.False(Game.player.IsImpostor);
+        Assert.Single(Game.player.missions, m => m.gameObject.activeSelf);
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    [Fact]
+    public void ImpostorSeesTheIntroAndTheKillCooldownRunningFromTheStart()
+    {
+        var output = Run(true, "KillCooldown=i:10", "wait 0.5", "show OneImpostor", "show TwoImpostors", "show LightBackImpostor", "show KillCoolDown", "wait 3", "click KillButton", "show KillCoolDown", "show KillButton");
+        Assert.Contains("TwoImpostors active=True", output);
+        Assert.Contains("LightBackImpostor active=True", output);
+        Assert.Contains("KillCoolDown active=True pos=(0.00, 0.00, 0.00) scale=(1.00, 1.00, 1.00) text=\"10\"", output);
+        Assert.Contains("text=\"7\"", output);
+        Assert.Contains("interactable=False children=[KillCoolDown]", output);
+        Assert.DoesNotContain("murdered", output);
+        Assert.True(Game.player.IsImpostor);
+    }
+
+    [Fact]
+    public void AnalogStickMovesThePlayerAtTheCustomizedSpeedWithTheWalkSound()
+    {
+        var output = Run(false, "PlayerSpeed=f:2.5", new[] { "wait 0.5" }.Concat(Rep("drag AnalogStick 40 0", 10)).Concat(new[] { "drag AnalogStick 0 -20", "wait 0.5", "show Player(Clone)", "show Main Camera" }).ToArray());
+        Assert.Contains("Play sound: SFXs/sfx_walk", output);
+        Assert.Contains("Stop sound: SFXs/sfx_walk", output);
+        Assert.Contains("Player(Clone) active=True pos=(2.00, -0.02, 0.00)", output);
+        Assert.Contains("Main Camera active=True pos=(2.00, -0.02, -10.00)", output);
+    }
+
+    [Fact]
+    public void OtherPlayersWalkToTheirTasksThenToTheEmergencyButton()
+    {
+        var output = Run(false, "", "wait 0.5", "show Player_AI(Clone)", "wait 8", "show Player_AI(Clone)", "wait 12", "show Player_AI(Clone)");
+        var lines = output.Split('\n').Where(l => l.StartsWith("Player_AI")).ToArray();
+        Assert.Equal(3, lines.Length);
+        Assert.NotEqual(lines[0], lines[1]);
+        Assert.Contains("pos=(0.00, 0.00, 0.00)", lines[2]);
+        Assert.All(Game.playerAIs, ai => Assert.Equal(BaseController.emergencyButton.transform.position, ai.transform.position));
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    [Fact]
+    public void KillNeedsTheCooldownOverAndACrewmateInReach()
+    {
+        var output = Run(true, "KillCooldown=i:10", "wait 3", "click KillButton", "wait 7.5", "show KillButton", "click KillButton", "wait 0.1");
+        Assert.Contains("sprite=kill_off interactable=True", output);
+        Assert.DoesNotContain("murdered", output);
+        Assert.Equal(7, Game.Crewmates.Count);
+    }
+
+    [Fact]
+    public void KillingACrewmateLeavesABodyRestartsTheCooldownAndLetsTheBodyBeReported()
+    {
+        var output = Run(true, "KillCooldown=i:10 VoteTime2=i:0", "wait 19.5", "show KillButton", "click KillButton", "wait 0.1", "show KillCoolDown", "show KillButton", "show ReportButton");
+        Assert.Contains("sprite=kill_on interactable=True", output);
+        Assert.Contains("was murdered", output);
+        Assert.Contains("KillCoolDown active=True pos=(0.00, 0.00, 0.00) scale=(1.00, 1.00, 1.00) text=\"10\"", output);
+        Assert.Contains("sprite=kill_on interactable=False", output);
+        Assert.Contains("sprite=none interactable=True", output);
+        Assert.Equal(6, Game.Crewmates.Count);
+        var body = Assert.Single(Game.deadAIs);
+        Assert.True(body.gameObject.activeInHierarchy);
+        Assert.DoesNotContain("Exception", output);
+        output = Play.More("click ReportButton", "wait 1", "show VoteTime", "show ReportButton");
+        Assert.Contains("Start meeting", output);
+        Assert.Contains("text=\"00:29\"", output);
+        Assert.Contains("sprite=none interactable=False", output);
+    }
+
+    [Fact]
+    public void VentTakesTheImpostorToTheNeighbourVentAndTheArrowOnToAnother()
+    {
+        Assert.Contains("VentButton active=True pos=(0.00, 0.00, 0.00) scale=(1.00, 1.00, 1.00) color=RGBA(1.000, 1.000, 1.000, 1.000) sprite=vent_on interactable=True", Run(true, "", "show VentButton"));
+        Assert.Contains("Player(Clone) active=True pos=(-6.00, 5.00, 0.00)", Play.More("click VentButton", "show Player(Clone)"));
+        Assert.Contains("Player(Clone) active=True pos=(5.00, -6.00, 0.00)", Play.More("click Arrow", "show Player(Clone)"));
+    }
+
+    [Fact]
+    public void NoVentNearNoVenting()
+    {
+        var output = Run(true, "", Rep("drag AnalogStick -40 0", 5).Concat(new[] { "show VentButton", "click VentButton", "show Player(Clone)" }).ToArray());
+        Assert.Contains("sprite=vent_off interactable=False", output);
+        Assert.Contains("Player(Clone) active=True pos=(1.38, 0.00, 0.00)", output);
+    }
+
+    [Fact]
+    public void EmergencyDialogWaitsForTheCooldownThenCallsAMeeting()
+    {
+        var output = Run(false, "EmergencyCooldown=i:3", "wait 1", "click UseButton", "show MustWaitTimer", "show EmergencyButton", "click CloseButton", "show EmergencyDialog");
+        Assert.Contains("MustWaitTimer active=True pos=(0.00, 0.00, 0.00) scale=(1.00, 1.00, 1.00) text=\"2\"", output);
+        Assert.Contains("EmergencyButton active=True pos=(0.00, 0.00, 0.00) scale=(1.00, 1.00, 1.00) color=RGBA(1.000, 1.000, 1.000, 1.000) sprite=none interactable=False", output);
+        Assert.Contains("EmergencyDialog active=False", output);
+        output = Play.More("wait 2.5", "click UseButton", "show MeetingLeft", "show CallLeft", "click EmergencyButton", "wait 1", "show VoteTime");
+        Assert.Contains("text=\"Meetings left: 1\"", output);
+        Assert.Contains("text=\"Calls left (1)\"", output);
+        Assert.Contains("Ad shown: video", output);
+        Assert.Contains("Start meeting", output);
+        Assert.Contains("text=\"00:59\"", output);
+    }
+
+    [Fact]
+    public void NoMeetingsLeftNoEmergencyCall()
+    {
+        var output = Run(false, "EmergencyMeetings=i:0 EmergencyCooldown=i:0", "click UseButton", "show CallLeft", "show EmergencyButton", "click EmergencyButton", "wait 1");
+        Assert.Contains("text=\"No more emergency calls\"", output);
+        Assert.Contains("sprite=none interactable=False", output);
+        Assert.DoesNotContain("Start meeting", output);
+    }
+}
