@@ -134,7 +134,6 @@ public class AGameController : BaseController
     private List<ObserveData> dataObserved = new List<ObserveData>();
     private bool isDarkMode, questionAnswerPrepared;
     private float sqrKillMagnitude { get { return Mathf.Pow(1.7f / CPlayer.spriteScale, 2); } }
-    public static float PassedTime { get { return Time.timeSinceLevelLoad; } }
 
     public enum Task
     {

@@ -156,8 +156,9 @@ public class BrainMenuTests
     [Fact]
     public void MusicAndSoundTogglesAreKept()
     {
-        string prefs = Prefs();
-        string o = Play.Run(S, prefs, "click MenuButton", "show MusicOn", "click MusicButton", "click SoundButton", "show MusicOff", "show SoundOff");
+        string prefs = Prefs("level", 4);
+        string o = Play.Run(S, prefs, "drag Ruler 5 5", "click MenuButton", "show MusicOn", "click MusicButton", "click SoundButton", "show MusicOff", "show SoundOff", "drag Ruler 5 5");
+        Assert.Equal(2, o.Split("PlayOneShot: Audio/SFX_Incorrect_Beep_Big").Length);
         Assert.Contains("MusicOn active=True", o);
         Assert.Contains("MusicOff active=True", o);
         Assert.Contains("SoundOff active=True", o);

@@ -119,6 +119,6 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         [field: SerializeField] public bool mute { get; set; }
-        public void PlayOneShot(AudioClip clip) { }
+        public void PlayOneShot(AudioClip clip) { if (!mute) Debug.Log("PlayOneShot: " + (clip != null ? clip.name : "none")); }
     }
 }

@@ -398,7 +398,7 @@ public class Player_AI : CPlayer
             ObserveData data = new ObserveData();
             data.who = this;
             data.type = (int)ObserveType.Meet;
-            data.time = AGameController.PassedTime;
+            data.time = GameController.PassedTime;
             victim.AddObservation(data);
         }
 
@@ -411,7 +411,7 @@ public class Player_AI : CPlayer
             ObserveData data = new ObserveData();
             data.who = player;
             data.type = playerData.killer == player ? (int)ObserveType.Meet : (int)ObserveType.Find;
-            data.time = AGameController.PassedTime;
+            data.time = GameController.PassedTime;
 
             player.AddObservation(data);
             meetHistory.Enqueue(data);
@@ -531,7 +531,7 @@ public class Player_AI : CPlayer
         ObserveData data = new ObserveData();
         data.who = who;
         data.type = (int)type;
-        data.time = AGameController.PassedTime;
+        data.time = GameController.PassedTime;
         observeDataQueue.Enqueue(data);
     }
 
