@@ -1,10 +1,9 @@
-// Stands in for the in-app billing service: no store here, so a purchase fails unless a test has set it paid.
+// Stands in for the in-app billing service: no store here, so every purchase fails.
 using UnityEngine;
 
 public class IAPManager : MonoBehaviour
 {
     private static IAPManager current;
-    private bool paid;
 
     public static IAPManager instance
     {
@@ -20,13 +19,8 @@ public class IAPManager : MonoBehaviour
         }
     }
 
-    public void SetPaidForTest(bool paid)
-    {
-        this.paid = paid;
-    }
-
     public void BuyRemoveAds()
     {
-        Debug.Log(paid ? "Purchase succeeded: remove_ads" : "Purchase failed: remove_ads (billing unavailable)");
+        Debug.Log("Purchase failed: remove_ads (billing unavailable)");
     }
 }

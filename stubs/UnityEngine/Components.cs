@@ -49,7 +49,6 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         [field: SerializeField] public string playing { get; private set; }
-        public bool isPlaying => playing != null;
         public bool Play(string animation)
         {
             playing = animation;

@@ -76,7 +76,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) => Set(key, "i:" + value.ToString(CultureInfo.InvariantCulture));
         public static void SetFloat(string key, float value) => Set(key, "f:" + value.ToString("R", CultureInfo.InvariantCulture));
         public static void SetString(string key, string value) => Set(key, "s:" + value);
-        public static bool HasKey(string key) => Data.ContainsKey(key);
         public static void DeleteAll()
         {
             Data.Clear();

@@ -13,7 +13,6 @@ namespace UnityEngine.Events
     {
         [SerializeField] List<UnityAction> calls = new List<UnityAction>();
         public void AddListener(UnityAction call) => calls.Add(call);
-        public void RemoveAllListeners() => calls.Clear();
         public void Invoke() { foreach (var call in calls.ToArray()) call(); }
     }
 }
