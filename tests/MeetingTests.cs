@@ -181,7 +181,8 @@ public class MeetingTests
         Match();
         typeof(AGameController).GetMethod("ShowRateDialog", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Gc, null);
         Assert.Contains("RateDialog active=True", Play.More("wait 0.5", "show RateDialog"));
+        Match();
         RateDialog.changeMood(true);
-        Assert.True(RateDialog.moodChanged);
+        Assert.Contains("RateDialog active=True", Play.More("wait 0.5", "show RateDialog"));
     }
 }

@@ -6,11 +6,10 @@ public class RateDialog : MonoBehaviour
 {
     public Transform content;
     public Image overlay;
-    public static bool moodChanged;
-
     public static void changeMood(bool bySelf)
     {
-        moodChanged = bySelf;
+        if (bySelf && AGameController.instance.rateDialog != null)
+            AGameController.instance.rateDialog.Show();
     }
 
     public void Show()
