@@ -1,12 +1,8 @@
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 public class AChatbox : MonoBehaviour
 {
     private static AChatbox instance;
-    public Text boxText;
-    public List<string> lines = new List<string>();
 
     public static AChatbox Instance
     {
@@ -18,11 +14,6 @@ public class AChatbox : MonoBehaviour
         }
     }
 
-    private void Awake()
-    {
-        instance = this;
-    }
-
     public void AddTextToBox(string text, Constants.MessageType type)
     {
         AddTextToBox(text, type.ToString());
@@ -30,9 +21,6 @@ public class AChatbox : MonoBehaviour
 
     public void AddTextToBox(string text, string color)
     {
-        lines.Add(color + ": " + text);
         Debug.Log("Chatbox " + color + ": " + text);
-        if (boxText != null)
-            boxText.text = string.Join("\n", lines);
     }
 }

@@ -1,11 +1,8 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 public class SoundManager : MonoBehaviour
 {
     private static SoundManager instance;
-    public AudioClip music;
-    public List<string> played = new List<string>();
 
     public static SoundManager Instance
     {
@@ -27,7 +24,6 @@ public class SoundManager : MonoBehaviour
 
     public void PlayMusic(AudioClip clip, float volume)
     {
-        music = clip;
         if (clip != null)
             Debug.Log("Play music: " + clip.name);
     }
@@ -45,7 +41,6 @@ public class SoundManager : MonoBehaviour
 
     public void PlaySound(string key)
     {
-        played.Add(key);
         Debug.Log("Play sound: " + key);
     }
 

@@ -8,7 +8,7 @@ public class Vent : MonoBehaviour
 
     private void Start()
     {
-        if (AGameController.instance != null && !AGameController.instance.vents.Contains(this))
+        if (AGameController.instance != null)
             AGameController.instance.vents.Add(this);
     }
 

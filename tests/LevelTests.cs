@@ -187,11 +187,13 @@ public class LevelTests
     }
 
     [Fact]
-    public void SlowTapsDoNothingQuickTapsWakeTheDogLevel49()
+    public void TapsInOneFrameDoNotCountTheThirdTapAfterThemWakesTheDogLevel49()
     {
-        string o = Level(49, "click Dog1", "wait 0.6", "click Dog1", "wait 0.6", "click Dog1", "wait 0.6", "click Dog1", "show Dog2");
+        string o = Level(49, "click Dog1", "click Dog1", "click Dog1", "click Dog1", "click Dog1", "show Dog2");
         Assert.Contains("Dog2 active=False", o);
-        o = Play.More("click Dog1", "click Dog1", "click Dog1", "show Dog2", "show Dog1");
+        o = Play.More("wait 0.1", "click Dog1", "wait 0.1", "click Dog1", "show Dog2");
+        Assert.Contains("Dog2 active=False", o);
+        o = Play.More("wait 0.1", "click Dog1", "show Dog2", "show Dog1");
         Assert.Contains("Dog2 active=True", o);
         Assert.Contains("Dog1 active=False", o);
     }

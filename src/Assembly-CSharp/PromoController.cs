@@ -13,7 +13,7 @@ public class PromoController : MonoBehaviour
 
     public string linkUrl;
     public PromoItem promoItemPrefab;
-    public List<PromoGame> games = new List<PromoGame>();
+    public List<PromoGame> games;
 
     void Awake()
     {

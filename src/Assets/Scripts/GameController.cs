@@ -408,7 +408,8 @@ public class GameController : BaseController
 
     private void GetTextContents(SystemLanguage language, Encoding encoding)
     {
-        Sound.instance.textContents = new Dictionary<string, string>();
+        if (Sound.instance.textContents.Count > 0)
+            return;
         foreach (TextAsset textAsset in new TextAsset[] { levelInfoKeyText, langKeysText })
         {
             foreach (string line in textAsset.text.Split('\n'))

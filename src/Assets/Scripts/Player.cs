@@ -17,13 +17,7 @@ public class Player : CPlayer
     {
         get
         {
-            var list = new List<Mission>();
-            var parent = GameObject.Find("Missions");
-            if (parent != null)
-                foreach (Transform t in parent.transform)
-                    if (t.GetComponent<Mission>() != null)
-                        list.Add(t.GetComponent<Mission>());
-            return list;
+            return new List<Mission>(GameObject.Find("Missions").GetComponentsInChildren<Mission>(true));
         }
     }
     public bool DidVote { get; set; }
@@ -105,6 +99,6 @@ public class Player : CPlayer
 
     public void SetAnimationState(PlayerAnimation.State state)
     {
-        GetComponent<PlayerAnimation>().SetState(state);
+        animator.SetState(state);
     }
 }

@@ -62,9 +62,8 @@ public class Player_AI : CPlayer
     {
         tasks = FindObjectsOfType<TaskTrigger>();
         vents = FindObjectsOfType<Vent>();
-        if (AGameController.instance.areaColliders != null)
-            foreach (var area in AGameController.instance.areaColliders)
-                neighborRooms.Add(area.name);
+        foreach (var area in AGameController.instance.areaColliders)
+            neighborRooms.Add(area.name);
         foreach (var ql in QuestionLine.All)
             AnswerReactionDictionary[ql] = new AnswerReaction(PlayerManager.instance.AnswerQuestion(ql.question, colorId));
     }

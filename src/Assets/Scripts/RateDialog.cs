@@ -6,6 +6,7 @@ public class RateDialog : MonoBehaviour
 {
     public Transform content;
     public Image overlay;
+
     public static void changeMood(bool bySelf)
     {
         if (bySelf && AGameController.instance.rateDialog != null)

@@ -24,7 +24,7 @@ public class Level28 : MonoBehaviour
 
     public void ButtonStart()
     {
-        this.startCoroutine = base.StartCoroutine(this.IEButtonStart());
+        base.StartCoroutine(this.IEButtonStart());
     }
 
     public IEnumerator IEButtonStart()

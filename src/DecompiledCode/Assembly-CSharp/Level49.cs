@@ -30,7 +30,7 @@ public class Level49 : MonoBehaviour
         }
         float? num = this.lastTapTime;
         float time = Time.time;
-        if (!((num.GetValueOrDefault() + 0.5f > time) & (num != null)))
+        if (!((num.GetValueOrDefault() < time) & (num != null)))
         {
             this.numQuickTap = 0;
         }
