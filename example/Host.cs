@@ -48,13 +48,6 @@ public static class Host
             case "down":
             case "up":
                 if ((go = Pressable(rest)) == null) break;
-                Input.mousePosition = Screen(go);
-                var button = go.GetComponent<Button>();
-                if (cmd == "click" && button != null)
-                {
-                    if (button.interactable && button.isActiveAndEnabled) Guard(button.onClick.Invoke);
-                    break;
-                }
                 if (cmd != "up") Engine.PointerDown(go);
                 if (cmd != "down") Engine.PointerUp(go);
                 break;
@@ -63,7 +56,6 @@ public static class Host
                 if (parts.Length < 3) { Console.WriteLine("usage: drag NAME X Y"); break; }
                 if ((go = Pressable(string.Join(" ", parts.Take(parts.Length - 2)))) == null) break;
                 var target = new Vector3(float.Parse(parts[parts.Length - 2], CultureInfo.InvariantCulture), float.Parse(parts[parts.Length - 1], CultureInfo.InvariantCulture), go.transform.position.z);
-                Input.mousePosition = Screen(go);
                 Engine.PointerDown(go);
                 Engine.Step();
                 Engine.Drag(go, target);
@@ -99,14 +91,6 @@ public static class Host
         return go;
     }
 
-    static Vector3 Screen(GameObject go) => Camera.main != null ? Camera.main.WorldToScreenPoint(go.transform.position) : go.transform.position;
-
-    static void Guard(Action action)
-    {
-        try { action(); }
-        catch (Exception e) { Console.WriteLine("Exception: " + e.GetType().Name + ": " + e.Message); }
-    }
-
     public static string Show(GameObject go)
     {
         var s = go.name + " active=" + go.activeInHierarchy + " pos=" + go.transform.position + " scale=" + go.transform.localScale;
@@ -120,6 +104,8 @@ public static class Host
         if (go.GetComponent<Image>() != null || renderer != null) s += " sprite=" + (sprite != null ? sprite.name : "none");
         var selectable = go.GetComponent<Selectable>();
         if (selectable != null) s += " interactable=" + selectable.interactable;
+        var animation = go.GetComponent<Animation>();
+        if (animation != null) s += " animation=" + (animation.playing ?? "none");
         return s + " children=[" + string.Join(", ", go.transform.Cast<Transform>().Select(t => t.name)) + "]";
     }
 }

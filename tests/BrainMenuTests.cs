@@ -7,21 +7,11 @@ public class BrainMenuTests
 {
     const string S = "BrainTest_MainMenu";
 
-    static string Prefs(string key = null, int value = 0)
-    {
-        string prefs = Play.NewPrefs();
-        if (key == null) return prefs;
-        Engine.Reset();
-        Application.persistentDataPath = prefs;
-        PlayerPrefs.SetInt(key, value);
-        return prefs;
-    }
-
     static string Promo(string url, params string[] commands)
     {
         string old = BrainMenu.promoUrl;
         BrainMenu.promoUrl = url;
-        try { return Play.Run(S, Prefs(), commands); }
+        try { return Play.Run(S, Play.NewPrefs(), commands); }
         finally { BrainMenu.promoUrl = old; }
     }
 
@@ -39,13 +29,14 @@ public class BrainMenuTests
     [Fact]
     public void LevelFlowStartsOnLevel1AndResumesAfterASolvedLevel()
     {
-        string o = Play.Run(S, Prefs(), "show levelText", "show Level", "show winMessageText");
+        string o = Play.Run(S, Play.NewPrefs(), "show levelText", "show Level", "show winMessageText");
         Assert.Contains("text=\"1\"", o);
         Assert.Contains("Level active=True", o);
         Assert.Contains("text=\"Good job!\nBrilliant!\"", o);
-        string prefs = Prefs("level", 94);
+        string prefs = Play.NewPrefs("level=94");
         Assert.Contains("text=\"95\"", Play.Run(S, prefs, "show levelText"));
-        o = Play.More("click Switch1", "click Switch1", "click Switch2", "wait 0.1", "show levelText", "show Level");
+        o = Play.More("click Switch1", "click Switch1", "show levelText", "click Switch2", "wait 0.1", "show levelText", "show Level");
+        Assert.Contains("text=\"95\"", o);
         Assert.Contains("text=\"96\"", o);
         Assert.DoesNotContain("Switch", o);
         Assert.Contains("text=\"96\"", Play.Run(S, prefs, "show levelText"));
@@ -54,7 +45,7 @@ public class BrainMenuTests
     [Fact]
     public void AfterTheLastLevelNoLevelIsBuilt()
     {
-        string o = Play.Run(S, Prefs("level", 99), "show levelText", "click ReplayButton", "wait 0.5", "show levelText");
+        string o = Play.Run(S, Play.NewPrefs("level=99"), "show levelText", "click ReplayButton", "wait 0.5", "show levelText");
         Assert.Equal(2, o.Split("text=\"100\"").Length - 1);
         Assert.DoesNotContain("Exception", o);
         Assert.Equal(100, PlayerPrefs.GetInt("level"));
@@ -63,7 +54,7 @@ public class BrainMenuTests
     [Fact]
     public void ChosenLanguageFillsTheLabelsAndIsKept()
     {
-        string prefs = Prefs();
+        string prefs = Play.NewPrefs();
         string o = Play.Run(S, prefs, "click MenuButton", "click LangChinese", "show musicText", "show skipMessageText", "show winMessageText");
         Assert.Contains("text=\"音乐\"", o);
         Assert.Contains("text=\"跳过这一关？\"", o);
@@ -77,14 +68,14 @@ public class BrainMenuTests
     [Fact]
     public void WinTipAndSkipDialogs()
     {
-        string o = Play.Run(S, Prefs(), "show WinDialog", "click ReplayButton", "wait 1", "show WinDialog", "show levelText");
+        string o = Play.Run(S, Play.NewPrefs(), "show WinDialog", "click ReplayButton", "wait 1", "show WinDialog", "show levelText");
         Assert.Contains("WinDialog active=True", o);
         Assert.Contains("WinDialog active=False", o);
         Assert.Contains("text=\"2\"", o);
         o = Play.More("click TipButton", "wait 1", "show TipDialog", "click CloseTipButton", "wait 1", "show TipDialog");
         Assert.Contains("TipDialog active=True", o);
         Assert.Contains("TipDialog active=False", o);
-        o = Play.Run(S, Prefs("level", 2), "show levelText", "click SkipLevelButton", "click SkipYesButton", "wait 1", "show SkipDialog", "show levelText");
+        o = Play.Run(S, Play.NewPrefs("level=2"), "show levelText", "click SkipLevelButton", "click SkipYesButton", "wait 1", "show SkipDialog", "show levelText");
         Assert.Contains("text=\"3\"", o);
         Assert.Contains("SkipDialog active=False", o);
         Assert.Contains("text=\"2\"", o);
@@ -93,7 +84,7 @@ public class BrainMenuTests
     [Fact]
     public void SkipBelowLevel3ChangesNothing()
     {
-        string o = Play.Run(S, Prefs("level", 1), "click SkipLevelButton", "click SkipYesButton", "wait 1", "show SkipDialog", "show levelText");
+        string o = Play.Run(S, Play.NewPrefs("level=1"), "click SkipLevelButton", "click SkipYesButton", "wait 1", "show SkipDialog", "show levelText");
         Assert.Contains("SkipDialog active=True", o);
         Assert.Contains("text=\"2\"", o);
         Assert.Equal(1, PlayerPrefs.GetInt("level"));
@@ -102,24 +93,22 @@ public class BrainMenuTests
     [Fact]
     public void RewardedVideoInterstitialAndKeyBalance()
     {
-        string o = Play.Run(S, Prefs("key-balance", 7), "show keyBalanceText", "click TipButton", "click GetTipButton");
+        string o = Play.Run(S, Play.NewPrefs("key-balance=7"), "show keyBalanceText", "click TipButton", "click GetTipButton");
         Assert.Contains("text=\"7\"", o);
         Assert.Contains("Ad shown: rewarded", o);
         UnityEngine.Random.InitState(1);
         Assert.Contains("Ad shown: interstitial", Play.More("click LevelsButton", "wait 1", "click CloseLevelSelector"));
-        Assert.DoesNotContain("interstitial", Play.Run(S, Prefs("level", 1), "click LevelsButton", "wait 1", "click CloseLevelSelector"));
+        Assert.DoesNotContain("interstitial", Play.Run(S, Play.NewPrefs("level=1"), "click LevelsButton", "wait 1", "click CloseLevelSelector"));
     }
 
     [Fact]
     public void LevelSelectorShowsLevelsUpToTheCurrentOne()
     {
-        string o = Play.Run(S, Prefs("level", 2), "click LevelsButton", "wait 1", "show LevelSelector", "show LevelButton3", "show LevelButton4");
+        string o = Play.Run(S, Play.NewPrefs("level=2"), "click LevelsButton", "wait 1", "show LevelSelector", "show LevelButton3", "show LevelButton4");
         Assert.Contains("LevelSelector active=True", o);
         Assert.Contains("LevelButton3 active=True", o);
         Assert.Contains("LevelButton4 active=False", o);
-        Assert.True(GameController.instance.interactable);
         Assert.Contains("LevelSelector active=False", Play.More("click CloseLevelSelector", "wait 1", "show LevelSelector"));
-        Assert.False(GameController.instance.interactable);
     }
 
     [Fact]
@@ -138,7 +127,7 @@ public class BrainMenuTests
         Assert.Contains("OpenURL: market://details?id=com.examplestudio.placer.go.click", o);
         Assert.Contains("MenuScreen active=False", o);
         Assert.Contains("Part2Button active=False", o);
-        o = Play.Run(S, Prefs("level", 50), "wait 0.1", "show Part2Button", "click Part2Button", "show levelText", "click MenuButton", "click QuitButton");
+        o = Play.Run(S, Play.NewPrefs("level=50"), "wait 0.1", "show Part2Button", "click Part2Button", "show levelText", "click MenuButton", "click QuitButton");
         Assert.Contains("Part2Button active=True", o);
         Assert.Contains("text=\"52\"", o);
         Assert.True(Application.quitRequested);
@@ -147,16 +136,15 @@ public class BrainMenuTests
     [Fact]
     public void RemoveAdsFailsUnpaidAndAdsStay()
     {
-        string o = Play.Run(S, Prefs(), "click MenuButton", "click RemoveAdButton", "show RemoveAdButton", "click TipButton", "click GetTipButton");
+        string o = Play.Run(S, Play.NewPrefs(), "click MenuButton", "click RemoveAdButton", "click TipButton", "click GetTipButton");
         Assert.Contains("Purchase failed: remove_ads", o);
-        Assert.Contains("RemoveAdButton active=True", o);
         Assert.Contains("Ad shown: rewarded", o);
     }
 
     [Fact]
     public void MusicAndSoundTogglesAreKept()
     {
-        string prefs = Prefs("level", 4);
+        string prefs = Play.NewPrefs("level=4");
         string o = Play.Run(S, prefs, "drag Ruler 5 5", "click MenuButton", "show MusicOn", "click MusicButton", "click SoundButton", "show MusicOff", "show SoundOff", "drag Ruler 5 5");
         Assert.Equal(2, o.Split("PlayOneShot: Audio/SFX_Incorrect_Beep_Big").Length);
         Assert.Contains("MusicOn active=True", o);

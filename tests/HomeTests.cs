@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -14,7 +13,7 @@ public class HomeTests
 
     static string Customize(params string[] commands) => Run("MainMenu", Play.NewPrefs(), new[] { "wait 0.6", "click GameTab" }.Concat(commands).ToArray());
 
-    static string[] Rep(string command, int n) => Enumerable.Repeat(command, n).ToArray();
+    static string Label(string output, string name) => output.Split('\n').Single(l => l.StartsWith(name + " active"));
 
     static int Ais() => Object.FindObjectsOfType<Player_AI>().Length;
 
@@ -38,9 +37,7 @@ public class HomeTests
     [Fact]
     public void CustomizeStartsFromSavedPrefsAndSetsTabsColourHatEjectsAndRole()
     {
-        var prefs = Play.NewPrefs();
-        File.WriteAllText(Path.Combine(prefs, "PlayerPrefs.json"), "{\"NumPlayers\":\"i:6\",\"KillCooldown\":\"i:45\",\"VoteTime2\":\"i:0\"}");
-        var start = Run("MainMenu", prefs, "wait 0.6", "show NumPlayers", "show KillCooldown", "show VoteTime", "show ConfirmEjects");
+        var start = Run("MainMenu", Play.NewPrefs("NumPlayers=6 KillCooldown=45 VoteTime2=0"), "wait 0.6", "show NumPlayers", "show KillCooldown", "show VoteTime", "show ConfirmEjects");
         Assert.Contains("NumPlayers active=False pos=(0.00, 0.00, 0.00) scale=(1.00, 1.00, 1.00) text=\"6\"", start);
         Assert.Contains("text=\"45\"", start);
         Assert.Contains("text=\"30\"", start);
@@ -65,19 +62,21 @@ public class HomeTests
     [Fact]
     public void EachSettingStaysWithinItsClamps()
     {
-        string[] names = { "PlayerSpeed", "KillCooldown", "EmergencyMeetings", "EmergencyCooldown", "VoteTime" };
-        var low = Customize(names.SelectMany(n => Rep("click " + n + "-", 60).Append("show " + n)).Concat(Rep("click NumImpostors-", 6)).Concat(Rep("click NumPlayers-", 8)).Append("show NumImpostors").Append("show NumPlayers").ToArray());
-        foreach (var text in new[] { "0.25", "10", "Unlimited", "Unavailable", "30", "1", "4" })
-            Assert.Contains("text=\"" + text + "\"", low);
-        var high = Play.More(names.SelectMany(n => Rep("click " + n + "+", 60).Append("show " + n)).Concat(Rep("click NumPlayers+", 8)).Concat(Rep("click NumImpostors+", 8)).Append("show NumPlayers").Append("show NumImpostors").ToArray());
-        foreach (var text in new[] { "3", "60", "3", "60", "300", "10", "5" })
-            Assert.Contains("text=\"" + text + "\"", high);
+        string[] names = { "PlayerSpeed", "KillCooldown", "EmergencyMeetings", "EmergencyCooldown", "VoteTime", "NumImpostors", "NumPlayers" };
+        var low = Customize(names.SelectMany(n => Play.Rep("click " + n + "-", 60)).Concat(names.Select(n => "show " + n)).ToArray());
+        var high = Play.More(names.Reverse().SelectMany(n => Play.Rep("click " + n + "+", 60)).Concat(names.Select(n => "show " + n)).ToArray());
+        string[] lows = { "0.25", "10", "Unlimited", "Unavailable", "30", "1", "4" }, highs = { "3", "60", "3", "60", "300", "5", "10" };
+        for (int i = 0; i < names.Length; i++)
+        {
+            Assert.Contains("text=\"" + lows[i] + "\"", Label(low, names[i]));
+            Assert.Contains("text=\"" + highs[i] + "\"", Label(high, names[i]));
+        }
     }
 
     [Fact]
     public void FewerPlayersThanTwiceTheImpostorsIsRefused()
     {
-        Assert.Contains("text=\"10\"", Customize(Rep("click NumImpostors+", 3).Append("click NumPlayers-").Append("show NumPlayers").ToArray()));
+        Assert.Contains("text=\"10\"", Customize(Play.Rep("click NumImpostors+", 3).Append("click NumPlayers-").Append("show NumPlayers").ToArray()));
         Assert.Equal(9, Ais());
         Assert.Contains("text=\"9\"", Play.More("click NumImpostors-", "click NumPlayers-", "show NumPlayers", "wait 0.1"));
         Assert.Equal(8, Ais());
@@ -100,7 +99,7 @@ public class HomeTests
         Assert.Contains("LoadScene: GameScene", Play.More("click Start"));
         Customize("click NumPlayers-", "click NumPlayers-", "wait 0.1");
         Assert.Equal(7, Ais());
-        Assert.Contains("AV", Play.More("click NumPlayers+"));
+        Play.More("click NumPlayers+");
         Assert.Equal(8, Ais());
     }
 

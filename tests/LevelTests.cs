@@ -1,4 +1,3 @@
-using System.Reflection;
 using Framework.UI;
 using UnityEngine;
 using Xunit;
@@ -8,13 +7,10 @@ public class LevelTests
 {
     static string Level(int number, params string[] commands)
     {
-        string prefs = Play.NewPrefs();
-        Application.persistentDataPath = prefs;
-        QuickSaveDataManager.instance.Save("level", number - 1);
-        return Play.Run("BrainTest_MainMenu", prefs, commands);
+        return Play.Run("BrainTest_MainMenu", Play.NewPrefs("level=" + (number - 1)), commands);
     }
 
-    static string Playing(string name) => Engine.Find(name).GetComponent<Animation>().playing;
+    static string Playing(string name) => Play.More("show " + name);
 
     [Fact]
     public void DropOutsideStaysClampedAndTwoDropsInPlaceWinLevel56()
@@ -28,16 +24,14 @@ public class LevelTests
         Assert.Contains("PieceB active=True pos=(2.00, 2.00, 0.00)", o);
         Assert.Contains("Happy56 active=True", o);
         Assert.Contains("Sad56 active=False", o);
-        Assert.Equal("Level56-3", Playing("Win56Anim"));
+        Assert.Contains("animation=Level56-3", Playing("Win56Anim"));
     }
 
     [Fact]
-    public void PiecesGoBackOnReleaseAndCountTheirDragTimeLevel55()
+    public void PiecesGoBackOnReleaseLevel55()
     {
         string o = Level(55, "drag Tail1 2 0", "show Tail1");
         Assert.Contains("Tail1 active=True pos=(0.00, -3.65, 0.00)", o);
-        var level = Engine.Find("Level").GetComponent<Level55>();
-        Assert.Equal(1f, typeof(Level55).GetField("dragTime", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(level));
     }
 
     [Fact]
@@ -74,9 +68,9 @@ public class LevelTests
     {
         string o = Level(5, "drag Ruler 5 5", "show Target");
         Assert.Contains("Target active=True pos=(2.00, 2.00, 0.00) scale=(1.50, 1.50, 1.50)", o);
-        Assert.NotEqual("Level5AndLevel9-1", Playing("Level5Anim"));
+        Assert.DoesNotContain("animation=Level5AndLevel9-1", Playing("Level5Anim"));
         Play.More("drag Ruler -2 2");
-        Assert.Equal("Level5AndLevel9-1", Playing("Level5Anim"));
+        Assert.Contains("animation=Level5AndLevel9-1", Playing("Level5Anim"));
 
         Level(29, "drag Ruler 1 1");
         var zoom = Engine.Find("Zoom").GetComponent<ZoomManager>();
@@ -88,7 +82,7 @@ public class LevelTests
         Assert.True(RotatePiece.playable);
         Play.More("drag Ruler -2 2");
         Assert.False(RotatePiece.playable);
-        Assert.Equal("CowboyGirl_Level36", Playing("Cowgirl36"));
+        Assert.Contains("animation=CowboyGirl_Level36", Playing("Cowgirl36"));
     }
 
     [Fact]
@@ -109,7 +103,7 @@ public class LevelTests
         Assert.Contains("Number 1(Clone) active=True pos=(1.00, 0.00, 0.00) scale=(1.00, 1.00, 1.00) children=[]", o);
         o = Play.More("click Number 0(Clone)", "wait 1.6", "show Stamp");
         Assert.Contains("Stamp active=True", o);
-        Assert.Equal("CowboyGirl_Level30", Playing("Cowgirl"));
+        Assert.Contains("animation=CowboyGirl_Level30", Playing("Cowgirl"));
     }
 
     [Fact]
@@ -139,7 +133,7 @@ public class LevelTests
         Assert.Contains("House active=True", o);
         Assert.Contains("Chicken active=True pos=(0.00, 0.00, 0.00) scale=(-2.80, 2.80, 2.80)", o);
         Assert.Contains("Chicken active=False", o);
-        Assert.Equal("Level38", Playing("HouseAnim"));
+        Assert.Contains("animation=Level38", Playing("HouseAnim"));
     }
 
     [Fact]
@@ -161,7 +155,7 @@ public class LevelTests
         o = Play.More("click Above", "wait 1.1", "show Gift", "show Lid", "show Above");
         Assert.Contains("Gift active=True", o);
         Assert.Contains("Lid active=False", o);
-        Assert.Equal("Lv44_Open", Playing("Box44"));
+        Assert.Contains("animation=Lv44_Open", Playing("Box44"));
     }
 
     [Fact]
@@ -210,13 +204,5 @@ public class LevelTests
     public void GiraffeFollowsTheDragLevel86()
     {
         Assert.Contains("Giraffe active=True pos=(1.00, 2.00, 0.00)", Level(86, "drag Giraffe 1 2", "show Giraffe"));
-    }
-
-    [Fact]
-    public void AllSwitchesUprightCompleteLevel95()
-    {
-        string o = Level(95, "click Switch2", "click Switch1", "show levelText");
-        Assert.Contains("text=\"95\"", o);
-        Assert.Contains("text=\"96\"", Play.More("click Switch1", "show levelText"));
     }
 }

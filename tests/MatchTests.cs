@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -6,21 +5,18 @@ public class MatchTests
 {
     static string Run(bool impostor, string prefs, params string[] commands)
     {
-        var dir = Play.NewPrefs();
-        File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{" + string.Join(",", prefs.Split(' ', System.StringSplitOptions.RemoveEmptyEntries).Select(p => "\"" + p.Replace("=", "\":\"") + "\"")) + "}");
+        var dir = Play.NewPrefs(prefs);
         GameState.playerDatas = null;
         GameState.impostorMode = impostor;
         return Play.Run("GameScene", dir, commands);
     }
-
-    static string[] Rep(string command, int n) => Enumerable.Repeat(command, n).ToArray();
 
     static AGameController Game => AGameController.instance;
 
     [Fact]
     public void MatchStartsWithTheCustomizedPlayersOnTheirPointsAndTheCameraOnThePlayer()
     {
-        var output = Run(false, "NumPlayers=i:6 NumImpostors=i:1", "show Player(Clone)", "show Main Camera", "show Missions", "show OneImpostor", "show VentButton", "show ReportButton");
+        var output = Run(false, "NumPlayers=6 NumImpostors=1", "show Player(Clone)", "show Main Camera", "show Missions", "show OneImpostor", "show VentButton", "show ReportButton");
         Assert.Contains("Player(Clone) active=True pos=(1.50, 0.00, 0.00)", output);
         Assert.Contains("Main Camera active=True pos=(1.50, 0.00, -10.00)", output);
         Assert.Contains("OneImpostor active=False", output);
@@ -37,7 +33,7 @@ public class MatchTests
     [Fact]
     public void ImpostorSeesTheIntroAndTheKillCooldownRunningFromTheStart()
     {
-        var output = Run(true, "KillCooldown=i:10", "wait 0.5", "show OneImpostor", "show TwoImpostors", "show LightBackImpostor", "show KillCoolDown", "wait 3", "click KillButton", "show KillCoolDown", "show KillButton");
+        var output = Run(true, "KillCooldown=10", "wait 0.5", "show OneImpostor", "show TwoImpostors", "show LightBackImpostor", "show KillCoolDown", "wait 3", "click KillButton", "show KillCoolDown", "show KillButton");
         Assert.Contains("TwoImpostors active=True", output);
         Assert.Contains("LightBackImpostor active=True", output);
         Assert.Contains("KillCoolDown active=True pos=(0.00, 0.00, 0.00) scale=(1.00, 1.00, 1.00) text=\"10\"", output);
@@ -50,7 +46,7 @@ public class MatchTests
     [Fact]
     public void AnalogStickMovesThePlayerAtTheCustomizedSpeedWithTheWalkSound()
     {
-        var output = Run(false, "PlayerSpeed=f:2.5", new[] { "wait 0.5" }.Concat(Rep("drag AnalogStick 40 0", 10)).Concat(new[] { "drag AnalogStick 0 -20", "wait 0.5", "show Player(Clone)", "show Main Camera" }).ToArray());
+        var output = Run(false, "PlayerSpeed=2.5", new[] { "wait 0.5" }.Concat(Play.Rep("drag AnalogStick 40 0", 10)).Concat(new[] { "drag AnalogStick 0 -20", "wait 0.5", "show Player(Clone)", "show Main Camera" }).ToArray());
         Assert.Contains("Play sound: SFXs/sfx_walk", output);
         Assert.Contains("Stop sound: SFXs/sfx_walk", output);
         Assert.Contains("Player(Clone) active=True pos=(2.00, -0.02, 0.00)", output);
@@ -72,7 +68,7 @@ public class MatchTests
     [Fact]
     public void KillNeedsTheCooldownOverAndACrewmateInReach()
     {
-        var output = Run(true, "KillCooldown=i:10", "wait 3", "click KillButton", "wait 7.5", "show KillButton", "click KillButton", "wait 0.1");
+        var output = Run(true, "KillCooldown=10", "wait 3", "click KillButton", "wait 7.5", "show KillButton", "click KillButton", "wait 0.1");
         Assert.Contains("sprite=kill_off interactable=True", output);
         Assert.DoesNotContain("murdered", output);
         Assert.Equal(7, Game.Crewmates.Count);
@@ -81,7 +77,7 @@ public class MatchTests
     [Fact]
     public void KillingACrewmateLeavesABodyRestartsTheCooldownAndLetsTheBodyBeReported()
     {
-        var output = Run(true, "KillCooldown=i:10 VoteTime2=i:0", "wait 19.5", "show KillButton", "click KillButton", "wait 0.1", "show KillCoolDown", "show KillButton", "show ReportButton");
+        var output = Run(true, "KillCooldown=10 VoteTime2=0", "wait 19.5", "show KillButton", "click KillButton", "wait 0.1", "show KillCoolDown", "show KillButton", "show ReportButton");
         Assert.Contains("sprite=kill_on interactable=True", output);
         Assert.Contains("was murdered", output);
         Assert.Contains("KillCoolDown active=True pos=(0.00, 0.00, 0.00) scale=(1.00, 1.00, 1.00) text=\"10\"", output);
@@ -108,7 +104,7 @@ public class MatchTests
     [Fact]
     public void NoVentNearNoVenting()
     {
-        var output = Run(true, "", Rep("drag AnalogStick -40 0", 5).Concat(new[] { "show VentButton", "click VentButton", "show Player(Clone)" }).ToArray());
+        var output = Run(true, "", Play.Rep("drag AnalogStick -40 0", 5).Concat(new[] { "show VentButton", "click VentButton", "show Player(Clone)" }).ToArray());
         Assert.Contains("sprite=vent_off interactable=False", output);
         Assert.Contains("Player(Clone) active=True pos=(1.38, 0.00, 0.00)", output);
     }
@@ -116,7 +112,7 @@ public class MatchTests
     [Fact]
     public void EmergencyDialogWaitsForTheCooldownThenCallsAMeeting()
     {
-        var output = Run(false, "EmergencyCooldown=i:3", "wait 1", "click UseButton", "show MustWaitTimer", "show EmergencyButton", "click CloseButton", "show EmergencyDialog");
+        var output = Run(false, "EmergencyCooldown=3", "wait 1", "click UseButton", "show MustWaitTimer", "show EmergencyButton", "click CloseButton", "show EmergencyDialog");
         Assert.Contains("MustWaitTimer active=True pos=(0.00, 0.00, 0.00) scale=(1.00, 1.00, 1.00) text=\"2\"", output);
         Assert.Contains("EmergencyButton active=True pos=(0.00, 0.00, 0.00) scale=(1.00, 1.00, 1.00) color=RGBA(1.000, 1.000, 1.000, 1.000) sprite=none interactable=False", output);
         Assert.Contains("EmergencyDialog active=False", output);
@@ -131,7 +127,7 @@ public class MatchTests
     [Fact]
     public void NoMeetingsLeftNoEmergencyCall()
     {
-        var output = Run(false, "EmergencyMeetings=i:0 EmergencyCooldown=i:0", "click UseButton", "show CallLeft", "show EmergencyButton", "click EmergencyButton", "wait 1");
+        var output = Run(false, "EmergencyMeetings=0 EmergencyCooldown=0", "click UseButton", "show CallLeft", "show EmergencyButton", "click EmergencyButton", "wait 1");
         Assert.Contains("text=\"No more emergency calls\"", output);
         Assert.Contains("sprite=none interactable=False", output);
         Assert.DoesNotContain("Start meeting", output);

@@ -1,14 +1,29 @@
 using System;
+using System.Globalization;
 using System.IO;
+using System.Linq;
+using UnityEngine;
 
 static class Play
 {
-    public static string NewPrefs()
+    public static string NewPrefs(string prefs = "")
     {
         string dir = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
+        Application.persistentDataPath = dir;
+        Engine.Reset();
+        foreach (string pref in prefs.Split(' ', StringSplitOptions.RemoveEmptyEntries))
+        {
+            string[] pair = pref.Split('=');
+            if (int.TryParse(pair[1], out int value))
+                PlayerPrefs.SetInt(pair[0], value);
+            else
+                PlayerPrefs.SetFloat(pair[0], float.Parse(pair[1], CultureInfo.InvariantCulture));
+        }
         return dir;
     }
+
+    public static string[] Rep(string command, int times) => Enumerable.Repeat(command, times).ToArray();
 
     public static string Run(string scene, string prefs, params string[] commands)
     {

@@ -3,20 +3,11 @@ using UnityEngine;
 
 public class AstarPath : MonoBehaviour
 {
-    private static AstarPath instance;
-
-    public static AstarPath active
-    {
-        get
-        {
-            if (instance == null) instance = new GameObject("AstarPath").AddComponent<AstarPath>();
-            return instance;
-        }
-    }
+    public static AstarPath active;
 
     private void Awake()
     {
-        instance = this;
+        active = this;
     }
 
     public void Scan()

@@ -1,27 +1,13 @@
 // Stands in for the outside ad-view service (AdManager and its ad views): Show and Hide print.
 using UnityEngine;
 
-public class AdManager : MonoBehaviour
+public class AdManager
 {
-    private static AdManager current;
+    public static readonly AdManager instances = new AdManager();
 
     public AdView BannerAdView = new AdView("banner");
 
     public AdView InterBanner = new AdView("inter banner");
-
-    public static AdManager instances
-    {
-        get
-        {
-            if (current == null) current = FindObjectOfType<AdManager>();
-            if (current == null)
-            {
-                current = new GameObject("AdManager").AddComponent<AdManager>();
-                DontDestroyOnLoad(current.gameObject);
-            }
-            return current;
-        }
-    }
 }
 
 public class AdView

@@ -1,23 +1,9 @@
 // Stands in for the in-app billing service: no store here, so every purchase fails.
 using UnityEngine;
 
-public class IAPManager : MonoBehaviour
+public class IAPManager
 {
-    private static IAPManager current;
-
-    public static IAPManager instance
-    {
-        get
-        {
-            if (current == null) current = FindObjectOfType<IAPManager>();
-            if (current == null)
-            {
-                current = new GameObject("IAPManager").AddComponent<IAPManager>();
-                DontDestroyOnLoad(current.gameObject);
-            }
-            return current;
-        }
-    }
+    public static readonly IAPManager instance = new IAPManager();
 
     public void BuyRemoveAds()
     {

@@ -52,7 +52,7 @@ namespace UnityEngine
             foreach (var c in routines.ToArray())
             {
                 if (c.done || !c.owner || !c.owner.gameObject.activeInHierarchy) { c.done = true; routines.Remove(c); }
-                else if (c.frame != frame && now + 1e-6 >= c.wake && !(c.wait is Coroutine w && !w.done) && !(c.wait is AsyncOperation op && !op.isDone)) Advance(c);
+                else if (c.frame != frame && now + 1e-6 >= c.wake && !(c.wait is Coroutine w && !w.done)) Advance(c);
             }
             foreach (var i in invokes.Where(i => now + 1e-6 >= i.at).ToList())
             {
@@ -96,6 +96,7 @@ namespace UnityEngine
 
         public static void PointerDown(GameObject go)
         {
+            Input.mousePosition = Camera.ToScreen(go.transform.position);
             Message(go, "OnMouseDown", null, true);
             Bubble<IPointerDownHandler>(go, h => h.OnPointerDown(Pointer()));
         }

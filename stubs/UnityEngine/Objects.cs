@@ -44,7 +44,6 @@ namespace UnityEngine
         internal GameObject up;
         internal bool self = true, prefab, keep, dying;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -67,7 +66,6 @@ namespace UnityEngine
             Engine.Refresh(this);
         }
         public bool CompareTag(string tag) => this.tag == tag;
-        public void SendMessage(string methodName, object value = null) => Engine.Message(this, methodName, value, false);
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type type)
@@ -180,7 +178,7 @@ namespace UnityEngine
             return t;
         }
         public IEnumerator GetEnumerator() => go.kids.Select(k => k.transform).ToList().GetEnumerator();
-        public int GetSiblingIndex() => go.up == null ? Engine.objects.Where(g => g.up == null).ToList().IndexOf(go) : go.up.kids.IndexOf(go);
+        public int GetSiblingIndex() => go.up.kids.IndexOf(go);
         public void SetAsLastSibling()
         {
             if (go.up == null) return;
@@ -215,7 +213,6 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Engine.now + time));
-        public void CancelInvoke(string methodName = null) => Engine.invokes.RemoveAll(i => i.mb == this && (methodName == null || i.name == methodName));
         public static void print(object message) => Debug.Log(message);
     }
 
@@ -239,7 +236,6 @@ namespace UnityEngine
 
     public class AsyncOperation : YieldInstruction
     {
-        public bool isDone { get; internal set; } = true;
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }

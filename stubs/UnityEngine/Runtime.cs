@@ -29,7 +29,7 @@ namespace UnityEngine
         public static Touch[] touches { get; set; } = new Touch[0];
     }
 
-    public enum RuntimePlatform { IPhonePlayer = 8, Android = 11, WebGLPlayer = 17 }
+    public enum RuntimePlatform { Android = 11, WebGLPlayer = 17 }
 
     public enum SystemLanguage { Chinese = 6, English = 10, ChineseSimplified = 40 }
 
