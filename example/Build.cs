@@ -14,6 +14,12 @@ public static class Build
 
     public static GameObject Ui(string name, GameObject parent = null) => Object(name, parent, typeof(RectTransform));
 
+    public static GameObject Off(GameObject go)
+    {
+        go.SetActive(false);
+        return go;
+    }
+
     public static T Add<T>(string name, GameObject parent = null) where T : Component => Ui(name, parent).AddComponent<T>();
 
     public static Text Text(string name, GameObject parent, string text)

@@ -13,18 +13,10 @@ static partial class Scenes
 {
     static T Dialog<T>(string name, GameObject parent) where T : RateDialog
     {
-        var dialog = Build.Ui(name, parent).AddComponent<T>();
+        var dialog = Build.Off(Build.Ui(name, parent)).AddComponent<T>();
         dialog.overlay = Build.Image("Overlay", dialog.gameObject);
         dialog.content = Build.Ui("Content", dialog.gameObject).transform;
-        dialog.gameObject.SetActive(false);
         return dialog;
-    }
-
-    static GameObject Hidden(string name, GameObject parent)
-    {
-        var go = Build.Ui(name, parent);
-        go.SetActive(false);
-        return go;
     }
 
     static void BrainTestMainMenu()
@@ -46,22 +38,13 @@ static partial class Scenes
         gc.levelPrefabs = new GameObject[GameController.TOTAL_LEVELS];
         gc.circlePrefab = Build.Prefab(new GameObject("Circle"));
         for (int i = 1; i <= GameController.TOTAL_LEVELS; i++)
-        {
-            var blank = LevelPrefab(i);
-            if (blank == null)
-            {
-                blank = Build.Object("Level" + i);
-                blank.tag = "Object";
-                blank = Build.Prefab(blank);
-            }
-            gc.levelPrefabs[i - 1] = blank;
-        }
+            gc.levelPrefabs[i - 1] = LevelPrefab(i);
 
         gc.winDialog = Dialog<WinDialog>("WinDialog", canvas);
         gc.skipDialog = Dialog<SkipDialog>("SkipDialog", canvas);
         gc.tipDialog = Dialog<TipDialog>("TipDialog", canvas);
-        gc.onDead = Hidden("OnDead", canvas);
-        gc.menuScreen = Hidden("MenuScreen", canvas).transform;
+        gc.onDead = Build.Off(Build.Ui("OnDead", canvas));
+        gc.menuScreen = Build.Off(Build.Ui("MenuScreen", canvas)).transform;
         var menu = gc.menuScreen.gameObject;
         foreach (var f in typeof(GameController).GetFields())
             if (f.FieldType == typeof(Text))
@@ -93,7 +76,7 @@ static partial class Scenes
 
         Build.Button("MenuButton", canvas, gc.ShowMenuScreen);
         Build.Button("CloseMenuButton", menu, gc.HideMenuScreen);
-        gc.blockClick = Hidden("BlockClick", canvas);
+        gc.blockClick = Build.Off(Build.Ui("BlockClick", canvas));
         var music = Build.Button("MusicButton", menu).gameObject.AddComponent<ButtonMusic>();
         music.on = Build.Ui("MusicOn", music.gameObject);
         music.off = Build.Ui("MusicOff", music.gameObject);
@@ -126,12 +109,12 @@ static partial class Scenes
         promoItem.nameText = Build.Text("Name", promoItem.gameObject, "");
         promoItem.GetComponent<Button>().onClick.AddListener(promoItem.PlayClick);
         promo.promoItemPrefab = Build.Prefab(promoItem.gameObject).GetComponent<PromoItem>();
-        gc.promoScreen = Hidden("PromoScreen", canvas);
+        gc.promoScreen = Build.Off(Build.Ui("PromoScreen", canvas));
         gc.promoContent = Build.Ui("PromoContent", gc.promoScreen).transform;
         Build.Button("ClosePromoButton", gc.promoScreen, gc.HidePromoScreen);
         var promoButton = Build.Button("PromoButton", menu, gc.ShowPromoScreen);
         promoButton.onClick.AddListener(() => promo.AddPromo(gc.promoContent));
-        gc.premiumScreen = Hidden("PremiumScreen", canvas);
+        gc.premiumScreen = Build.Off(Build.Ui("PremiumScreen", canvas));
         Build.Button("GoPremiumButton", gc.premiumScreen, gc.GoPremiumClick);
         Build.Button("ClosePremiumButton", gc.premiumScreen, gc.HidePremium);
         Build.Button("PremiumButton", menu, gc.ShowPremium);

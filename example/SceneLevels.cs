@@ -84,7 +84,6 @@ static partial class Scenes
 
     public static GameObject LevelPrefab(int number)
     {
-        lv = null;
         switch (number)
         {
             case 5:
@@ -290,7 +289,10 @@ static partial class Scenes
                     l95.switches[i] = sw;
                 }
                 break;
+            default:
+                Root(number);
+                break;
         }
-        return lv == null ? null : Engine.MakePrefab(lv);
+        return Build.Prefab(lv);
     }
 }

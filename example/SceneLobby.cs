@@ -10,9 +10,7 @@ static partial class Scenes
         var setting = HomeSetting("SettingDialog", canvas);
         Build.Button("LeaveGame", setting.content.gameObject, setting.LeaveGame);
         Build.Button("Settings", canvas, setting.Show);
-        var rate = HomeDialog<RateDialog>("RateDialog", canvas);
-        rate.overlay = rate.transform.Find("Overlay").GetComponent<Image>();
-        rate.content = rate.transform.Find("Content");
+        var rate = Dialog<RateDialog>("RateDialog", canvas);
         Build.Button("Close", rate.content.gameObject, rate.Hide);
         Build.Button("Play", rate.content.gameObject, rate.PlayButton);
         Build.Button("Rate", canvas, rate.Show);
@@ -39,14 +37,5 @@ static partial class Scenes
         lobby.updateSortingLayer = lobby.gameObject.AddComponent<UpdateSortingLayer>();
         Build.Button("Start", canvas, lobby.OnStartClick);
         return canvas;
-    }
-
-    static T HomeDialog<T>(string name, GameObject parent) where T : Component
-    {
-        var go = Build.Ui(name, parent);
-        go.SetActive(false);
-        Build.Image("Overlay", go);
-        Build.Ui("Content", go);
-        return go.AddComponent<T>();
     }
 }

@@ -88,9 +88,9 @@ static partial class Scenes
 
     static SettingDialog HomeSetting(string name, GameObject parent)
     {
-        var d = HomeDialog<SettingDialog>(name, parent);
-        d.overlay = d.transform.Find("Overlay").GetComponent<Image>();
-        d.content = d.transform.Find("Content");
+        var d = Build.Off(Build.Ui(name, parent)).AddComponent<SettingDialog>();
+        d.overlay = Build.Image("Overlay", d.gameObject);
+        d.content = Build.Ui("Content", d.gameObject).transform;
         Build.Button("Close", d.content.gameObject, d.Hide);
         return d;
     }

@@ -7,15 +7,14 @@ static partial class Scenes
     static void MeetingUi(AGameController gc, GameObject canvas)
     {
         Resources.Register("Questions", new TextAsset(File.ReadAllText(System.AppContext.BaseDirectory + "Impostors/Resources/Questions.txt")));
-        GameObject Off(GameObject go) { go.SetActive(false); return go; }
 
         var chatButton = Build.Image("ChatButton", canvas).gameObject.AddComponent<ChatButton>();
         chatButton.imageComponent = chatButton.GetComponent<Image>();
         chatButton.gameObject.AddComponent<Button>().onClick.AddListener(chatButton.OnClick);
         gc.chatButton = chatButton;
-        gc.chatNotification = Off(Build.Ui("ChatNotification", canvas));
+        gc.chatNotification = Build.Off(Build.Ui("ChatNotification", canvas));
 
-        gc.chat = Off(Build.Ui("Chat", canvas));
+        gc.chat = Build.Off(Build.Ui("Chat", canvas));
         gc.chatContent = Build.Ui("ChatContent", gc.chat);
         gc.messageInputField = Build.Add<InputField>("MessageInput", gc.chat);
         Build.Button("Send", gc.chat, gc.OnPlayerSendMessage);
@@ -33,7 +32,7 @@ static partial class Scenes
         gc.chatItemPrefab = ChatPrefab("ChatItem");
         gc.playerChatItemPrefab = ChatPrefab("PlayerChatItem");
 
-        gc.questionScreen = Off(Build.Ui("QuestionScreen", canvas));
+        gc.questionScreen = Build.Off(Build.Ui("QuestionScreen", canvas));
         var view = Build.Ui("QuestionView", gc.questionScreen).AddComponent<QuestionView>();
         view.questionText = Build.Text("Question", view.gameObject, "");
         view.answerViews = new QuestionView.AnswerView[3];
@@ -60,7 +59,7 @@ static partial class Scenes
             Build.Ui("Name", item.gameObject);
             var avatar = Build.Ui("Avatar", item.gameObject);
             Build.Ui("Mark", avatar);
-            Off(Build.Image("Circle", avatar).gameObject);
+            Build.Off(Build.Image("Circle", avatar).gameObject);
             Build.Image("Color", Build.Ui("Back", item.gameObject)).gameObject.AddComponent<MaterialPropertyEditor>();
             item.fullArea = Build.Image("Full", item.gameObject).transform;
             item.emptyArea = Build.Image("Empty", item.gameObject).transform;
@@ -68,24 +67,22 @@ static partial class Scenes
         }
         gc.voteTimeText = Build.Text("VoteTime", dialog, "");
         Build.Button("SkipVote", dialog, gc.OnSkipVoteClick);
-        gc.skipVoteOk = Off(Build.Button("SkipOk", dialog, gc.OnSkipOkClick).gameObject);
-        gc.skipVoteCancel = Off(Build.Button("SkipCancel", dialog, gc.OnSkipCancelClick).gameObject);
+        gc.skipVoteOk = Build.Off(Build.Button("SkipOk", dialog, gc.OnSkipOkClick).gameObject);
+        gc.skipVoteCancel = Build.Off(Build.Button("SkipCancel", dialog, gc.OnSkipCancelClick).gameObject);
         Build.Text("Text", gc.skipVoteOk, "");
         Build.Text("Text", gc.skipVoteCancel, "");
-        gc.voteSpeedupButton = Off(Build.Button("VoteSpeedUp", dialog, gc.VoteSpeedUpClick).gameObject);
+        gc.voteSpeedupButton = Build.Off(Build.Button("VoteSpeedUp", dialog, gc.VoteSpeedUpClick).gameObject);
 
-        gc.afterVote = Off(Build.Ui("AfterVote", canvas));
+        gc.afterVote = Build.Off(Build.Ui("AfterVote", canvas));
         gc.afterVoteMessageText = Build.Text("AfterVoteText", gc.afterVote, "");
         Build.Image("WinBig", gc.afterVote);
         Build.Image("WinSmall", gc.afterVote);
         var scroll = Build.Add<ScrollRect>("EndPlayers", gc.afterVote).gameObject;
         gc.endgamePlayerLine = Build.Ui("Content", Build.Ui("Viewport", scroll)).transform;
-        gc.victoryText = Off(Build.Text("Victory", canvas, "Victory").gameObject);
-        gc.defeatText = Off(Build.Text("Defeat", canvas, "Defeat").gameObject);
+        gc.victoryText = Build.Off(Build.Text("Victory", canvas, "Victory").gameObject);
+        gc.defeatText = Build.Off(Build.Text("Defeat", canvas, "Defeat").gameObject);
 
-        gc.rateDialog = Off(Build.Ui("RateDialog", canvas)).AddComponent<RateDialog>();
-        gc.rateDialog.overlay = Build.Image("Overlay", gc.rateDialog.gameObject);
-        gc.rateDialog.content = Build.Ui("Content", gc.rateDialog.gameObject).transform;
+        gc.rateDialog = Dialog<RateDialog>("RateDialog", canvas);
         Build.Button("Play", gc.rateDialog.content.gameObject, gc.rateDialog.PlayButton);
     }
 }
