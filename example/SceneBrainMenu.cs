@@ -56,9 +56,10 @@ static partial class Scenes
                 f.SetValue(gc, Build.Text(n, parent, ""));
             }
 
-        Build.Button("ReplayButton", gc.winDialog.content.gameObject, gc.OnReplayClick);
+        Build.Button("ReplayButton", gc.winDialog.content.gameObject, gc.OnSkipClick);
+        Build.Button("CloseWinButton", gc.winDialog.content.gameObject, gc.winDialog.Hide);
         Build.Button("SkipLevelButton", canvas, gc.skipDialog.Show);
-        Build.Button("SkipYesButton", gc.skipDialog.content.gameObject, gc.OnSkipClick);
+        Build.Button("SkipYesButton", gc.skipDialog.content.gameObject, gc.OnReplayClick);
         Build.Button("SkipNoButton", gc.skipDialog.content.gameObject, gc.skipDialog.Hide);
         Build.Button("TipButton", canvas, gc.OnTipClick);
         Build.Button("GetTipButton", gc.tipDialog.content.gameObject, gc.OnRewardedVideo);
@@ -69,7 +70,10 @@ static partial class Scenes
         gc.levelsGrid = Build.Add<GridLayoutGroup>("LevelsGrid", gc.levelSelectorCG.gameObject);
         gc.levelsGrid.constraintCount = 5;
         for (int i = 1; i <= GameController.TOTAL_LEVELS; i++)
-            Build.Button("LevelButton" + i, gc.levelsGrid.gameObject).gameObject.AddComponent<LevelButton>();
+        {
+            var levelButton = Build.Button("LevelButton" + i, gc.levelsGrid.gameObject).gameObject.AddComponent<LevelButton>();
+            levelButton.GetComponent<Button>().onClick.AddListener(levelButton.OnClick);
+        }
         Build.Button("CloseLevelSelector", gc.levelSelectorCG.gameObject, gc.HideLevelSelector);
         gc.levelSelectorCG.gameObject.SetActive(false);
         Build.Button("LevelsButton", canvas, gc.ShowLevelSelector);
@@ -112,8 +116,7 @@ static partial class Scenes
         gc.promoScreen = Build.Off(Build.Ui("PromoScreen", canvas));
         gc.promoContent = Build.Ui("PromoContent", gc.promoScreen).transform;
         Build.Button("ClosePromoButton", gc.promoScreen, gc.HidePromoScreen);
-        var promoButton = Build.Button("PromoButton", menu, gc.ShowPromoScreen);
-        promoButton.onClick.AddListener(() => promo.AddPromo(gc.promoContent));
+        Build.Button("PromoButton", menu, gc.ShowPromoScreen);
         gc.premiumScreen = Build.Off(Build.Ui("PremiumScreen", canvas));
         Build.Button("GoPremiumButton", gc.premiumScreen, gc.GoPremiumClick);
         Build.Button("ClosePremiumButton", gc.premiumScreen, gc.HidePremium);

@@ -43,24 +43,30 @@ public class BrainMenuTests
     }
 
     [Fact]
-    public void AfterTheLastLevelNoLevelIsBuilt()
+    public void AfterTheLastLevelNoLevelIsBuiltAndANewStartShowsIt()
     {
-        string o = Play.Run(S, Play.NewPrefs("level=99"), "show levelText", "click ReplayButton", "wait 0.5", "show levelText");
+        string prefs = Play.NewPrefs("level=99");
+        string o = Play.Run(S, prefs, "show levelText", "click SkipLevelButton", "click SkipYesButton", "wait 0.5", "show levelText");
         Assert.Equal(2, o.Split("text=\"100\"").Length - 1);
-        Assert.DoesNotContain("Exception", o);
         Assert.Equal(100, PlayerPrefs.GetInt("level"));
+        o = Play.Run(S, prefs, "show levelText", "show Level", "click LevelsButton", "click MenuButton", "click LangChinese");
+        Assert.Contains("text=\"100\"", o);
+        Assert.Contains("Level active=True", o);
+        Assert.DoesNotContain("Exception", o);
     }
 
     [Fact]
     public void ChosenLanguageFillsTheLabelsAndIsKept()
     {
         string prefs = Play.NewPrefs();
-        string o = Play.Run(S, prefs, "click MenuButton", "click LangChinese", "show musicText", "show skipMessageText", "show winMessageText");
+        string o = Play.Run(S, prefs, "show musicText", "click MenuButton", "click LangChinese", "show musicText", "show skipMessageText", "show winMessageText");
+        Assert.Contains("text=\"Music\"", o);
         Assert.Contains("text=\"音乐\"", o);
         Assert.Contains("text=\"跳过这一关？\"", o);
         Assert.Contains("text=\"干得好！\n太棒了！\"", o);
-        o = Play.Run(S, prefs, "show winMessageText", "show LangChinese", "show LangEnglish");
+        o = Play.Run(S, prefs, "show winMessageText", "show soundText", "show LangChinese", "show LangEnglish");
         Assert.Contains("text=\"干得好！\n太棒了！\"", o);
+        Assert.Contains("text=\"音效\"", o);
         Assert.Contains("LangChinese active=False pos=(0.00, 0.00, 0.00) scale=(1.00, 1.00, 1.00) color=RGBA(0.000, 1.000, 0.000", o);
         Assert.Contains("LangEnglish active=False pos=(0.00, 0.00, 0.00) scale=(1.00, 1.00, 1.00) color=RGBA(1.000, 1.000, 1.000", o);
     }
@@ -68,26 +74,23 @@ public class BrainMenuTests
     [Fact]
     public void WinTipAndSkipDialogs()
     {
-        string o = Play.Run(S, Play.NewPrefs(), "show WinDialog", "click ReplayButton", "wait 1", "show WinDialog", "show levelText");
+        string o = Play.Run(S, Play.NewPrefs(), "show WinDialog", "click CloseWinButton", "wait 1", "show WinDialog");
         Assert.Contains("WinDialog active=True", o);
         Assert.Contains("WinDialog active=False", o);
-        Assert.Contains("text=\"2\"", o);
         o = Play.More("click TipButton", "wait 1", "show TipDialog", "click CloseTipButton", "wait 1", "show TipDialog");
         Assert.Contains("TipDialog active=True", o);
         Assert.Contains("TipDialog active=False", o);
-        o = Play.Run(S, Play.NewPrefs("level=2"), "show levelText", "click SkipLevelButton", "click SkipYesButton", "wait 1", "show SkipDialog", "show levelText");
-        Assert.Contains("text=\"3\"", o);
-        Assert.Contains("SkipDialog active=False", o);
-        Assert.Contains("text=\"2\"", o);
     }
 
     [Fact]
-    public void SkipBelowLevel3ChangesNothing()
+    public void SkipPlaysTheNextLevelAndReplayTheOneBefore()
     {
-        string o = Play.Run(S, Play.NewPrefs("level=1"), "click SkipLevelButton", "click SkipYesButton", "wait 1", "show SkipDialog", "show levelText");
-        Assert.Contains("SkipDialog active=True", o);
-        Assert.Contains("text=\"2\"", o);
-        Assert.Equal(1, PlayerPrefs.GetInt("level"));
+        string prefs = Play.NewPrefs("level=7");
+        string o = Play.Run(S, prefs, "click SkipLevelButton", "click SkipYesButton", "wait 1", "show SkipDialog", "show levelText");
+        Assert.Contains("SkipDialog active=False", o);
+        Assert.Contains("text=\"9\"", o);
+        Assert.Equal(8, PlayerPrefs.GetInt("level"));
+        Assert.Contains("text=\"8\"", Play.Run(S, prefs, "click ReplayButton", "wait 1", "show levelText"));
     }
 
     [Fact]
@@ -109,6 +112,16 @@ public class BrainMenuTests
         Assert.Contains("LevelButton3 active=True", o);
         Assert.Contains("LevelButton4 active=False", o);
         Assert.Contains("LevelSelector active=False", Play.More("click CloseLevelSelector", "wait 1", "show LevelSelector"));
+    }
+
+    [Fact]
+    public void ChoosingALevelPlaysIt()
+    {
+        string o = Play.Run(S, Play.NewPrefs("level=9"), "click LevelsButton", "wait 1", "click LevelButton5", "wait 1", "show levelText", "show LevelSelector", "show Ruler", "show Fire");
+        Assert.Contains("text=\"5\"", o);
+        Assert.Contains("LevelSelector active=False", o);
+        Assert.Contains("Ruler active=True", o);
+        Assert.Contains("not found: Fire", o);
     }
 
     [Fact]
@@ -160,12 +173,14 @@ public class BrainMenuTests
     [Fact]
     public void PromoListLoadsGamesWithPictures()
     {
-        string o = Promo(Games(out string pic), "wait 0.1", "click MenuButton", "click PromoButton", "wait 0.5",
+        string o = Promo(Games(out string pic), "wait 0.1", "click MenuButton", "click PremiumButton", "click GoPremiumButton",
+            "click PromoButton", "click ClosePromoButton", "click PromoButton", "wait 0.5",
             "show PromoContent", "show PromoItem(Clone)", "show PromoItem(Clone)/Name", "click PromoItem(Clone)");
         Assert.Contains("PromoContent active=True pos=(0.00, 0.00, 0.00) scale=(1.00, 1.00, 1.00) children=[PromoItem(Clone), PromoItem(Clone), PromoItem(Clone)]", o);
         Assert.Contains("sprite=" + pic, o);
         Assert.Contains("text=\"Maze\"", o);
         Assert.Contains("OpenURL: market://details?id=com.x.M", o);
+        Assert.Contains("OpenURL: market://details?id=com.examplestudio.placer.go.click", o);
         var output = new StringWriter();
         var console = Console.Out;
         Console.SetOut(output);

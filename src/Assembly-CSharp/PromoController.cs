@@ -41,6 +41,7 @@ public class PromoController : MonoBehaviour
                 var json = webRequest.downloadHandler.text;
                 games = JsonHelper.List<PromoGame>(json);
                 Debug.LogError("Games " + games.Count);
+                AddPromo(GameController.instance.promoContent);
             }
         }
     }

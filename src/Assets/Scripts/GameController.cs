@@ -99,6 +99,7 @@ public class GameController : BaseController
     private void Start()
     {
         OnComplete();
+        UpdateLanguage();
     }
     #endregion
 
@@ -348,7 +349,7 @@ public class GameController : BaseController
     public void GoPremiumClick()
     {
         HidePremium();
-        foreach (PromoItem promo in promoContent.GetComponentsInChildren<PromoItem>())
+        foreach (PromoItem promo in promoContent.GetComponentsInChildren<PromoItem>(true))
         {
             if (promo.appID.Equals("com.examplestudio.placer.go.click"))
             {
@@ -391,7 +392,7 @@ public class GameController : BaseController
     private void Initialize()
     {
         PlayerPrefs.SetInt(CONST_DEFINE.linearLevelTotalStr, levelPrefabs.Length);
-        level = QuickSaveDataManager.instance.Load("level", 0) - 1;
+        level = Mathf.Clamp(QuickSaveDataManager.instance.Load("level", 0), 0, levelPrefabs.Length - 1) - 1;
         for (int i = 0; i < langItems.Length; i++)
         {
             langItems[i].SetLanguage(langConfigs.langConfigs[i].language);

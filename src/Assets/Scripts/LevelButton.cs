@@ -19,9 +19,13 @@ public class LevelButton : MonoBehaviour
 
     private void Start()
     {
+        level = transform.GetSiblingIndex();
     }
 
     public void OnClick()
     {
+        GameController.instance.level = level;
+        GameController.instance.ResetLevel();
+        GameController.instance.HideLevelSelector();
     }
 }
