@@ -8,9 +8,11 @@ using ZaldevoGames;
 class Press : MonoBehaviour
 {
     public UnityEvent down = new UnityEvent(), drag = new UnityEvent(), up = new UnityEvent();
+    public UnityEvent click = new UnityEvent();
+    bool dragged;
     void OnMouseDown() => down.Invoke();
-    void OnMouseDrag() => drag.Invoke();
-    void OnMouseUp() => up.Invoke();
+    void OnMouseDrag() { dragged = true; drag.Invoke(); }
+    void OnMouseUp() { up.Invoke(); if (!dragged) click.Invoke(); dragged = false; }
 }
 
 static partial class Scenes
@@ -149,7 +151,9 @@ static partial class Scenes
                 hamster.holes = new Transform[3];
                 for (int i = 0; i < 3; i++) hamster.holes[i] = PieceTransform("Hole" + (i + 1), null, i * 2 - 2, -2f);
                 OnPress(hamster.gameObject, hamster.OnClick);
+                hamster.gameObject.AddComponent<BoxCollider2D>();
                 l32.hammer = Piece<HammerMove>("Hammer", null, 3f, 3f).transform;
+                l32.hammer.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
                 OnPress(l32.hammer.gameObject, l32.Check).up.AddListener(hamster.OnHammer);
                 break;
             case 36:
@@ -221,7 +225,7 @@ static partial class Scenes
                 {
                     var c = l45.choiceListObj[i] = Piece("Choice" + (i + 1), l45.choices, i - 1.5f, -3f);
                     c.AddComponent<DragCheckComplete>();
-                    OnPress(Draggable(c).gameObject, c.transform.Shake45, l45.OnDrag);
+                    OnPress(Draggable(c).gameObject, null, l45.OnDrag).click.AddListener(c.transform.Shake45);
                 }
                 break;
             case 48:

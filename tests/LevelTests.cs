@@ -1,4 +1,3 @@
-using Framework.UI;
 using UnityEngine;
 using Xunit;
 using ZaldevoGames;
@@ -64,7 +63,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void RulerOnItsMarkCompletesLevels5And29And36()
+    public void RulerOnItsMarkCompletesLevels5And36()
     {
         string o = Level(5, "drag Ruler 5 5", "show Target");
         Assert.Contains("Target active=True pos=(2.00, 2.00, 0.00) scale=(1.50, 1.50, 1.50)", o);
@@ -72,17 +71,18 @@ public class LevelTests
         Play.More("drag Ruler -2 2");
         Assert.Contains("animation=Level5AndLevel9-1", Playing("Level5Anim"));
 
-        Level(29, "drag Ruler 1 1");
-        var zoom = Engine.Find("Zoom").GetComponent<ZoomManager>();
-        Assert.True(zoom.playable);
-        Play.More("drag Ruler -2 2");
-        Assert.False(zoom.playable);
-
         Level(36, "drag Ruler 1 1");
         Assert.True(RotatePiece.playable);
         Play.More("drag Ruler -2 2");
         Assert.False(RotatePiece.playable);
         Assert.Contains("animation=CowboyGirl_Level36", Playing("Cowgirl36"));
+    }
+
+    [Fact]
+    public void RulerOnItsMarkMovesLevel29OnToLevel30()
+    {
+        Assert.Contains("text=\"29\"", Level(29, "drag Ruler 1 1", "show levelText"));
+        Assert.Contains("text=\"30\"", Play.More("drag Ruler -2 2", "show levelText"));
     }
 
     [Fact]
@@ -116,9 +116,9 @@ public class LevelTests
     }
 
     [Fact]
-    public void HamsterRunsToAHoleAndTheDraggedHammerHitsItLevel32()
+    public void HamsterRunsToAHoleAndOnlyTheHammerDroppedOnItHurtsItLevel32()
     {
-        string o = Level(32, "click Hamster", "wait 0.5", "show Hamster", "click Hammer", "show HamsterHurt", "drag Hammer 0 0", "wait 0.2", "show HamsterHurt", "show Star(Clone)");
+        string o = Level(32, "click Hamster", "wait 0.5", "show Hamster", "drag Hammer 5 5", "show HamsterHurt", "drag Hammer 2 -2", "wait 0.2", "show HamsterHurt", "show Star(Clone)");
         Assert.Contains("Hamster active=True pos=(2.00, -2.00, 0.00) scale=(0.70, 0.70, 0.70)", o);
         Assert.Contains("HamsterHurt active=False", o);
         Assert.Contains("HamsterHurt active=True", o);
@@ -165,7 +165,7 @@ public class LevelTests
         Assert.DoesNotContain("Choice2 active=True pos=(-0.50, -3.00, 0.00)", o.Split('\n')[1]);
         Assert.Contains("Choice2 active=True pos=(-0.50, -3.00, 0.00)", o);
         Assert.Contains("God active=False", o);
-        o = Play.More("drag Choice1 2 2", "drag Choice2 2 1", "drag Choice3 2 0", "drag Choice4 1 0", "show God", "show Answer45", "show Choices");
+        o = Play.More("drag Choice1 2 2", "wait 1", "drag Choice2 2 1", "wait 1", "drag Choice3 2 0", "wait 1", "drag Choice4 1 0", "show God", "show Answer45", "show Choices");
         Assert.Contains("God active=True", o);
         Assert.Contains("Answer45 active=True", o);
         Assert.Contains("Choices active=False", o);
