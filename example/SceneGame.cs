@@ -43,7 +43,7 @@ static partial class Scenes
         v2.NeighborPoint = v1.transform;
         v3.NeighborPoint = v1.transform;
         var arrow = At("Arrow", v2.gameObject, -6, 6).AddComponent<Arrow>();
-        arrow.fromVent = v1;
+        arrow.fromVent = v2;
         arrow.toVent = v3;
         for (int i = 0; i < 2; i++)
         {

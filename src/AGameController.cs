@@ -286,7 +286,7 @@ public class AGameController : BaseController
                 Player_AI ai = Instantiate(aiPrefab, GameObject.Find("StartPosition").transform.position, Quaternion.identity).GetComponent<Player_AI>();
                 player_AI = ai.player;
                 player_AI.colorId = color.ToString();
-                player_AI.IsImpostor = (i - 1 < Sconfig.config.numImpostors);
+                player_AI.IsImpostor = (i - 1 < Sconfig.config.numImpostors - (player.IsImpostor ? 1 : 0));
 
                 var position = startingPoints[(int)color];
                 ai.transform.position = position;
@@ -563,7 +563,8 @@ public class AGameController : BaseController
 
     public void Vent()
     {
-        player.VentIn(vent);
+        ObserveVenting();
+        player.VentIn(vent.NeighborPoint.GetComponentInParent<Vent>());
         player.transform.position = vent.NeighborPoint.position;
         AvatarSpawner.Instance.moveMarksOnPlayer(player.bottomId, player.transform);
         player.SetAnimationState(PlayerAnimation.State.Idle);
@@ -604,7 +605,7 @@ public class AGameController : BaseController
 
     public void ReportBody(CPlayer reporter, Player_AI body)
     {
-        if (reporter != null && reporter.IsImpostor)
+        if (reporter == player && EmergencyMeetings > 0)
             EmergencyMeetings--;
         ScheduleChatting(reporter, body);
     }
@@ -1520,7 +1521,7 @@ public class AGameController : BaseController
         emergencyBoxClose.Hide();
 
         string meetingLeftString = LocalizationManager.instance.GetLocalizedValue(Shared.LANG_MEETING_LEFT);
-        meetingLeftText.text = meetingLeftString + " " + EmergencyMeetings;
+        meetingLeftText.text = meetingLeftString + " " + (EmergencyMeetings < 0 ? "Unlimited" : EmergencyMeetings.ToString());
         var isImpostor = player.IsImpostor;
         foreach (Transform child in emergencyDialogContent)
         {
@@ -1540,22 +1541,22 @@ public class AGameController : BaseController
 
     private void UpdateEmergencyUI()
     {
-        if (emergencyCooldown > 0)
+        if (emergencyCooldown != 0)
         {
             emergencyButton.interactable = false;
             mustWaitText.gameObject.Show();
             mustWaitTimerText.gameObject.Show();
             callLeftText.gameObject.Hide();
-            mustWaitTimerText.text = ((int)emergencyCooldown).ToString();
+            mustWaitTimerText.text = emergencyCooldown < 0 ? "Unavailable" : ((int)emergencyCooldown).ToString();
         }
-        else if (EmergencyMeetings > 0)
+        else if (EmergencyMeetings != 0)
         {
             string callLeftString = LocalizationManager.instance.GetLocalizedValue(Shared.LANG_CALL_LEFT) + " ({0})";
             emergencyButton.interactable = !(discussing || speedingUp || meetingCallerImage.IsShowing());
             mustWaitText.gameObject.Hide();
             mustWaitTimerText.gameObject.Hide();
             callLeftText.gameObject.Show();
-            callLeftText.text = string.Format(callLeftString, EmergencyMeetings);
+            callLeftText.text = string.Format(callLeftString, EmergencyMeetings < 0 ? "Unlimited" : EmergencyMeetings.ToString());
         }
 
         else
@@ -1664,6 +1665,8 @@ public class AGameController : BaseController
         questionScreen.Hide();
         killButton.interactable = false;
         ventButton.interactable = false;
+        if (!player.IsImpostor)
+            useButton.interactable = true;
         var voteDialog = GameObject.Find("Canvas").transform.Find("vote_dialog");
         if (voteDialog != null)
         {

@@ -11,6 +11,13 @@ public class MatchTests
         return Play.Run("GameScene", dir, commands);
     }
 
+    static string Impostor(string prefs, params string[] commands)
+    {
+        GameState.playerDatas = null;
+        GameState.customizeOpenning = false;
+        return Play.Run("MainMenu", Play.NewPrefs(prefs), new[] { "wait 0.6", "click GameTab", "click ImpostorRole", "click Start", "wait 0.5" }.Concat(commands).ToArray());
+    }
+
     static AGameController Game => AGameController.instance;
 
     [Fact]
@@ -71,7 +78,7 @@ public class MatchTests
         var output = Run(true, "KillCooldown=10", "wait 3", "click KillButton", "wait 7.5", "show KillButton", "click KillButton", "wait 0.1");
         Assert.Contains("sprite=kill_off interactable=True", output);
         Assert.DoesNotContain("murdered", output);
-        Assert.Equal(7, Game.Crewmates.Count);
+        Assert.Equal(8, Game.Crewmates.Count);
     }
 
     [Fact]
@@ -83,7 +90,7 @@ public class MatchTests
         Assert.Contains("KillCoolDown active=True pos=(0.00, 0.00, 0.00) scale=(1.00, 1.00, 1.00) text=\"10\"", output);
         Assert.Contains("sprite=kill_on interactable=False", output);
         Assert.Contains("sprite=none interactable=True", output);
-        Assert.Equal(6, Game.Crewmates.Count);
+        Assert.Equal(7, Game.Crewmates.Count);
         var body = Assert.Single(Game.deadAIs);
         Assert.True(body.gameObject.activeInHierarchy);
         Assert.DoesNotContain("Exception", output);
@@ -131,5 +138,41 @@ public class MatchTests
         Assert.Contains("text=\"No more emergency calls\"", output);
         Assert.Contains("sprite=none interactable=False", output);
         Assert.DoesNotContain("Start meeting", output);
+    }
+
+    [Fact]
+    public void AnImpostorPlayerIsOneOfTheCustomizedImpostors()
+    {
+        var output = Impostor("NumPlayers=6 NumImpostors=1", "show OneImpostor", "click UseButton", "show Content/Impostor0");
+        Assert.Contains("OneImpostor active=True", output);
+        Assert.Contains("Impostor0 active=False", output);
+        Assert.Single(Game.Impostors);
+    }
+
+    [Fact]
+    public void TheCrewmatesCallsAreCountedAndMinusOneReadsAsUnlimitedAndUnavailable()
+    {
+        string[] callTwice = { "click UseButton", "click EmergencyButton", "click CloseButton", "click UseButton", "show MeetingLeft", "show CallLeft" };
+        Assert.Contains("text=\"No more emergency calls\"", Run(false, "EmergencyMeetings=1 EmergencyCooldown=0", callTwice));
+        var output = Run(false, "EmergencyMeetings=-1 EmergencyCooldown=0", callTwice);
+        Assert.Contains("text=\"Meetings left: Unlimited\"", output);
+        Assert.Contains("text=\"Calls left (Unlimited)\"", output);
+        output = Run(false, "EmergencyCooldown=-1", "wait 0.1", "click UseButton", "show MustWaitTimer", "click EmergencyButton", "wait 1");
+        Assert.Contains("text=\"Unavailable\"", output);
+        Assert.DoesNotContain("Start meeting", output);
+    }
+
+    [Fact]
+    public void VentingIsSeenByTheNearestCrewmateAndWalkingOffLeavesTheVent()
+    {
+        var output = Impostor("EmergencyCooldown=0 VoteTime2=0", "click VentButton", "drag AnalogStick 40 0", "click Arrow", "show Player(Clone)", "wait 0.1", "click UseButton", "click EmergencyButton", "wait 32", "show ChatContent");
+        Assert.Contains("Player(Clone) active=True pos=(-5.98, 5.00, 0.00)", output);
+        Assert.Contains("children=[ChatItem(Clone)]", output);
+    }
+
+    [Fact]
+    public void ClosingTheChatGivesACrewmateTheUseButtonBack()
+    {
+        Assert.Contains("Start meeting", Run(false, "EmergencyCooldown=0", "click ChatButton", "click CloseChat", "click UseButton", "click EmergencyButton"));
     }
 }

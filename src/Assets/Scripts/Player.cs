@@ -38,6 +38,8 @@ public class Player : CPlayer
 
     private void OnAnalogStickMoving()
     {
+        foreach (var v in FindObjectsOfType<Vent>())
+            v.players.Remove(this);
         if (!moving)
         {
             moving = true;
