@@ -13,6 +13,7 @@ static partial class Scenes
         var rate = Dialog<RateDialog>("RateDialog", canvas);
         Build.Button("Close", rate.content.gameObject, rate.Hide);
         Build.Button("Play", rate.content.gameObject, rate.PlayButton);
+        Build.Button("RateButton", rate.content.gameObject, rate.RateGame);
         Build.Button("Rate", canvas, rate.Show);
     }
 

@@ -84,5 +84,6 @@ static partial class Scenes
 
         gc.rateDialog = Dialog<RateDialog>("RateDialog", canvas);
         Build.Button("Play", gc.rateDialog.content.gameObject, gc.rateDialog.PlayButton);
+        Build.Button("RateButton", gc.rateDialog.content.gameObject, gc.rateDialog.RateGame);
     }
 }

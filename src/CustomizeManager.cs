@@ -67,6 +67,7 @@ public class CustomizeManager : MonoBehaviour
 		set
 		{
 			GameState.playerDatas[this.sharedData.editPlayer].PlayerSpeed = value;
+			APrefs.PlayerSpeed = value;
 			this.playerSpeedText.text = GameState.playerDatas[this.sharedData.editPlayer].PlayerSpeed.ToString();
 			this.lobbyController.SendPlayerDataToAll();
 		}
@@ -81,6 +82,7 @@ public class CustomizeManager : MonoBehaviour
 		set
 		{
 			GameState.playerDatas[this.sharedData.editPlayer].KillCooldown = value;
+			APrefs.KillCooldown = value;
 			this.killCooldownText.text = GameState.playerDatas[this.sharedData.editPlayer].KillCooldown.ToString();
 			this.lobbyController.SendPlayerDataToAll();
 		}
@@ -96,6 +98,7 @@ public class CustomizeManager : MonoBehaviour
 		{
 			while (GameState.playerDatas.Count < value) GameState.playerDatas.Add(GameState.NewPlayerData(GameState.playerDatas.Count));
 			while (GameState.playerDatas.Count > value) GameState.playerDatas.RemoveAt(GameState.playerDatas.Count - 1);
+			APrefs.NumPlayers = value;
 			this.numPlayerText.text = GameState.playerDatas.Count.ToString();
 			this.lobbyController.SendPlayerDataToAll();
 		}
@@ -110,6 +113,7 @@ public class CustomizeManager : MonoBehaviour
 		set
 		{
 			GameState.playerDatas[this.sharedData.editPlayer].numImpostors = value;
+			APrefs.NumImpostors = value;
 			this.numImpostorText.text = GameState.playerDatas[this.sharedData.editPlayer].numImpostors.ToString();
 			this.lobbyController.SendPlayerDataToAll();
 		}
@@ -124,6 +128,7 @@ public class CustomizeManager : MonoBehaviour
 		set
 		{
 			GameState.playerDatas[this.sharedData.editPlayer].emergencyMeetings = value;
+			APrefs.EmergencyMeetings = value;
 			this.emergencyMeetingText.text = ((GameState.playerDatas[this.sharedData.editPlayer].emergencyMeetings >= 0) ? GameState.playerDatas[this.sharedData.editPlayer].emergencyMeetings.ToString() : "Unlimited");
 			this.lobbyController.SendPlayerDataToAll();
 		}
@@ -138,6 +143,7 @@ public class CustomizeManager : MonoBehaviour
 		set
 		{
 			GameState.playerDatas[this.sharedData.editPlayer].emergencyCooldown = value;
+			APrefs.EmergencyCooldown = value;
 			this.emergencyCooldownText.text = ((GameState.playerDatas[this.sharedData.editPlayer].emergencyCooldown < 0) ? "Unavailable" : GameState.playerDatas[this.sharedData.editPlayer].emergencyCooldown.ToString());
 			this.lobbyController.SendPlayerDataToAll();
 		}
@@ -152,6 +158,7 @@ public class CustomizeManager : MonoBehaviour
 		set
 		{
 			GameState.voteTime = value;
+			APrefs.VoteTime = value <= 30 ? 0 : (value <= 60 ? 1 : 2);
 			this.voteTimeText.text = GameState.voteTime.ToString();
 			this.lobbyController.SendPlayerDataToAll();
 		}
@@ -166,6 +173,7 @@ public class CustomizeManager : MonoBehaviour
 		set
 		{
 			GameState.playerDatas[this.sharedData.editPlayer].confirmEjects = value;
+			APrefs.ConfirmEjects = value;
 			this.confirmEjectImage.sprite = (value ? this.checkBoxOn : this.checkBoxOff);
 		}
 	}
@@ -213,6 +221,7 @@ public class CustomizeManager : MonoBehaviour
 		this.OnChangeNumImpostors(0);
 		this.OnChangeNumPlayers(0);
 		this.ConfirmEjects = this.ConfirmEjects;
+		this.OnRoleModeClick(APrefs.RoleMode);
 	}
 
 	public void Show()
@@ -282,6 +291,7 @@ public class CustomizeManager : MonoBehaviour
 		SoundManager.instances.PlaySound(this.sharedData.buttonClip, 1f);
 		GameState.customizeOpenning = false;
 		this.sharedData.hatIndex = index + 1;
+		APrefs.HatIndex = index + 1;
 		this.playerPreview.UpdateSkin(this.sharedData.editPlayer);
 		GameObject gameObject = base.gameObject;
 		if (gameObject != null)
@@ -299,6 +309,7 @@ public class CustomizeManager : MonoBehaviour
 	{
 		SoundManager.instances.PlaySound(this.sharedData.buttonClip, 1f);
 		GameState.playerDatas[this.sharedData.editPlayer].colorIndex = index;
+		APrefs.ColorIndex = index;
 		this.playerPreview.UpdateSkin(this.sharedData.editPlayer);
 		foreach (Transform child in this.colorContent)
 		{
@@ -313,6 +324,7 @@ public class CustomizeManager : MonoBehaviour
 		if (this.sharedData.editPlayer == 0)
 		{
 			SoundManager.instances.PlaySound(this.sharedData.buttonClip, 1f);
+			APrefs.RoleMode = role;
 			if (role == 0)
 			{
 				this.sharedData.isImpostor = true;
@@ -335,12 +347,12 @@ public class CustomizeManager : MonoBehaviour
 	{
 		if (this.sharedData.isImpostor)
 		{
-			this.impostorButton.GetComponentInChildren<TMP_Text>().color = new Color(0.8f, 0f, 0f, 1f);
+			this.impostorButton.GetComponentInChildren<TMP_Text>(true).color = new Color(0.8f, 0f, 0f, 1f);
 			this.impostorButton.transform.Find("Icon").gameObject.SetActive(true);
 		}
 		else
 		{
-			this.crewmateButton.GetComponentInChildren<TMP_Text>().color = new Color(0f, 0f, 0.8f, 1f);
+			this.crewmateButton.GetComponentInChildren<TMP_Text>(true).color = new Color(0f, 0f, 0.8f, 1f);
 			this.crewmateButton.transform.Find("Icon").gameObject.SetActive(true);
 		}
 	}
@@ -370,7 +382,7 @@ public class CustomizeManager : MonoBehaviour
 	public void OnChangeNumPlayers(int delta)
 	{
 		SoundManager.instances.PlaySound(this.sharedData.buttonClip, 1f);
-		if (GameState.playerDatas.Count > this.NumImposters * 2 || delta == 0)
+		if (GameState.playerDatas.Count > this.NumImposters * 2 || delta >= 0)
 		{
 			this.NumPlayers = Mathf.Clamp(GameState.playerDatas.Count + delta, 4, 10);
 			PlayerData playerData = GameState.playerDatas[GameState.playerDatas.Count - 1];

@@ -83,9 +83,40 @@ public class HomeTests
     }
 
     [Fact]
+    public void CustomizeIsKeptForTheNextStartAndItsMatch()
+    {
+        var dir = Play.NewPrefs();
+        Run("MainMenu", dir, new[] { "wait 0.6", "click GameTab", "click CrewmateRole" }.Concat(Play.Rep("click NumPlayers-", 3)).Concat(Play.Rep("click KillCooldown+", 3)).Concat(new[] { "click ColorsTab", "click ColorContent/Green", "click HatsTab", "click HatButton3" }).ToArray());
+        var again = Run("MainMenu", dir, "wait 0.6", "show NumPlayers", "show KillCooldown", "show Preview/HatFront", "click GameTab", "show CrewmateRole/Icon");
+        Assert.Contains("text=\"7\"", Label(again, "NumPlayers"));
+        Assert.Contains("text=\"33\"", Label(again, "KillCooldown"));
+        Assert.Contains("sprite=Hat3", again);
+        Assert.Contains("Icon active=True", again);
+        Play.More("click Start", "wait 0.5");
+        Assert.Equal(CPlayer.Colors.Green, AGameController.instance.player.color);
+        Assert.Equal(7, AGameController.instance.activePlayers.Count);
+        Assert.False(AGameController.instance.player.IsImpostor);
+    }
+
+    [Fact]
+    public void PlayersCanBeAddedAtTwiceTheImpostors()
+    {
+        Assert.Contains("text=\"5\"", Label(Run("MainMenu", Play.NewPrefs("NumPlayers=4 NumImpostors=2"), "wait 0.6", "click GameTab", "click NumPlayers+", "show NumPlayers"), "NumPlayers"));
+        Assert.Equal(4, Ais());
+    }
+
+    [Fact]
+    public void ColoursStayDistinctAndAisKeepDistinctHats()
+    {
+        Run("MainMenu", Play.NewPrefs(), "wait 0.6", "click ColorContent/Blue");
+        Assert.Equal(10, Object.FindObjectsOfType<CPlayer>().Select(p => p.playerData.playerColor).Distinct().Count());
+        Assert.Equal(9, Object.FindObjectsOfType<Player_AI>().Select(p => p.playerData.hatIndex).Distinct().Count());
+    }
+
+    [Fact]
     public void RandomRoleGivesOneOfTheTwoRoles()
     {
-        var shown = Customize("click RandomRole", "show ImpostorRole/Icon", "show CrewmateRole/Icon");
+        var shown = Run("MainMenu", Play.NewPrefs("RoleMode=2"), "wait 0.6", "click GameTab", "show ImpostorRole/Icon", "show CrewmateRole/Icon");
         Assert.Single(shown.Split('\n'), l => l.StartsWith("Icon active=True"));
     }
 
@@ -115,5 +146,11 @@ public class HomeTests
         Assert.Contains("RateDialog active=True", rate);
         Assert.Contains("RateDialog active=False", rate);
         Assert.Contains("LoadScene: LobbyScene", Play.More("click Rate", "click RateDialog/Content/Play"));
+    }
+
+    [Fact]
+    public void RateButtonOpensThisGamesStorePage()
+    {
+        Assert.Contains("OpenURL: market://details?id=" + Application.identifier, Run("LobbyScene", Play.NewPrefs(), "click Rate", "click RateDialog/Content/RateButton"));
     }
 }

@@ -40,6 +40,7 @@ namespace UnityEngine
         public static string persistentDataPath { get => dataPath; set { dataPath = value; PlayerPrefs.cache = null; } }
         public static RuntimePlatform platform => RuntimePlatform.Android;
         public static SystemLanguage systemLanguage => SystemLanguage.English;
+        public static string identifier => "com.examplestudio.impostor";
         public static void OpenURL(string url) => Console.WriteLine("OpenURL: " + url);
         public static void Quit() => quitRequested = true;
     }

@@ -108,11 +108,9 @@ public class LobbyController : BaseController
     public void SendPlayerDataToAll()
     {
         OnNumPlayersChanged(GameState.playerDatas.Count - allPlayers.Count);
-        for (int i = 0; i < allPlayers.Count; i++)
-        {
-            allPlayers[i].playerData.playerColor = GameState.playerDatas[i].colorIndex;
-            allPlayers[i].playerData.hatIndex = GameState.playerDatas[i].hatIndex;
-        }
+        player.playerData.playerColor = GameState.playerDatas[0].colorIndex;
+        player.playerData.hatIndex = GameState.playerDatas[0].hatIndex;
+        OnPlayerColorChanged();
     }
 
     public void OnStartClick()

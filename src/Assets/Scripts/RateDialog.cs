@@ -35,6 +35,7 @@ public class RateDialog : MonoBehaviour
 
     public void RateGame()
     {
+        Application.OpenURL("market://details?id=" + Application.identifier);
     }
 
     public void PlayButton()
