@@ -46,11 +46,11 @@ public static class Build
     public static Sprite Sprite(string name, int width = 100, int height = 100) =>
         UnityEngine.Sprite.Create(new Texture2D(width, height) { name = name }, new Rect(0, 0, width, height), new Vector2(0.5f, 0.5f));
 
-    public static Camera Camera(float x = 0f, float y = 0f)
+    public static Camera Camera()
     {
         var go = Object("Main Camera");
         go.tag = "MainCamera";
-        go.transform.position = new Vector3(x, y, -10f);
+        go.transform.position = new Vector3(0f, 0f, -10f);
         return go.AddComponent<Camera>();
     }
 

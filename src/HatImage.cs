@@ -6,6 +6,6 @@ public class HatImage : MonoBehaviour
 
     public Sprite GetSprite()
     {
-        return hat != null ? hat.front : null;
+        return hat.front;
     }
 }

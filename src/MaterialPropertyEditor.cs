@@ -9,16 +9,12 @@ public class MaterialPropertyEditor : MonoBehaviour
 
     public void UpdateMaterial()
     {
-        var image = GetComponent<Image>();
-        if (image != null)
-            image.material = material;
+        GetComponent<Image>().material = material;
     }
 
     public void SetColor(string property)
     {
         this.property = property;
-        var image = GetComponent<Image>();
-        if (image != null)
-            image.color = color;
+        GetComponent<Image>().color = color;
     }
 }

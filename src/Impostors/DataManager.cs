@@ -22,10 +22,6 @@ public class DataManager
 
     public void ShowAds(int delay)
     {
-        DOVirtual.DelayedCall(delay / 1000f, () =>
-        {
-            if (AdManager.instances != null)
-                AdManager.instances.InterBanner.Show();
-        });
+        DOVirtual.DelayedCall(delay / 1000f, () => AdManager.instances.InterBanner.Show());
     }
 }

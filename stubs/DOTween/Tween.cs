@@ -59,15 +59,7 @@ namespace DG.Tweening
             {
                 if (!t.alive) continue;
                 if (t.target is UnityEngine.Object o && o == null) { Remove(t); continue; }
-                try
-                {
-                    if (t.Advance(dt)) Finish(t);
-                }
-                catch (Exception e)
-                {
-                    Remove(t);
-                    UnityEngine.Debug.LogError(e);
-                }
+                if (t.Advance(dt)) Finish(t);
             }
         }
 

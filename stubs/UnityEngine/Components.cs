@@ -61,16 +61,11 @@ namespace UnityEngine
         public void MovePosition(Vector3 position) => transform.position = position;
     }
 
-    public class Collider : Component
-    {
-        public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
-    }
-
-    public class BoxCollider : Collider
+    public class BoxCollider : Component
     {
         [field: SerializeField] public Vector3 center { get; set; }
         [field: SerializeField] public Vector3 size { get; set; } = Vector3.one;
-        public override Bounds bounds
+        public Bounds bounds
         {
             get
             {

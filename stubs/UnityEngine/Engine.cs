@@ -98,22 +98,22 @@ namespace UnityEngine
         {
             Input.mousePosition = Camera.ToScreen(go.transform.position);
             Message(go, "OnMouseDown", null, true);
-            Bubble<IPointerDownHandler>(go, h => h.OnPointerDown(Pointer()));
+            Bubble<IPointerDownHandler>(go, h => h.OnPointerDown(new PointerEventData()));
         }
 
         public static void PointerUp(GameObject go)
         {
             Message(go, "OnMouseUp", null, true);
             Message(go, "OnMouseUpAsButton", null, true);
-            Bubble<IPointerUpHandler>(go, h => h.OnPointerUp(Pointer()));
-            Bubble<IPointerClickHandler>(go, h => h.OnPointerClick(Pointer()));
+            Bubble<IPointerUpHandler>(go, h => h.OnPointerUp(new PointerEventData()));
+            Bubble<IPointerClickHandler>(go, h => h.OnPointerClick(new PointerEventData()));
         }
 
         public static void Drag(GameObject go, Vector3 worldPoint)
         {
             Input.mousePosition = Camera.ToScreen(worldPoint);
             Message(go, "OnMouseDrag", null, true);
-            Bubble<IDragHandler>(go, h => h.OnDrag(Pointer()));
+            Bubble<IDragHandler>(go, h => h.OnDrag(new PointerEventData()));
         }
 
         public static GameObject MakePrefab(GameObject go)
@@ -129,8 +129,6 @@ namespace UnityEngine
             objects.Remove(go);
             foreach (var k in go.kids) Mark(k);
         }
-
-        static PointerEventData Pointer() => new PointerEventData { position = Input.mousePosition };
 
         static void Bubble<T>(GameObject go, Action<T> call)
         {

@@ -61,21 +61,6 @@ namespace UnityEngine.Networking
                 w = b[16] << 24 | b[17] << 16 | b[18] << 8 | b[19];
                 h = b[20] << 24 | b[21] << 16 | b[22] << 8 | b[23];
             }
-            else if (b.Length > 4 && b[0] == 0xFF && b[1] == 0xD8)
-            {
-                for (int i = 2; i + 8 < b.Length;)
-                {
-                    if (b[i] != 0xFF) { i++; continue; }
-                    int m = b[i + 1];
-                    if (m >= 0xC0 && m <= 0xCF && m != 0xC4 && m != 0xC8 && m != 0xCC)
-                    {
-                        h = b[i + 5] << 8 | b[i + 6];
-                        w = b[i + 7] << 8 | b[i + 8];
-                        break;
-                    }
-                    i += m == 0xD8 || m == 0x01 || m == 0xFF || m >= 0xD0 && m <= 0xD7 ? (m == 0xFF ? 1 : 2) : 2 + (b[i + 2] << 8 | b[i + 3]);
-                }
-            }
             return new Texture2D(w, h) { name = name };
         }
 

@@ -35,11 +35,7 @@ namespace UnityEngine
         internal override Shape World() => new Circle(Map(Vector2.zero), radius * Scale);
     }
 
-    public class PolygonCollider2D : Collider2D
-    {
-        [field: SerializeField] public Vector2[] points { get; set; } = new Vector2[0];
-        internal override Shape World() => points.Length < 3 ? null : new Poly(points.Select(Map).ToArray());
-    }
+    public class PolygonCollider2D : Collider2D { }
 
     public class EdgeCollider2D : Collider2D { }
 
@@ -109,7 +105,6 @@ namespace UnityEngine
         public abstract Vector2 Closest(Vector2 p);
         public abstract float Ray(Vector2 o, Vector2 d);
         public static bool Overlap(Shape a, Shape b) => b.Contains(a.Closest(b.Center)) || a.Contains(b.Closest(a.Center));
-        protected static float Cross(Vector2 a, Vector2 b) => a.x * b.y - a.y * b.x;
         protected static float Dot(Vector2 a, Vector2 b) => a.x * b.x + a.y * b.y;
     }
 
@@ -151,47 +146,6 @@ namespace UnityEngine
             if (cc <= 0f) return 0f;
             float disc = b * b - cc;
             return b > 0f || disc < 0f ? -1f : -b - (float)Math.Sqrt(disc);
-        }
-    }
-
-    internal sealed class Poly : Shape
-    {
-        readonly Vector2[] p;
-        public Poly(Vector2[] points) { p = points; }
-        public override Vector2 Center => p.Aggregate(Vector2.zero, (a, b) => a + b) / p.Length;
-        public override bool Contains(Vector2 q)
-        {
-            bool inside = false;
-            for (int i = 0, j = p.Length - 1; i < p.Length; j = i++)
-                if ((p[i].y > q.y) != (p[j].y > q.y) && q.x < (p[j].x - p[i].x) * (q.y - p[i].y) / (p[j].y - p[i].y) + p[i].x) inside = !inside;
-            return inside || (Edge(q) - q).sqrMagnitude < Eps;
-        }
-        public override Vector2 Closest(Vector2 q) => Contains(q) ? q : Edge(q);
-        Vector2 Edge(Vector2 q)
-        {
-            Vector2 best = p[0];
-            for (int i = 0, j = p.Length - 1; i < p.Length; j = i++)
-            {
-                var e = p[i] - p[j];
-                float t = Mathf.Clamp01(Dot(q - p[j], e) / Math.Max(e.sqrMagnitude, 1e-12f));
-                var c = p[j] + e * t;
-                if ((c - q).sqrMagnitude < (best - q).sqrMagnitude) best = c;
-            }
-            return best;
-        }
-        public override float Ray(Vector2 o, Vector2 d)
-        {
-            if (Contains(o)) return 0f;
-            float best = -1f;
-            for (int i = 0, j = p.Length - 1; i < p.Length; j = i++)
-            {
-                var e = p[i] - p[j];
-                float den = Cross(d, e);
-                if (Math.Abs(den) < 1e-9f) continue;
-                float t = Cross(p[j] - o, e) / den, u = Cross(p[j] - o, d) / den;
-                if (t >= 0f && u >= 0f && u <= 1f && (best < 0f || t < best)) best = t;
-            }
-            return best;
         }
     }
 }

@@ -20,7 +20,6 @@ namespace UnityEngine
     public struct Touch
     {
         public int fingerId { get; set; }
-        public Vector2 position { get; set; }
     }
 
     public static class Input
@@ -76,11 +75,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) => Set(key, "i:" + value.ToString(CultureInfo.InvariantCulture));
         public static void SetFloat(string key, float value) => Set(key, "f:" + value.ToString("R", CultureInfo.InvariantCulture));
         public static void SetString(string key, string value) => Set(key, "s:" + value);
-        public static void DeleteAll()
-        {
-            Data.Clear();
-            Save();
-        }
     }
 
     public static class Resources
@@ -114,12 +108,9 @@ namespace UnityEngine
 
     public static class JsonUtility
     {
-        static readonly JsonSerializerOptions options = Options(false), pretty = Options(true);
-
-        static JsonSerializerOptions Options(bool indented) => new JsonSerializerOptions
+        static readonly JsonSerializerOptions options = new JsonSerializerOptions
         {
             IncludeFields = true,
-            WriteIndented = indented,
             TypeInfoResolver = new DefaultJsonTypeInfoResolver { Modifiers = { PublicFieldsOnly } }
         };
 
@@ -131,8 +122,7 @@ namespace UnityEngine
                     info.Properties.RemoveAt(i);
         }
 
-        public static string ToJson(object obj) => ToJson(obj, false);
-        public static string ToJson(object obj, bool prettyPrint) => obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), prettyPrint ? pretty : options);
+        public static string ToJson(object obj) => obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), options);
         public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, options);
     }
 }

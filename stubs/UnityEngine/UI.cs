@@ -27,10 +27,7 @@ namespace UnityEngine.EventSystems
 
     public class BaseEventData { }
 
-    public class PointerEventData : BaseEventData
-    {
-        public Vector2 position { get; set; }
-    }
+    public class PointerEventData : BaseEventData { }
 
     public abstract class UIBehaviour : MonoBehaviour { }
 }

@@ -11,12 +11,6 @@ public class DeadBody : MonoBehaviour
         current = this;
     }
 
-    private void OnDestroy()
-    {
-        if (current == this)
-            current = null;
-    }
-
     public void SwitchKiller(Player_AI killer)
     {
         this.killer = killer;

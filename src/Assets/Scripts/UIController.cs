@@ -10,9 +10,6 @@ public static class UIController
 
     public static void OpedDialog(string dialog)
     {
-        var canvas = GameObject.Find("Canvas");
-        var found = canvas != null ? canvas.transform.Find(dialog) : null;
-        if (found != null)
-            found.gameObject.SetActive(true);
+        GameObject.Find("Canvas").transform.Find(dialog).gameObject.SetActive(true);
     }
 }
