@@ -25,31 +25,18 @@ static class Play
 
     public static string[] Rep(string command, int times) => Enumerable.Repeat(command, times).ToArray();
 
-    public static string Run(string scene, string prefs, params string[] commands)
-    {
-        var output = new StringWriter();
-        var console = Console.Out;
-        Console.SetOut(output);
-        try
-        {
-            Host.Start(scene, 0, prefs);
-            foreach (string command in commands)
-                Host.Command(command);
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        return output.ToString();
-    }
+    public static string Run(string scene, string prefs, params string[] commands) => More(() => Host.Start(scene, 0, prefs), commands);
 
-    public static string More(params string[] commands)
+    public static string More(params string[] commands) => More(() => { }, commands);
+
+    static string More(Action start, string[] commands)
     {
         var output = new StringWriter();
         var console = Console.Out;
         Console.SetOut(output);
         try
         {
+            start();
             foreach (string command in commands)
                 Host.Command(command);
         }
