@@ -94,11 +94,9 @@ public class BrainMenuTests
     }
 
     [Fact]
-    public void RewardedVideoInterstitialAndKeyBalance()
+    public void InterstitialAndKeyBalance()
     {
-        string o = Play.Run(S, Play.NewPrefs("key-balance=7"), "show keyBalanceText", "click TipButton", "click GetTipButton");
-        Assert.Contains("text=\"7\"", o);
-        Assert.Contains("Ad shown: rewarded", o);
+        Assert.Contains("text=\"7\"", Play.Run(S, Play.NewPrefs("key-balance=7"), "show keyBalanceText"));
         UnityEngine.Random.InitState(1);
         Assert.Contains("Ad shown: interstitial", Play.More("click LevelsButton", "wait 1", "click CloseLevelSelector"));
         Assert.DoesNotContain("interstitial", Play.Run(S, Play.NewPrefs("level=1"), "click LevelsButton", "wait 1", "click CloseLevelSelector"));

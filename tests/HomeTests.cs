@@ -4,14 +4,7 @@ using Xunit;
 
 public class HomeTests
 {
-    static string Run(string scene, string prefs, params string[] commands)
-    {
-        GameState.playerDatas = null;
-        GameState.customizeOpenning = false;
-        return Play.Run(scene, prefs, commands);
-    }
-
-    static string Customize(params string[] commands) => Run("MainMenu", Play.NewPrefs(), new[] { "wait 0.6", "click GameTab" }.Concat(commands).ToArray());
+    static string Customize(params string[] commands) => Play.Run("MainMenu", Play.NewPrefs(), new[] { "wait 0.6", "click GameTab" }.Concat(commands).ToArray());
 
     static string Label(string output, string name) => output.Split('\n').Single(l => l.StartsWith(name + " active"));
 
@@ -20,7 +13,7 @@ public class HomeTests
     [Fact]
     public void HomeScreenPlaysMusicOpensCustomizeAndItsButtonsReachTheirResults()
     {
-        var start = Run("MainMenu", Play.NewPrefs(), "wait 0.4", "show Customize", "show LeaderboardPanel");
+        var start = Play.Run("MainMenu", Play.NewPrefs(), "wait 0.4", "show Customize", "show LeaderboardPanel");
         Assert.Contains("Play music: menu", start);
         Assert.Contains("Customize active=False", start);
         Assert.Contains("LeaderboardPanel active=False", start);
@@ -37,7 +30,7 @@ public class HomeTests
     [Fact]
     public void CustomizeStartsFromSavedPrefsAndSetsTabsColourHatEjectsAndRole()
     {
-        var start = Run("MainMenu", Play.NewPrefs("NumPlayers=6 KillCooldown=45 VoteTime2=0"), "wait 0.6", "show NumPlayers", "show KillCooldown", "show VoteTime", "show ConfirmEjects");
+        var start = Play.Run("MainMenu", Play.NewPrefs("NumPlayers=6 KillCooldown=45 VoteTime2=0"), "wait 0.6", "show NumPlayers", "show KillCooldown", "show VoteTime", "show ConfirmEjects");
         Assert.Contains("NumPlayers active=False pos=(0.00, 0.00, 0.00) scale=(1.00, 1.00, 1.00) text=\"6\"", start);
         Assert.Contains("text=\"45\"", start);
         Assert.Contains("text=\"30\"", start);
@@ -86,8 +79,8 @@ public class HomeTests
     public void CustomizeIsKeptForTheNextStartAndItsMatch()
     {
         var dir = Play.NewPrefs();
-        Run("MainMenu", dir, new[] { "wait 0.6", "click GameTab", "click CrewmateRole" }.Concat(Play.Rep("click NumPlayers-", 3)).Concat(Play.Rep("click KillCooldown+", 3)).Concat(new[] { "click ColorsTab", "click ColorContent/Green", "click HatsTab", "click HatButton3" }).ToArray());
-        var again = Run("MainMenu", dir, "wait 0.6", "show NumPlayers", "show KillCooldown", "show Preview/HatFront", "click GameTab", "show CrewmateRole/Icon");
+        Play.Run("MainMenu", dir, new[] { "wait 0.6", "click GameTab", "click CrewmateRole" }.Concat(Play.Rep("click NumPlayers-", 3)).Concat(Play.Rep("click KillCooldown+", 3)).Concat(new[] { "click ColorsTab", "click ColorContent/Green", "click HatsTab", "click HatButton3" }).ToArray());
+        var again = Play.Run("MainMenu", dir, "wait 0.6", "show NumPlayers", "show KillCooldown", "show Preview/HatFront", "click GameTab", "show CrewmateRole/Icon");
         Assert.Contains("text=\"7\"", Label(again, "NumPlayers"));
         Assert.Contains("text=\"33\"", Label(again, "KillCooldown"));
         Assert.Contains("sprite=Hat3", again);
@@ -101,14 +94,14 @@ public class HomeTests
     [Fact]
     public void PlayersCanBeAddedAtTwiceTheImpostors()
     {
-        Assert.Contains("text=\"5\"", Label(Run("MainMenu", Play.NewPrefs("NumPlayers=4 NumImpostors=2"), "wait 0.6", "click GameTab", "click NumPlayers+", "show NumPlayers"), "NumPlayers"));
+        Assert.Contains("text=\"5\"", Label(Play.Run("MainMenu", Play.NewPrefs("NumPlayers=4 NumImpostors=2"), "wait 0.6", "click GameTab", "click NumPlayers+", "show NumPlayers"), "NumPlayers"));
         Assert.Equal(4, Ais());
     }
 
     [Fact]
     public void ColoursStayDistinctAndAisKeepDistinctHats()
     {
-        Run("MainMenu", Play.NewPrefs(), "wait 0.6", "click ColorContent/Blue");
+        Play.Run("MainMenu", Play.NewPrefs(), "wait 0.6", "click ColorContent/Blue");
         Assert.Equal(10, Object.FindObjectsOfType<CPlayer>().Select(p => p.playerData.playerColor).Distinct().Count());
         Assert.Equal(9, Object.FindObjectsOfType<Player_AI>().Select(p => p.playerData.hatIndex).Distinct().Count());
     }
@@ -116,14 +109,14 @@ public class HomeTests
     [Fact]
     public void RandomRoleGivesOneOfTheTwoRoles()
     {
-        var shown = Run("MainMenu", Play.NewPrefs("RoleMode=2"), "wait 0.6", "click GameTab", "show ImpostorRole/Icon", "show CrewmateRole/Icon");
+        var shown = Play.Run("MainMenu", Play.NewPrefs("RoleMode=2"), "wait 0.6", "click GameTab", "show ImpostorRole/Icon", "show CrewmateRole/Icon");
         Assert.Single(shown.Split('\n'), l => l.StartsWith("Icon active=True"));
     }
 
     [Fact]
     public void LobbySpawnsThePlayersFollowsCustomizeAndStartsTheMatch()
     {
-        Run("LobbyScene", Play.NewPrefs());
+        Play.Run("LobbyScene", Play.NewPrefs());
         var player = Object.FindObjectOfType<Player>().transform.position;
         Assert.Equal(9, Ais());
         Assert.All(Object.FindObjectsOfType<Player_AI>(), ai => Assert.True(Mathf.Abs(ai.transform.position.x - player.x) <= 2 && Mathf.Abs(ai.transform.position.y - player.y) <= 2));
@@ -137,7 +130,7 @@ public class HomeTests
     [Fact]
     public void SettingAndRateDialogsShowHideAndGoToTheLobby()
     {
-        var shown = Run("LobbyScene", Play.NewPrefs(), "click Settings", "wait 0.4", "show SettingDialog/Content", "show SettingDialog/Overlay", "click SettingDialog/Content/Close", "wait 0.4", "show SettingDialog");
+        var shown = Play.Run("LobbyScene", Play.NewPrefs(), "click Settings", "wait 0.4", "show SettingDialog/Content", "show SettingDialog/Overlay", "click SettingDialog/Content/Close", "wait 0.4", "show SettingDialog");
         Assert.Contains("Content active=True pos=(0.00, 0.00, 0.00) scale=(1.00, 1.00, 1.00)", shown);
         Assert.Contains("color=RGBA(0.000, 0.000, 0.000, 0.500)", shown);
         Assert.Contains("SettingDialog active=False", shown);
@@ -151,6 +144,6 @@ public class HomeTests
     [Fact]
     public void RateButtonOpensThisGamesStorePage()
     {
-        Assert.Contains("OpenURL: market://details?id=" + Application.identifier, Run("LobbyScene", Play.NewPrefs(), "click Rate", "click RateDialog/Content/RateButton"));
+        Assert.Contains("OpenURL: market://details?id=" + Application.identifier, Play.Run("LobbyScene", Play.NewPrefs(), "click Rate", "click RateDialog/Content/RateButton"));
     }
 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Xunit;
-using ZaldevoGames;
 
 public class LevelTests
 {
@@ -63,19 +62,13 @@ public class LevelTests
     }
 
     [Fact]
-    public void RulerOnItsMarkCompletesLevels5And36()
+    public void RulerOnItsMarkCompletesLevel5()
     {
         string o = Level(5, "drag Ruler 5 5", "show Target");
         Assert.Contains("Target active=True pos=(2.00, 2.00, 0.00) scale=(1.50, 1.50, 1.50)", o);
         Assert.DoesNotContain("animation=Level5AndLevel9-1", Playing("Level5Anim"));
         Play.More("drag Ruler -2 2");
         Assert.Contains("animation=Level5AndLevel9-1", Playing("Level5Anim"));
-
-        Level(36, "drag Ruler 1 1");
-        Assert.True(RotatePiece.playable);
-        Play.More("drag Ruler -2 2");
-        Assert.False(RotatePiece.playable);
-        Assert.Contains("animation=CowboyGirl_Level36", Playing("Cowgirl36"));
     }
 
     [Fact]

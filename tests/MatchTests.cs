@@ -3,19 +3,11 @@ using Xunit;
 
 public class MatchTests
 {
-    static string Run(bool impostor, string prefs, params string[] commands)
-    {
-        var dir = Play.NewPrefs(prefs);
-        GameState.playerDatas = null;
-        GameState.impostorMode = impostor;
-        return Play.Run("GameScene", dir, commands);
-    }
+    static string Run(string prefs, params string[] commands) => Play.Run("GameScene", Play.NewPrefs(prefs), commands);
 
     static string Impostor(string prefs, params string[] commands)
     {
-        GameState.playerDatas = null;
-        GameState.customizeOpenning = false;
-        return Play.Run("MainMenu", Play.NewPrefs(prefs), new[] { "wait 0.6", "click GameTab", "click ImpostorRole", "click Start", "wait 0.5" }.Concat(commands).ToArray());
+        return Play.Run("MainMenu", Play.NewPrefs(prefs), new[] { "wait 0.6", "click GameTab", "click ImpostorRole", "click Start", "wait 0.02" }.Concat(commands).ToArray());
     }
 
     static AGameController Game => AGameController.instance;
@@ -23,7 +15,7 @@ public class MatchTests
     [Fact]
     public void MatchStartsWithTheCustomizedPlayersOnTheirPointsAndTheCameraOnThePlayer()
     {
-        var output = Run(false, "NumPlayers=6 NumImpostors=1", "show Player(Clone)", "show Main Camera", "show Missions", "show OneImpostor", "show VentButton", "show ReportButton");
+        var output = Run("NumPlayers=6 NumImpostors=1", "show Player(Clone)", "show Main Camera", "show Missions", "show OneImpostor", "show VentButton", "show ReportButton");
         Assert.Contains("Player(Clone) active=True pos=(1.50, 0.00, 0.00)", output);
         Assert.Contains("Main Camera active=True pos=(1.50, 0.00, -10.00)", output);
         Assert.Contains("OneImpostor active=False", output);
@@ -40,20 +32,17 @@ public class MatchTests
     [Fact]
     public void ImpostorSeesTheIntroAndTheKillCooldownRunningFromTheStart()
     {
-        var output = Run(true, "KillCooldown=10", "wait 0.5", "show OneImpostor", "show TwoImpostors", "show LightBackImpostor", "show KillCoolDown", "wait 3", "click KillButton", "show KillCoolDown", "show KillButton");
+        var output = Impostor("KillCooldown=10", "wait 0.5", "show OneImpostor", "show TwoImpostors", "show LightBackImpostor", "show KillCoolDown");
         Assert.Contains("TwoImpostors active=True", output);
         Assert.Contains("LightBackImpostor active=True", output);
         Assert.Contains("KillCoolDown active=True pos=(0.00, 0.00, 0.00) scale=(1.00, 1.00, 1.00) text=\"10\"", output);
-        Assert.Contains("text=\"7\"", output);
-        Assert.Contains("interactable=False children=[KillCoolDown]", output);
-        Assert.DoesNotContain("murdered", output);
         Assert.True(Game.player.IsImpostor);
     }
 
     [Fact]
     public void AnalogStickMovesThePlayerAtTheCustomizedSpeedWithTheWalkSound()
     {
-        var output = Run(false, "PlayerSpeed=2.5", new[] { "wait 0.5" }.Concat(Play.Rep("drag AnalogStick 40 0", 10)).Concat(new[] { "drag AnalogStick 0 -20", "wait 0.5", "show Player(Clone)", "show Main Camera" }).ToArray());
+        var output = Run("PlayerSpeed=2.5", new[] { "wait 0.5" }.Concat(Play.Rep("drag AnalogStick 40 0", 10)).Concat(new[] { "drag AnalogStick 0 -20", "wait 0.5", "show Player(Clone)", "show Main Camera" }).ToArray());
         Assert.Contains("Play sound: SFXs/sfx_walk", output);
         Assert.Contains("Stop sound: SFXs/sfx_walk", output);
         Assert.Contains("Player(Clone) active=True pos=(2.00, -0.02, 0.00)", output);
@@ -63,7 +52,7 @@ public class MatchTests
     [Fact]
     public void OtherPlayersWalkToTheirTasksThenToTheEmergencyButton()
     {
-        var output = Run(false, "", "wait 0.5", "show Player_AI(Clone)", "wait 8", "show Player_AI(Clone)", "wait 12", "show Player_AI(Clone)");
+        var output = Run("", "wait 0.5", "show Player_AI(Clone)", "wait 8", "show Player_AI(Clone)", "wait 12", "show Player_AI(Clone)");
         var lines = output.Split('\n').Where(l => l.StartsWith("Player_AI")).ToArray();
         Assert.Equal(3, lines.Length);
         Assert.NotEqual(lines[0], lines[1]);
@@ -75,16 +64,17 @@ public class MatchTests
     [Fact]
     public void KillNeedsTheCooldownOverAndACrewmateInReach()
     {
-        var output = Run(true, "KillCooldown=10", "wait 3", "click KillButton", "wait 7.5", "show KillButton", "click KillButton", "wait 0.1");
+        var output = Impostor("KillCooldown=10 NumPlayers=6", "wait 3", "click KillButton", "show KillCoolDown", "wait 7.5", "show KillButton", "click KillButton", "wait 0.1");
+        Assert.Contains("text=\"7\"", output);
         Assert.Contains("sprite=kill_off interactable=True", output);
         Assert.DoesNotContain("murdered", output);
-        Assert.Equal(8, Game.Crewmates.Count);
+        Assert.Equal(4, Game.Crewmates.Count);
     }
 
     [Fact]
     public void KillingACrewmateLeavesABodyRestartsTheCooldownAndLetsTheBodyBeReported()
     {
-        var output = Run(true, "KillCooldown=10 VoteTime2=0", "wait 19.5", "show KillButton", "click KillButton", "wait 0.1", "show KillCoolDown", "show KillButton", "show ReportButton");
+        var output = Impostor("KillCooldown=10 VoteTime2=0", "wait 19.5", "show KillButton", "click KillButton", "wait 0.1", "show KillCoolDown", "show KillButton", "show ReportButton");
         Assert.Contains("sprite=kill_on interactable=True", output);
         Assert.Contains("was murdered", output);
         Assert.Contains("KillCoolDown active=True pos=(0.00, 0.00, 0.00) scale=(1.00, 1.00, 1.00) text=\"10\"", output);
@@ -103,7 +93,7 @@ public class MatchTests
     [Fact]
     public void VentTakesTheImpostorToTheNeighbourVentAndTheArrowOnToAnother()
     {
-        Assert.Contains("VentButton active=True pos=(0.00, 0.00, 0.00) scale=(1.00, 1.00, 1.00) color=RGBA(1.000, 1.000, 1.000, 1.000) sprite=vent_on interactable=True", Run(true, "", "show VentButton"));
+        Assert.Contains("VentButton active=True pos=(0.00, 0.00, 0.00) scale=(1.00, 1.00, 1.00) color=RGBA(1.000, 1.000, 1.000, 1.000) sprite=vent_on interactable=True", Impostor("", "show VentButton"));
         Assert.Contains("Player(Clone) active=True pos=(-6.00, 5.00, 0.00)", Play.More("click VentButton", "show Player(Clone)"));
         Assert.Contains("Player(Clone) active=True pos=(5.00, -6.00, 0.00)", Play.More("click Arrow", "show Player(Clone)"));
     }
@@ -111,7 +101,7 @@ public class MatchTests
     [Fact]
     public void NoVentNearNoVenting()
     {
-        var output = Run(true, "", Play.Rep("drag AnalogStick -40 0", 5).Concat(new[] { "show VentButton", "click VentButton", "show Player(Clone)" }).ToArray());
+        var output = Impostor("", Play.Rep("drag AnalogStick -40 0", 5).Concat(new[] { "show VentButton", "click VentButton", "show Player(Clone)" }).ToArray());
         Assert.Contains("sprite=vent_off interactable=False", output);
         Assert.Contains("Player(Clone) active=True pos=(1.38, 0.00, 0.00)", output);
     }
@@ -119,7 +109,7 @@ public class MatchTests
     [Fact]
     public void EmergencyDialogWaitsForTheCooldownThenCallsAMeeting()
     {
-        var output = Run(false, "EmergencyCooldown=3", "wait 1", "click UseButton", "show MustWaitTimer", "show EmergencyButton", "click CloseButton", "show EmergencyDialog");
+        var output = Run("EmergencyCooldown=3", "wait 1", "click UseButton", "show MustWaitTimer", "show EmergencyButton", "click CloseButton", "show EmergencyDialog");
         Assert.Contains("MustWaitTimer active=True pos=(0.00, 0.00, 0.00) scale=(1.00, 1.00, 1.00) text=\"2\"", output);
         Assert.Contains("EmergencyButton active=True pos=(0.00, 0.00, 0.00) scale=(1.00, 1.00, 1.00) color=RGBA(1.000, 1.000, 1.000, 1.000) sprite=none interactable=False", output);
         Assert.Contains("EmergencyDialog active=False", output);
@@ -134,7 +124,7 @@ public class MatchTests
     [Fact]
     public void NoMeetingsLeftNoEmergencyCall()
     {
-        var output = Run(false, "EmergencyMeetings=0 EmergencyCooldown=0", "click UseButton", "show CallLeft", "show EmergencyButton", "click EmergencyButton", "wait 1");
+        var output = Run("EmergencyMeetings=0 EmergencyCooldown=0", "click UseButton", "show CallLeft", "show EmergencyButton", "click EmergencyButton", "wait 1");
         Assert.Contains("text=\"No more emergency calls\"", output);
         Assert.Contains("sprite=none interactable=False", output);
         Assert.DoesNotContain("Start meeting", output);
@@ -143,7 +133,7 @@ public class MatchTests
     [Fact]
     public void AnImpostorPlayerIsOneOfTheCustomizedImpostors()
     {
-        var output = Impostor("NumPlayers=6 NumImpostors=1", "show OneImpostor", "click UseButton", "show Content/Impostor0");
+        var output = Impostor("NumPlayers=6 NumImpostors=1", "wait 0.5", "show OneImpostor", "click UseButton", "show Content/Impostor0");
         Assert.Contains("OneImpostor active=True", output);
         Assert.Contains("Impostor0 active=False", output);
         Assert.Single(Game.Impostors);
@@ -153,11 +143,11 @@ public class MatchTests
     public void TheCrewmatesCallsAreCountedAndMinusOneReadsAsUnlimitedAndUnavailable()
     {
         string[] callTwice = { "click UseButton", "click EmergencyButton", "click CloseButton", "click UseButton", "show MeetingLeft", "show CallLeft" };
-        Assert.Contains("text=\"No more emergency calls\"", Run(false, "EmergencyMeetings=1 EmergencyCooldown=0", callTwice));
-        var output = Run(false, "EmergencyMeetings=-1 EmergencyCooldown=0", callTwice);
+        Assert.Contains("text=\"No more emergency calls\"", Run("EmergencyMeetings=1 EmergencyCooldown=0", callTwice));
+        var output = Run("EmergencyMeetings=-1 EmergencyCooldown=0", callTwice);
         Assert.Contains("text=\"Meetings left: Unlimited\"", output);
         Assert.Contains("text=\"Calls left (Unlimited)\"", output);
-        output = Run(false, "EmergencyCooldown=-1", "wait 0.1", "click UseButton", "show MustWaitTimer", "click EmergencyButton", "wait 1");
+        output = Run("EmergencyCooldown=-1", "wait 0.1", "click UseButton", "show MustWaitTimer", "click EmergencyButton", "wait 1");
         Assert.Contains("text=\"Unavailable\"", output);
         Assert.DoesNotContain("Start meeting", output);
     }
@@ -165,7 +155,7 @@ public class MatchTests
     [Fact]
     public void VentingIsSeenByTheNearestCrewmateAndWalkingOffLeavesTheVent()
     {
-        var output = Impostor("EmergencyCooldown=0 VoteTime2=0", "click VentButton", "drag AnalogStick 40 0", "click Arrow", "show Player(Clone)", "wait 0.1", "click UseButton", "click EmergencyButton", "wait 32", "show ChatContent");
+        var output = Impostor("EmergencyCooldown=0 VoteTime2=0", "wait 0.5", "click VentButton", "drag AnalogStick 40 0", "click Arrow", "show Player(Clone)", "wait 0.1", "click UseButton", "click EmergencyButton", "wait 32", "show ChatContent");
         Assert.Contains("Player(Clone) active=True pos=(-5.98, 5.00, 0.00)", output);
         Assert.Contains("children=[ChatItem(Clone)]", output);
     }
@@ -173,6 +163,6 @@ public class MatchTests
     [Fact]
     public void ClosingTheChatGivesACrewmateTheUseButtonBack()
     {
-        Assert.Contains("Start meeting", Run(false, "EmergencyCooldown=0", "click ChatButton", "click CloseChat", "click UseButton", "click EmergencyButton"));
+        Assert.Contains("Start meeting", Run("EmergencyCooldown=0", "click ChatButton", "click CloseChat", "click UseButton", "click EmergencyButton"));
     }
 }

@@ -9,10 +9,11 @@ public class MeetingTests
 
     static string Match(int players = 10, int impostors = 2, bool impostor = false, string prefs = null)
     {
+        prefs ??= Play.NewPrefs();
         GameState.playerDatas = Enumerable.Range(0, players).Select(i => new PlayerData { playerIndex = i, colorIndex = i, PlayerSpeed = 2, KillCooldown = 30, numImpostors = impostors, emergencyMeetings = 9 }).ToList();
         GameState.voteTime = 20;
         GameState.impostorMode = impostor;
-        return Play.Run("GameScene", prefs ?? Play.NewPrefs(), "wait 0.1");
+        return Play.Run("GameScene", prefs, "wait 0.1");
     }
 
     static string Meeting(params string[] then) => Play.More(new[] { "click UseButton", "click EmergencyButton" }.Concat(then).ToArray());

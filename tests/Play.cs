@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 static class Play
@@ -12,6 +13,8 @@ static class Play
         Directory.CreateDirectory(dir);
         Application.persistentDataPath = dir;
         Engine.Reset();
+        foreach (var field in typeof(GameState).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+            field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
         foreach (string pref in prefs.Split(' ', StringSplitOptions.RemoveEmptyEntries))
         {
             string[] pair = pref.Split('=');
