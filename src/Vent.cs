@@ -8,8 +8,7 @@ public class Vent : MonoBehaviour
 
     private void Start()
     {
-        if (AGameController.instance != null)
-            AGameController.instance.vents.Add(this);
+        AGameController.instance.vents.Add(this);
     }
 
     public class Players : List<CPlayer>
