@@ -459,7 +459,7 @@ public class AGameController : BaseController
         victim = victim == null ? this.victim.player : victim;
         return playerAIs.FindAll(x =>
         {
-            if (killer.IsImpostor || killer == x.player)
+            if (x.player.IsImpostor || killer == x.player)
                 return false;
             if (x.player == victim)
                 return false;
@@ -656,6 +656,7 @@ public class AGameController : BaseController
     public void OnSkipOkClick()
     {
         UpdateVoteResult(player, 0, 0f);
+        player.DidVote = true;
         HideSkipOkCancel();
     }
 
@@ -686,9 +687,7 @@ public class AGameController : BaseController
         var distance = 0f;
         while (true)
         {
-            if (discussing)
-                OnSkipOkClick();
-            else
+            if (!discussing)
             {
                 var impostors = activePlayers.FindAll(x => x.IsImpostor);
                 var crewmates = activePlayers.FindAll(x => !x.IsImpostor);
@@ -824,6 +823,8 @@ public class AGameController : BaseController
         {
             vi.HideAll();
         }
+        for (int i = 0; i < activePlayers.Count; i++)
+            voteItems[i].SetColor(activePlayers[i]);
         foreach (var ai in playerAIs)
         {
             var status = new CharacterStatus(
@@ -1017,7 +1018,6 @@ public class AGameController : BaseController
 
                         BaseController.debugLog("cd.message: " + cd.message);
                         BaseController.debugLog("question: " + cd.ql.question);
-                        answer = PlayerManager.instance.AnswerQuestion(cd.ql.question, ai.player.colorId);
                         BaseController.debugLog("answer: " + answer);
                         BaseController.debugLog(ai.player.name);
                         bool action = reaction.UpdateReactionMatrix(answerType);
@@ -1405,9 +1405,9 @@ public class AGameController : BaseController
             gridLayoutComponent.constraintCount = voteEnableImageIndices.Count;
         }
 
+        voteEnableImageIndices.Shuffle();
         for (int i = 0; i < voteItems.Count && i < voteEnableImageIndices.Count; i++)
         {
-            voteEnableImageIndices.Shuffle();
             var parent = voteItems[i].transform.parent;
             var gridLayoutComponent = parent.GetComponent<GridLayoutGroup>();
             if (gridLayoutComponent == null)
@@ -1421,6 +1421,7 @@ public class AGameController : BaseController
             var circle = voteItems[i].transform.GetChild(1).GetChild(1).GetComponent<Image>();
 
             CPlayer p = activePlayers.Find(x => (int)x.color == index);
+            voteItems[i].SetColor(p);
             circle.material = Instantiate(PlayerManager.instance.ColorMaterials[(int)p.color]);
             circle.gameObject.Show();
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 public class VoteItem : MonoBehaviour
 {
@@ -10,6 +11,11 @@ public class VoteItem : MonoBehaviour
             t.gameObject.SetActive(false);
         foreach (Transform t in emptyArea)
             t.gameObject.SetActive(false);
+    }
+
+    public void SetColor(CPlayer p)
+    {
+        GetComponent<Image>().color = PlayerManager.instance.ColorMaterials[(int)p.color].color;
     }
 
     public void OnClick()

@@ -7,7 +7,8 @@ public class AnswerReaction
 
     public AnswerReaction(string answerType)
     {
-        AnswerRate = Enumerable.Repeat(answerType, 100).ToArray();
+        var answerTypes = new[] { Constants.AssertCrewMate, Constants.MessageOnly, Constants.AssertImpostor };
+        AnswerRate = Enumerable.Range(0, 100).Select(i => i < 50 ? answerType : answerTypes[i % 3]).ToArray();
     }
 
     public bool UpdateReactionMatrix(string answerType)
