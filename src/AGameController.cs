@@ -1053,7 +1053,6 @@ public class AGameController : BaseController
         }
         if (speedingUp)
             voteSpeedupButton.Hide();
-        speedingUp = false;
         yield return new WaitForSeconds(1);
 
         foreach (var ai in playerAIs)

@@ -24,7 +24,6 @@ public class GameState
 			}
 			return datas;
 		}
-		set { datas = value; }
 	}
 
 	public static PlayerData NewPlayerData(int index)

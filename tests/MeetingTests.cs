@@ -8,7 +8,7 @@ public class MeetingTests
 
     static string Match(string prefs, params string[] then)
     {
-        return Play.Run("MainMenu", Play.NewPrefs("NumPlayers=4 NumImpostors=1 EmergencyCooldown=0 VoteTime2=0 " + prefs), new[] { "wait 0.6", "click GameTab", "click CrewmateRole", "click Start", "wait 20" }.Concat(then).ToArray());
+        return Play.Run("MainMenu", Play.NewPrefs("NumPlayers=4 NumImpostors=1 EmergencyCooldown=0 VoteTime2=0 RoleMode=1 " + prefs), new[] { "wait 0.6", "click GameTab", "click Start", "wait 20" }.Concat(then).ToArray());
     }
 
     static string Meeting(params string[] then) => Match("", new[] { "click UseButton", "click EmergencyButton" }.Concat(then).ToArray());
@@ -79,7 +79,7 @@ public class MeetingTests
     }
 
     [Fact]
-    public void EachVoteItemShowsItsPlayerAndTwoCrewmatesLeftIsDefeat()
+    public void EachVoteItemShowsItsPlayerAndTheMatchEndsInDefeatForACrewmateAndVictoryForAnImpostor()
     {
         string output = Meeting(Enumerable.Range(0, 4).Select(i => "show VoteItem" + i).ToArray());
         for (int i = 0; i < 4; i++)
@@ -87,6 +87,9 @@ public class MeetingTests
         Play.More("click VoteItem3");
         Assert.Contains("Voted out: Yellow", Until("The vote has ended"));
         Assert.Contains("Defeat active=True", Play.More("show Defeat"));
+        Match("RoleMode=0 KillCooldown=10", "click KillButton", "wait 0.1", "click ReportButton", "click VoteItem3");
+        Until("Show Match Complete");
+        Assert.Contains("Victory active=True", Play.More("show Victory"));
     }
 
     [Fact]

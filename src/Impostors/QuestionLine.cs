@@ -11,10 +11,10 @@ public class QuestionLine
     {
         get
         {
-            if (all != null && all.Count > 0)
+            if (all != null)
                 return all;
             all = new List<QuestionLine>();
-            foreach (var line in (Resources.Load<TextAsset>("Questions").text ?? "").Split('\n'))
+            foreach (var line in Resources.Load<TextAsset>("Questions").text.Split('\n'))
             {
                 var f = line.Trim().Split('|');
                 if (f.Length < 5)

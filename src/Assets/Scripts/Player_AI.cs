@@ -42,7 +42,7 @@ public class Player_AI : CPlayer
     private Queue<MeetData> meetHistory = new Queue<MeetData>();
     public CPlayer player { get { return this; } }
     public int code { get { return AGameController.instance.activePlayers.IndexOf(this); } }
-    public float AIDistance { get { return Player.instance == null ? 0 : Vector3.Distance(transform.position, Player.instance.transform.position); } }
+    public float AIDistance { get { return Vector3.Distance(transform.position, Player.instance.transform.position); } }
     public CPlayer.Behavior behavior { get; set; }
     public List<int> factors { get; } = new List<int>();
     public List<string> neighborRooms { get; } = new List<string>();
@@ -119,7 +119,7 @@ public class Player_AI : CPlayer
 
     public bool HearTheMessage(CPlayer sender, string message)
     {
-        return sender != player && AnswerReactionDictionary.Keys.Any(x => x != null && x.question == message);
+        return sender != player && AnswerReactionDictionary.Keys.Any(x => x.question == message);
     }
 
     public IEnumerator AnswerDelay(string answer, GameObject target)
