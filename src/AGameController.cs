@@ -59,6 +59,7 @@ public class AGameController : BaseController
     public int KillCoolDown { get; set; }
     public int EmergencyCooldown { get; set; }
     public int EmergencyMeetings { get; set; }
+    private string EmergencyMeetingsLeft { get { return EmergencyMeetings < 0 ? "Unlimited" : EmergencyMeetings.ToString(); } }
     int killCoolDown = 4, emergencyCooldown, numPlayers;
 
     public Player playerPrefab;
@@ -1521,7 +1522,7 @@ public class AGameController : BaseController
         emergencyBoxClose.Hide();
 
         string meetingLeftString = LocalizationManager.instance.GetLocalizedValue(Shared.LANG_MEETING_LEFT);
-        meetingLeftText.text = meetingLeftString + " " + (EmergencyMeetings < 0 ? "Unlimited" : EmergencyMeetings.ToString());
+        meetingLeftText.text = meetingLeftString + " " + EmergencyMeetingsLeft;
         var isImpostor = player.IsImpostor;
         foreach (Transform child in emergencyDialogContent)
         {
@@ -1556,7 +1557,7 @@ public class AGameController : BaseController
             mustWaitText.gameObject.Hide();
             mustWaitTimerText.gameObject.Hide();
             callLeftText.gameObject.Show();
-            callLeftText.text = string.Format(callLeftString, EmergencyMeetings < 0 ? "Unlimited" : EmergencyMeetings.ToString());
+            callLeftText.text = string.Format(callLeftString, EmergencyMeetingsLeft);
         }
 
         else
