@@ -4,8 +4,6 @@ using Xunit;
 
 public class HomeTests
 {
-    static string Customize(params string[] commands) => Play.Run("MainMenu", Play.NewPrefs(), new[] { "wait 0.6", "click GameTab" }.Concat(commands).ToArray());
-
     static string Label(string output, string name) => output.Split('\n').Single(l => l.StartsWith(name + " active"));
 
     static int Ais() => Object.FindObjectsOfType<Player_AI>().Length;
@@ -56,7 +54,7 @@ public class HomeTests
     public void EachSettingStaysWithinItsClamps()
     {
         string[] names = { "PlayerSpeed", "KillCooldown", "EmergencyMeetings", "EmergencyCooldown", "VoteTime", "NumImpostors", "NumPlayers" };
-        var low = Customize(names.SelectMany(n => Play.Rep("click " + n + "-", 60)).Concat(names.Select(n => "show " + n)).ToArray());
+        var low = Play.Customize("", names.SelectMany(n => Play.Rep("click " + n + "-", 60)).Concat(names.Select(n => "show " + n)).ToArray());
         var high = Play.More(names.Reverse().SelectMany(n => Play.Rep("click " + n + "+", 60)).Concat(names.Select(n => "show " + n)).ToArray());
         string[] lows = { "0.25", "10", "Unlimited", "Unavailable", "30", "1", "4" }, highs = { "3", "60", "3", "60", "300", "5", "10" };
         for (int i = 0; i < names.Length; i++)
@@ -69,7 +67,7 @@ public class HomeTests
     [Fact]
     public void FewerPlayersThanTwiceTheImpostorsIsRefused()
     {
-        Assert.Contains("text=\"10\"", Customize(Play.Rep("click NumImpostors+", 3).Append("click NumPlayers-").Append("show NumPlayers").ToArray()));
+        Assert.Contains("text=\"10\"", Play.Customize("", Play.Rep("click NumImpostors+", 3).Append("click NumPlayers-").Append("show NumPlayers").ToArray()));
         Assert.Equal(9, Ais());
         Assert.Contains("text=\"9\"", Play.More("click NumImpostors-", "click NumPlayers-", "show NumPlayers", "wait 0.1"));
         Assert.Equal(8, Ais());
@@ -94,7 +92,7 @@ public class HomeTests
     [Fact]
     public void PlayersCanBeAddedAtTwiceTheImpostors()
     {
-        Assert.Contains("text=\"5\"", Label(Play.Run("MainMenu", Play.NewPrefs("NumPlayers=4 NumImpostors=2"), "wait 0.6", "click GameTab", "click NumPlayers+", "show NumPlayers"), "NumPlayers"));
+        Assert.Contains("text=\"5\"", Label(Play.Customize("NumPlayers=4 NumImpostors=2", "click NumPlayers+", "show NumPlayers"), "NumPlayers"));
         Assert.Equal(4, Ais());
     }
 
@@ -109,7 +107,7 @@ public class HomeTests
     [Fact]
     public void RandomRoleGivesOneOfTheTwoRoles()
     {
-        var shown = Play.Run("MainMenu", Play.NewPrefs("RoleMode=2"), "wait 0.6", "click GameTab", "show ImpostorRole/Icon", "show CrewmateRole/Icon");
+        var shown = Play.Customize("RoleMode=2", "show ImpostorRole/Icon", "show CrewmateRole/Icon");
         Assert.Single(shown.Split('\n'), l => l.StartsWith("Icon active=True"));
     }
 
@@ -121,7 +119,7 @@ public class HomeTests
         Assert.Equal(9, Ais());
         Assert.All(Object.FindObjectsOfType<Player_AI>(), ai => Assert.True(Mathf.Abs(ai.transform.position.x - player.x) <= 2 && Mathf.Abs(ai.transform.position.y - player.y) <= 2));
         Assert.Contains("LoadScene: GameScene", Play.More("click Start"));
-        Customize("click NumPlayers-", "click NumPlayers-", "wait 0.1");
+        Play.Customize("", "click NumPlayers-", "click NumPlayers-", "wait 0.1");
         Assert.Equal(7, Ais());
         Play.More("click NumPlayers+");
         Assert.Equal(8, Ais());

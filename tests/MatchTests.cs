@@ -7,7 +7,7 @@ public class MatchTests
 
     static string Impostor(string prefs, params string[] commands)
     {
-        return Play.Run("MainMenu", Play.NewPrefs(prefs), new[] { "wait 0.6", "click GameTab", "click ImpostorRole", "click Start", "wait 0.02" }.Concat(commands).ToArray());
+        return Play.Customize(prefs, new[] { "click ImpostorRole", "click Start", "wait 0.02" }.Concat(commands).ToArray());
     }
 
     static AGameController Game => AGameController.instance;

@@ -8,7 +8,7 @@ public class MeetingTests
 
     static string Match(string prefs, params string[] then)
     {
-        return Play.Run("MainMenu", Play.NewPrefs("NumPlayers=4 NumImpostors=1 EmergencyCooldown=0 VoteTime2=0 RoleMode=1 " + prefs), new[] { "wait 0.6", "click GameTab", "click Start", "wait 20" }.Concat(then).ToArray());
+        return Play.Customize("NumPlayers=4 NumImpostors=1 EmergencyCooldown=0 VoteTime2=0 RoleMode=1 " + prefs, new[] { "click Start", "wait 20" }.Concat(then).ToArray());
     }
 
     static string Meeting(params string[] then) => Match("", new[] { "click UseButton", "click EmergencyButton" }.Concat(then).ToArray());

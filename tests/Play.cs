@@ -26,6 +26,8 @@ static class Play
         return dir;
     }
 
+    public static string Customize(string prefs, params string[] commands) => Run("MainMenu", NewPrefs(prefs), new[] { "wait 0.6", "click GameTab" }.Concat(commands).ToArray());
+
     public static string[] Rep(string command, int times) => Enumerable.Repeat(command, times).ToArray();
 
     public static string Run(string scene, string prefs, params string[] commands) => More(() => Host.Start(scene, 0, prefs), commands);
