@@ -46,8 +46,9 @@ public class BrainMenuTests
     public void AfterTheLastLevelNoLevelIsBuiltAndANewStartShowsIt()
     {
         string prefs = Play.NewPrefs("level=99");
-        string o = Play.Run(S, prefs, "show levelText", "click SkipLevelButton", "click SkipYesButton", "wait 0.5", "show levelText");
+        string o = Play.Run(S, prefs, "show levelText", "click SkipLevelButton", "click SkipYesButton", "wait 0.5", "show levelText", "click LevelsButton");
         Assert.Equal(2, o.Split("text=\"100\"").Length - 1);
+        Assert.DoesNotContain("Exception", o);
         Assert.Equal(100, PlayerPrefs.GetInt("level"));
         o = Play.Run(S, prefs, "show levelText", "show Level", "click LevelsButton", "click MenuButton", "click LangChinese");
         Assert.Contains("text=\"100\"", o);
@@ -83,14 +84,17 @@ public class BrainMenuTests
     }
 
     [Fact]
-    public void SkipPlaysTheNextLevelAndReplayTheOneBefore()
+    public void SkipPlaysTheNextLevelAndReplayTheSameOne()
     {
         string prefs = Play.NewPrefs("level=7");
         string o = Play.Run(S, prefs, "click SkipLevelButton", "click SkipYesButton", "wait 1", "show SkipDialog", "show levelText");
         Assert.Contains("SkipDialog active=False", o);
         Assert.Contains("text=\"9\"", o);
         Assert.Equal(8, PlayerPrefs.GetInt("level"));
-        Assert.Contains("text=\"8\"", Play.Run(S, prefs, "click ReplayButton", "wait 1", "show levelText"));
+        Assert.Contains("text=\"9\"", Play.Run(S, prefs, "click ReplayButton", "wait 1", "show levelText"));
+        Assert.Equal(8, PlayerPrefs.GetInt("level"));
+        Assert.Contains("text=\"2\"", Play.Run(S, Play.NewPrefs(), "click SkipLevelButton", "click SkipYesButton", "show levelText"));
+        Assert.Contains("text=\"1\"", Play.Run(S, Play.NewPrefs(), "click ReplayButton", "show levelText"));
     }
 
     [Fact]

@@ -130,7 +130,7 @@ public class GameController : BaseController
         Button[] buttons = root.GetComponentsInChildren<Button>(true);
         for (int i = 0; i < buttons.Length; i++)
             buttons[i].gameObject.SetActive(level >= i);
-        Button button = buttons[level];
+        Button button = buttons[Mathf.Clamp(level, 0, buttons.Length - 1)];
 
         RectTransform buttonRT = button.GetComponent<RectTransform>();
         int col = levelsGrid.constraintCount;
@@ -139,7 +139,7 @@ public class GameController : BaseController
         int offsetByDot = 50;
         if (screenWidth < 640)
             offsetByDot = 25;
-        buttonRT.anchoredPosition = new Vector2((screenWidth/2-20)*4/3-(col-1)*offsetByDot+80, (screenWidth/2+35)*4/5-div*offsetByDot);
+        buttonRT.anchoredPosition = new Vector2((screenWidth/2-20)*4/3-(col-1-mod)*offsetByDot+80, (screenWidth/2+35)*4/5-div*offsetByDot);
         button.OnSelect(null);
         DOTween.Init();
         levelSelectorCG.gameObject.SetActive(true);
@@ -201,19 +201,16 @@ public class GameController : BaseController
         skipDialog.gameObject.SetActive(false);
         skipDialog.Hide();
         winDialog.Hide();
+        level--;
         this.OnComplete();
     }
 
     public void OnSkipClick()
     {
-        if (level >= 2)
-        {
-            level -= 2;
-            skipDialog.gameObject.SetActive(false);
-            skipDialog.Hide();
-            winDialog.Hide();
-            this.OnComplete();
-        }
+        skipDialog.gameObject.SetActive(false);
+        skipDialog.Hide();
+        winDialog.Hide();
+        this.OnComplete();
     }
 
     public void OnRateClick()
