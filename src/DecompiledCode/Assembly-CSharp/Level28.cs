@@ -24,11 +24,15 @@ public class Level28 : MonoBehaviour
 
     public void ButtonStart()
     {
-        base.StartCoroutine(this.IEButtonStart());
+        this.startCoroutine = base.StartCoroutine(this.IEButtonStart());
     }
 
     public IEnumerator IEButtonStart()
     {
+        if (this.index >= this.restTimes.Length)
+        {
+            yield break;
+        }
         yield return new WaitForSeconds(this.restTimes[this.index]);
         this.SetEnable(this.index);
         this.index++;
