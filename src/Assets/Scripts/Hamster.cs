@@ -19,6 +19,7 @@ public class Hamster : MonoBehaviour
 	}
 
 	public void OnHammer(){
+		DOTween.Kill(transform);
 		OutHole(1);
 	}
 
