@@ -10,8 +10,9 @@ class Press : MonoBehaviour
     public UnityEvent down = new UnityEvent(), drag = new UnityEvent(), up = new UnityEvent();
     public UnityEvent click = new UnityEvent();
     bool dragged;
-    void OnMouseDown() => down.Invoke();
-    void OnMouseDrag() { dragged = true; drag.Invoke(); }
+    Vector3 pressed;
+    void OnMouseDown() { pressed = Input.mousePosition; down.Invoke(); }
+    void OnMouseDrag() { dragged |= Input.mousePosition != pressed; drag.Invoke(); }
     void OnMouseUp() { up.Invoke(); if (!dragged) click.Invoke(); dragged = false; }
 }
 
