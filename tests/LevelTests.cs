@@ -86,6 +86,7 @@ public class LevelTests
         Assert.Contains("Bulb1 active=False", o);
         Assert.DoesNotContain("Bulb2 active=False", o);
         Assert.Contains("Bulb3 active=False", o);
+        Assert.Contains("Bulb1 active=False", Level(28, "click StartButton", "click PauseButton", "wait 1.5", "show Bulb1"));
     }
 
     [Fact]
@@ -116,6 +117,9 @@ public class LevelTests
         Assert.Contains("HamsterHurt active=False", o);
         Assert.Contains("HamsterHurt active=True", o);
         Assert.Contains("Star(Clone) active=True pos=(-2.00, 7.83, 0.00)", o);
+        o = Level(32, "click Hamster", "wait 0.5", "drag Hammer 5 5", "wait 1", "show Hamster", "wait 0.5", "show Hamster");
+        Assert.Contains("scale=(1.00, 1.00, 1.00)", o);
+        Assert.Contains("scale=(0.70, 0.70, 0.70)", o);
     }
 
     [Fact]
@@ -162,6 +166,9 @@ public class LevelTests
         Assert.Contains("God active=True", o);
         Assert.Contains("Answer45 active=True", o);
         Assert.Contains("Choices active=False", o);
+        o = Level(45, "drag Choice3 0.5 -3", "wait 0.4", "show Choice3");
+        Assert.Contains("Choice3 active=True", o);
+        Assert.DoesNotContain("pos=(0.50, -3.00", o);
     }
 
     [Fact]
