@@ -16,7 +16,8 @@ public class Level29 : MonoBehaviour
 
     public void CheckComplete()
     {
-        if (Physics2D.BoxCast(base.transform.position, Vector2.one * 0.5f, 0f, Vector2.zero).collider.GetComponent<RulerCheckComplete>().checkComplete && this.zoomManager.playable)
+        RaycastHit2D hit = Physics2D.BoxCast(base.transform.position, Vector2.one * 0.5f, 0f, Vector2.zero);
+        if (hit && hit.collider.GetComponent<RulerCheckComplete>() && hit.collider.GetComponent<RulerCheckComplete>().checkComplete && this.zoomManager.playable)
         {
             this.zoomManager.CheckComplete();
         }

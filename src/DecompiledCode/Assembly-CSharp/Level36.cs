@@ -23,7 +23,8 @@ public class Level36 : MonoBehaviour
 
     public void CheckComplete()
     {
-        if (Physics2D.BoxCast(base.transform.position, Vector2.one * 0.5f, 0f, Vector2.zero).collider.GetComponent<RulerCheckComplete>().checkComplete)
+        RaycastHit2D hit = Physics2D.BoxCast(base.transform.position, Vector2.one * 0.5f, 0f, Vector2.zero);
+        if (hit && hit.collider.GetComponent<RulerCheckComplete>() && hit.collider.GetComponent<RulerCheckComplete>().checkComplete)
         {
             RotatePiece.playable = false;
             AudioManager.instance.PlaySFX(SFXID.SFX_GoodJob_4, 0f);

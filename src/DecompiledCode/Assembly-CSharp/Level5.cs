@@ -16,7 +16,8 @@ public class Level5 : MonoBehaviour
 
     public void CheckComplete()
     {
-        if (Physics2D.BoxCast(base.transform.position, Vector2.one * 0.5f, 0f, Vector2.zero).collider.GetComponent<RulerCheckComplete>().checkComplete)
+        RaycastHit2D hit = Physics2D.BoxCast(base.transform.position, Vector2.one * 0.5f, 0f, Vector2.zero);
+        if (hit && hit.collider.GetComponent<RulerCheckComplete>() && hit.collider.GetComponent<RulerCheckComplete>().checkComplete)
         {
             base.transform.GetChild(1).GetChild(0).GetComponent<Animation>().Play("Level5AndLevel9-1");
             return;
