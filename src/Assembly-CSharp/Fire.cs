@@ -14,7 +14,7 @@ public class Fire : MonoBehaviour
     {
         GetComponent<DragManager>().enabled = false;
         var hit = Physics2D.Raycast(beginPosition, Vector2.up, 2);
-        if (hit.collider != null && hit.collider.gameObject.CompareTag("ice"))
+        if (hit.collider != null && hit.collider.gameObject.CompareTag("ice") && hit.collider.GetComponent<DropCheckComplete>().IsInDestination())
         {
             var dorp = hit.collider.GetComponent<DropCheckComplete>();
 
