@@ -99,7 +99,7 @@ public class DragManager : MonoBehaviour
 
         if (minX == true)
         {
-            if (targetTr.transform.position.x < minXValue)
+            if (target2.x < minXValue)
             {
                 target2 = new Vector3(minXValue, target2.y, target2.z);
             }
@@ -107,7 +107,7 @@ public class DragManager : MonoBehaviour
 
         if (maxX == true)
         {
-            if (targetTr.transform.position.x > maxXValue)
+            if (target2.x > maxXValue)
             {
                 target2 = new Vector3(maxXValue, target2.y, target2.z);
             }
@@ -115,7 +115,7 @@ public class DragManager : MonoBehaviour
 
         if (minY == true)
         {
-            if (targetTr.transform.position.y < minYValue)
+            if (target2.y < minYValue)
             {
                 target2 = new Vector3(target2.x, minYValue, target2.z);
             }
@@ -123,7 +123,7 @@ public class DragManager : MonoBehaviour
 
         if (maxY == true)
         {
-            if (targetTr.transform.position.y > maxYValue)
+            if (target2.y > maxYValue)
             {
                 target2 = new Vector3(target2.x, maxYValue, target2.z);
             }
@@ -164,9 +164,9 @@ public class DragManager : MonoBehaviour
         {
             if (useRigidbody)
             {
-                targetTr.GetComponent<Rigidbody>().MovePosition(originalPosition);
+                targetTr.transform.localPosition = originalPosition;
                 
-                targetTr.transform.position = originalPosition;
+                targetTr.GetComponent<Rigidbody>().MovePosition(targetTr.position);
             }
             else
             {
