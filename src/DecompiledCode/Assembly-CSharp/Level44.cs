@@ -35,6 +35,10 @@ public class Level44 : MonoBehaviour
 
     public void AboveClick()
     {
+        if (!this.playable)
+        {
+            return;
+        }
         this.numAbove++;
         if (this.numAbove % 2 == 0)
         {
@@ -56,6 +60,10 @@ public class Level44 : MonoBehaviour
 
     public void BelowClick()
     {
+        if (!this.playable)
+        {
+            return;
+        }
         this.numBelow++;
         if (this.numBelow % 2 == 0)
         {
@@ -77,7 +85,7 @@ public class Level44 : MonoBehaviour
 
     public void Check()
     {
-        if (this.clicked.Count == 2 && this.clicked.Contains(1) && this.clicked.Contains(2))
+        if (this.playable && this.clicked.Count == 2 && this.clicked.Contains(1) && this.clicked.Contains(2))
         {
             this.playable = false;
             base.transform.GetChild(3).GetComponent<Animation>().Play("Lv44_Open");
