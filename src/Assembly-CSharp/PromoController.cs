@@ -31,7 +31,7 @@ public class PromoController : MonoBehaviour
         {
             yield return webRequest.SendWebRequest();
 
-            if (webRequest.isNetworkError)
+            if (webRequest.isNetworkError || webRequest.isHttpError)
             {
                 Debug.LogError("Error: " + webRequest.error);
             }
@@ -54,7 +54,7 @@ public class PromoController : MonoBehaviour
             {
                 yield return webRequest.SendWebRequest();
 
-                if (webRequest.isNetworkError)
+                if (webRequest.isNetworkError || webRequest.isHttpError)
                 {
                     Debug.LogError("Error downloading: " + webRequest.error);
                     yield return new WaitForSeconds(1);

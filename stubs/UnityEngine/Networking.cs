@@ -27,6 +27,7 @@ namespace UnityEngine.Networking
         public DownloadHandler downloadHandler { get; private set; }
         public string error { get; private set; }
         public bool isNetworkError { get; private set; }
+        public bool isHttpError { get; private set; }
 
         public static UnityWebRequest Get(string uri) => new UnityWebRequest { url = uri, downloadHandler = new DownloadHandler() };
 
@@ -40,7 +41,8 @@ namespace UnityEngine.Networking
                 {
                     var response = http.GetAsync(url).GetAwaiter().GetResult();
                     downloadHandler.data = response.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
-                    if (!response.IsSuccessStatusCode) error = "HTTP/1.1 " + (int)response.StatusCode + " " + response.ReasonPhrase;
+                    isHttpError = !response.IsSuccessStatusCode;
+                    if (isHttpError) error = "HTTP/1.1 " + (int)response.StatusCode + " " + response.ReasonPhrase;
                 }
                 else downloadHandler.data = File.ReadAllBytes(Uri.UnescapeDataString(url.StartsWith("file://") ? url.Substring(7) : url));
                 if (downloadHandler is DownloadHandlerTexture t) t.texture = Picture(downloadHandler.data, url);
