@@ -56,10 +56,10 @@ static partial class Scenes
                 f.SetValue(gc, Build.Text(n, parent, ""));
             }
 
-        Build.Button("ReplayButton", gc.winDialog.content.gameObject, gc.OnReplayClick);
+        Build.Button("ReplayButton", gc.winDialog.content.gameObject, gc.OnSkipClick);
         Build.Button("CloseWinButton", gc.winDialog.content.gameObject, gc.winDialog.Hide);
         Build.Button("SkipLevelButton", canvas, gc.skipDialog.Show);
-        Build.Button("SkipYesButton", gc.skipDialog.content.gameObject, gc.OnSkipClick);
+        Build.Button("SkipYesButton", gc.skipDialog.content.gameObject, gc.OnReplayClick);
         Build.Button("SkipNoButton", gc.skipDialog.content.gameObject, gc.skipDialog.Hide);
         Build.Button("TipButton", canvas, gc.OnTipClick);
         Build.Button("GetTipButton", gc.tipDialog.content.gameObject, gc.OnRewardedVideo);

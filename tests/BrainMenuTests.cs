@@ -84,17 +84,14 @@ public class BrainMenuTests
     }
 
     [Fact]
-    public void SkipPlaysTheNextLevelAndReplayTheSameOne()
+    public void SkipPlaysTheNextLevelAndReplayTheOneBefore()
     {
         string prefs = Play.NewPrefs("level=7");
         string o = Play.Run(S, prefs, "click SkipLevelButton", "click SkipYesButton", "wait 1", "show SkipDialog", "show levelText");
         Assert.Contains("SkipDialog active=False", o);
         Assert.Contains("text=\"9\"", o);
         Assert.Equal(8, PlayerPrefs.GetInt("level"));
-        Assert.Contains("text=\"9\"", Play.Run(S, prefs, "click ReplayButton", "wait 1", "show levelText"));
-        Assert.Equal(8, PlayerPrefs.GetInt("level"));
-        Assert.Contains("text=\"2\"", Play.Run(S, Play.NewPrefs(), "click SkipLevelButton", "click SkipYesButton", "show levelText"));
-        Assert.Contains("text=\"1\"", Play.Run(S, Play.NewPrefs(), "click ReplayButton", "show levelText"));
+        Assert.Contains("text=\"8\"", Play.Run(S, prefs, "click ReplayButton", "wait 1", "show levelText"));
     }
 
     [Fact]

@@ -201,16 +201,19 @@ public class GameController : BaseController
         skipDialog.gameObject.SetActive(false);
         skipDialog.Hide();
         winDialog.Hide();
-        level--;
         this.OnComplete();
     }
 
     public void OnSkipClick()
     {
-        skipDialog.gameObject.SetActive(false);
-        skipDialog.Hide();
-        winDialog.Hide();
-        this.OnComplete();
+        if (level >= 2)
+        {
+            level -= 2;
+            skipDialog.gameObject.SetActive(false);
+            skipDialog.Hide();
+            winDialog.Hide();
+            this.OnComplete();
+        }
     }
 
     public void OnRateClick()
