@@ -47,6 +47,9 @@ public class MatchTests
         Assert.Contains("Stop sound: SFXs/sfx_walk", output);
         Assert.Contains("Player(Clone) active=True pos=(2.00, -0.02, 0.00)", output);
         Assert.Contains("Main Camera active=True pos=(2.00, -0.02, -10.00)", output);
+        output = Play.More("drag AnalogStick 40 0");
+        Assert.True(output.LastIndexOf("Play sound: SFXs/sfx_walk") > output.LastIndexOf("Stop sound: SFXs/sfx_walk"));
+        Assert.Contains("Stop sound: SFXs/sfx_walk", Play.More("wait 0.1"));
     }
 
     [Fact]
@@ -59,6 +62,13 @@ public class MatchTests
         Assert.Contains("pos=(0.00, 0.00, 0.00)", lines[2]);
         Assert.All(Game.playerAIs, ai => Assert.Equal(BaseController.emergencyButton.transform.position, ai.transform.position));
         Assert.DoesNotContain("Exception", output);
+    }
+
+    [Fact]
+    public void AnOtherPlayerAtATaskTakesThatTask()
+    {
+        Run("NumPlayers=4", "wait 5");
+        Assert.Contains(Game.playerAIs, ai => ai.task is TaskTrigger task && task.transform.position == ai.transform.position);
     }
 
     [Fact]

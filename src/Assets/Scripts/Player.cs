@@ -54,8 +54,6 @@ public class Player : CPlayer
 
     private void FixedUpdate()
     {
-        Vector2 prev = rb.position;
-
         if (!isLockMove)
         {
             Vector2 move = joystick.direction;
@@ -63,7 +61,7 @@ public class Player : CPlayer
             animator.Animate(move);
         }
 
-        Vector2 dir = rb.position - prev;
+        Vector2 dir = isLockMove ? Vector2.zero : (Vector2)joystick.direction;
         if (dir.sqrMagnitude < 0.01f)
         {
             moving = false;

@@ -409,7 +409,7 @@ public class Player_AI : CPlayer
 
             ObserveData data = new ObserveData();
             data.who = player;
-            data.type = playerData.killer == player ? (int)ObserveType.Meet : (int)ObserveType.Find;
+            data.type = victim.playerData.killer == player ? (int)ObserveType.Meet : (int)ObserveType.Find;
             data.time = GameController.PassedTime;
 
             player.AddObservation(data);
@@ -442,14 +442,14 @@ public class Player_AI : CPlayer
         Vector3 target;
         if (Mathf.Abs(vpath.x) > Mathf.Abs(vpath.y))
         {
-            target = p.vectorPath[0] + new Vector3(vpath.x > 0 ? 3 : -3, 0, 0);
+            target = p.vectorPath[0] + new Vector3(vpath.x > 0 ? -3 : 3, 0, 0);
         }
         else
         {
-            target = p.vectorPath[0] + new Vector3(0, vpath.y > 0 ? 3 : -3, 0);
+            target = p.vectorPath[0] + new Vector3(0, vpath.y > 0 ? -3 : 3, 0);
         }
 
-        seeker.StartPath(transform.position, target);
+        seeker.StartPath(transform.position, target, OnFindPathComplete);
         animator.SetState(Constant.State.Walk);
     }
 
@@ -509,11 +509,19 @@ public class Player_AI : CPlayer
             RaycastHit2D hit = Physics2D.Raycast(pos1, pos2 - pos1, Vector3.Distance(pos1, pos2), (1 << 8));
             if (hit.collider != null)
             {
-                seeker.StartPath(transform.position, path.vectorPath.Last());
+                seeker.StartPath(transform.position, path.vectorPath.Last(), OnFindPathComplete);
                 return;
             }
 
             checkIndex++;
+        }
+
+        if (index < path.vectorPath.Count - 1)
+        {
+            Vector3 next = path.vectorPath[index + 1];
+            animator.Animate(next - transform.position);
+            transform.DOMove(next, 0.4f * Vector3.Distance(transform.position, next)).SetEase(Ease.Linear)
+                .OnComplete(() => OnCompleteStep(path, index + 1));
         }
     }
 

@@ -10,7 +10,7 @@ public class TaskTrigger : MonoBehaviour
         Player_AI player_AI = collision.GetComponent<Player_AI>();
         if (player_AI != null)
         {
-            player_AI.task = null;
+            player_AI.task = this;
         }
     }
 

@@ -58,9 +58,9 @@ public class AnalogStick : MonoBehaviour, IPointerDownHandler, IEventSystemHandl
 			{
 				this.onMoving();
 			}
-			catch (Exception)
+			catch (Exception exception)
 			{
-				this.onMoving = null;
+				Debug.LogError(exception);
 			}
 		}
 	}
