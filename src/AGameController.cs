@@ -162,7 +162,7 @@ public class AGameController : BaseController
         killButton.interactable = false;
         ventButton.interactable = false;
 
-        emergencyButton.interactable = (EmergencyMeetings > 0);
+        emergencyButton.interactable = (EmergencyMeetings != 0);
 
         base.Awake();
     }
@@ -879,6 +879,7 @@ public class AGameController : BaseController
         {
             voteTimer = GameState.voteTime;
             voteTimeText.text = string.Format("{0:00}:{1:00}", voteTimer / 60, voteTimer % 60);
+            voteTimerCoroutine = StartCoroutine(SetVoteTimer(voteTimer));
         }
     }
 
@@ -1047,7 +1048,7 @@ public class AGameController : BaseController
                     }
                 }
             }
-            if (shouldChangeMood != false && changeMoodBySelf != false)
+            if (shouldChangeMood != false || changeMoodBySelf != false)
             {
                 RateDialog.changeMood(changeMoodBySelf);
             }
@@ -1173,11 +1174,12 @@ public class AGameController : BaseController
     {
         string playerName = player.NoHat ? "Player" : LocalizationManager.instance.GetLocalizedValue(Shared.LANG_CREWMATE);
         string result = Crewmates.Count + " " + playerName + "\r\n";
+        List<CPlayer> crewmates = Crewmates;
         if (player.IsImpostor)
         {
-            Crewmates.Add(player);
+            crewmates.Add(player);
         }
-        Crewmates.Sort(delegate (CPlayer c1, CPlayer c2) {
+        crewmates.Sort(delegate (CPlayer c1, CPlayer c2) {
             if (c1.color.ToString().CompareTo(c2.color.ToString()) == 1)
             {
                 return -1;
@@ -1187,9 +1189,9 @@ public class AGameController : BaseController
                 return 1;
             }
         });
-        for (int crewmateIndex = 0; crewmateIndex < Crewmates.Count; crewmateIndex++)
+        for (int crewmateIndex = 0; crewmateIndex < crewmates.Count; crewmateIndex++)
         {
-            CPlayer crewmate = Crewmates[crewmateIndex];
+            CPlayer crewmate = crewmates[crewmateIndex];
             string crewmateColor = crewmate.color.ToString().ToLower();
             crewmateColor = crewmateColor.Substring(0, 1).ToUpper() + crewmateColor.ToString().Substring(1).ToLower();
 
@@ -1236,7 +1238,8 @@ public class AGameController : BaseController
         if (Impostors.Count == 0)
         {
             mustWaitText.text = "Choose Personality";
-            meetingCallerHandImage.color = PlayerManager.instance.ColorMaterials[(int)rejectedPlayer.color].color;
+            if (rejectedPlayer != null)
+                meetingCallerHandImage.color = PlayerManager.instance.ColorMaterials[(int)rejectedPlayer.color].color;
         }
 
         isDarkMode = false;

@@ -88,8 +88,17 @@ public class MeetingTests
         Assert.Contains("Voted out: Yellow", Until("The vote has ended"));
         Assert.Contains("Defeat active=True", Play.More("show Defeat"));
         Match("RoleMode=0 KillCooldown=10", "click KillButton", "wait 0.1", "click ReportButton", "click VoteItem3");
-        Until("Show Match Complete");
+        Assert.Matches(@"White\s+\d+:\d+:\d+:\d+:\d+:Red\s", Until("Show Match Complete"));
         Assert.Contains("Victory active=True", Play.More("show Victory"));
+    }
+
+    [Fact]
+    public void AtLevelTenEjectingTheLastImpostorClosesTheResults()
+    {
+        Match("Level=10", "click UseButton", "click EmergencyButton", "click VoteItem1");
+        string output = Until("Voted out: Cyan") + Play.More("wait 3", "show AfterVote");
+        Assert.DoesNotContain("Exception", output);
+        Assert.Contains("AfterVote active=False", output);
     }
 
     [Fact]
