@@ -349,11 +349,15 @@ public class CustomizeManager : MonoBehaviour
 		{
 			this.impostorButton.GetComponentInChildren<TMP_Text>(true).color = new Color(0.8f, 0f, 0f, 1f);
 			this.impostorButton.transform.Find("Icon").gameObject.SetActive(true);
+			this.crewmateButton.GetComponentInChildren<TMP_Text>(true).color = this.randomButton.GetComponentInChildren<TMP_Text>(true).color;
+			this.crewmateButton.transform.Find("Icon").gameObject.SetActive(false);
 		}
 		else
 		{
 			this.crewmateButton.GetComponentInChildren<TMP_Text>(true).color = new Color(0f, 0f, 0.8f, 1f);
 			this.crewmateButton.transform.Find("Icon").gameObject.SetActive(true);
+			this.impostorButton.GetComponentInChildren<TMP_Text>(true).color = this.randomButton.GetComponentInChildren<TMP_Text>(true).color;
+			this.impostorButton.transform.Find("Icon").gameObject.SetActive(false);
 		}
 	}
 

@@ -28,7 +28,7 @@ public class GameState
 
 	public static PlayerData NewPlayerData(int index)
 	{
-		return new PlayerData { playerIndex = index, colorIndex = index == 0 ? APrefs.ColorIndex : index, hatIndex = index == 0 ? APrefs.HatIndex : 0, PlayerSpeed = APrefs.PlayerSpeed, KillCooldown = APrefs.KillCooldown, numImpostors = APrefs.NumImpostors, emergencyMeetings = APrefs.EmergencyMeetings, emergencyCooldown = APrefs.EmergencyCooldown, confirmEjects = APrefs.ConfirmEjects };
+		return new PlayerData { playerIndex = index, colorIndex = index == 0 ? APrefs.ColorIndex : (index == APrefs.ColorIndex ? 0 : index), hatIndex = index == 0 ? APrefs.HatIndex : 0, PlayerSpeed = APrefs.PlayerSpeed, KillCooldown = APrefs.KillCooldown, numImpostors = APrefs.NumImpostors, emergencyMeetings = APrefs.EmergencyMeetings, emergencyCooldown = APrefs.EmergencyCooldown, confirmEjects = APrefs.ConfirmEjects };
 	}
 
 	public static bool impostorMode;

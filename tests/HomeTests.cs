@@ -48,6 +48,9 @@ public class HomeTests
         Assert.Contains("sprite=CheckBoxOff", game);
         Assert.Contains("Icon active=True", game);
         Assert.Contains("color=RGBA(0.800, 0.000, 0.000, 1.000)", game);
+        var crew = Play.More("click CrewmateRole", "show ImpostorRole/Icon", "show ImpostorRole/Label");
+        Assert.Contains("Icon active=False", crew);
+        Assert.Contains("color=RGBA(1.000, 1.000, 1.000, 1.000)", crew);
     }
 
     [Fact]
@@ -87,6 +90,13 @@ public class HomeTests
         Assert.Equal(CPlayer.Colors.Green, AGameController.instance.player.color);
         Assert.Equal(7, AGameController.instance.activePlayers.Count);
         Assert.False(AGameController.instance.player.IsImpostor);
+    }
+
+    [Fact]
+    public void BotsTakeNoneOfTheSavedColour()
+    {
+        Play.Customize("ColorIndex=3");
+        Assert.Equal(10, GameState.playerDatas.Select(p => p.colorIndex).Distinct().Count());
     }
 
     [Fact]
