@@ -26,6 +26,10 @@ public class AdmobController : MonoBehaviour
 
 	public void RequestBanner()
 	{
+		if (this.bannerView != null)
+		{
+			this.bannerView.Destroy();
+		}
 		this.bannerView = new BannerView("BANNER_AD_UNIT_ID", AdSize.SmartBanner, AdPosition.Bottom);
 		this.bannerView.OnAdLoaded += this.HandleAdLoaded;
 		this.bannerView.OnAdFailedToLoad += this.HandleAdFailedToLoad;
@@ -146,11 +150,8 @@ public class AdmobController : MonoBehaviour
 	public void HandleInterstitialFailedToLoad(object sender, AdFailedToLoadEventArgs args)
 	{
 		MonoBehaviour.print("Admob: Failed to load: " + args.Message);
-		this.rewardedAd = null;
 		this.interstitial = null;
 		this.RequestInterstitial();
-		this.RequestBanner();
-		this.CreateAndLoadRewardedAd();
 	}
 
 	public void HandleInterstitialOpened(object sender, EventArgs args)
@@ -173,9 +174,6 @@ public class AdmobController : MonoBehaviour
 	{
 		MonoBehaviour.print("Admob: Failed to load: " + args.Message);
 		this.rewardedAd = null;
-		this.interstitial = null;
-		this.RequestInterstitial();
-		this.RequestBanner();
 		this.CreateAndLoadRewardedAd();
 	}
 
