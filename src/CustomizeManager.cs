@@ -303,6 +303,9 @@ public class CustomizeManager : MonoBehaviour
 		{
 			gameObject2.SetActive(false);
 		}
+		this.lobbyController.SendPlayerDataToAll();
+		AdManager.instances.BannerAdView.Show();
+		AdManager.instances.InterBanner.Show();
 	}
 
 	public void OnColorClick(int index)
@@ -414,7 +417,7 @@ public class CustomizeManager : MonoBehaviour
 	public void OnChangeEmergencyCooldown(int delta)
 	{
 		SoundManager.instances.PlaySound(this.sharedData.buttonClip, 1f);
-		this.EmergencyCooldown = Mathf.Clamp(GameState.playerDatas[this.sharedData.editPlayer].emergencyCooldown + delta * 5, -1, 60);
+		this.EmergencyCooldown = Mathf.Clamp(GameState.playerDatas[this.sharedData.editPlayer].emergencyCooldown + delta * (this.EmergencyCooldown < 0 ? 1 : 5), -1, 60);
 	}
 
 	public void OnChangeVoteTime(int delta)

@@ -12,7 +12,7 @@ public class PlayerPreview : MonoBehaviour
     public void SetColor(int index)
     {
         playerMainImage.material = sharedData.materials[index];
-        playerDeadImage.color = playerMainImage.color;
+        playerDeadImage.material = playerMainImage.material;
     }
     public void SetHat(int index)
     {

@@ -80,6 +80,8 @@ public class LobbyController : BaseController
                 GameObject playerObj = GameObject.Instantiate(aiPrefab.gameObject);
                 Player_AI player_AI = playerObj.GetComponent<Player_AI>();
                 allPlayers.Add(player_AI);
+                player_AI.playerData.playerColor = availableColors[i];
+                player_AI.playerData.hatIndex = availableHats[i];
                 player_AI.transform.position = transform.position;
                 updateSortingLayer.AddObject(player_AI);
                 player_AI.playerData.sharedData = this.sharedData;
