@@ -303,6 +303,9 @@ public class CustomizeManager : MonoBehaviour
 		{
 			gameObject2.SetActive(false);
 		}
+		this.lobbyController.SendPlayerDataToAll();
+		AdManager.instances.BannerAdView.Show();
+		AdManager.instances.InterBanner.Show();
 	}
 
 	public void OnColorClick(int index)
@@ -349,11 +352,15 @@ public class CustomizeManager : MonoBehaviour
 		{
 			this.impostorButton.GetComponentInChildren<TMP_Text>(true).color = new Color(0.8f, 0f, 0f, 1f);
 			this.impostorButton.transform.Find("Icon").gameObject.SetActive(true);
+			this.crewmateButton.GetComponentInChildren<TMP_Text>(true).color = this.randomButton.GetComponentInChildren<TMP_Text>(true).color;
+			this.crewmateButton.transform.Find("Icon").gameObject.SetActive(false);
 		}
 		else
 		{
 			this.crewmateButton.GetComponentInChildren<TMP_Text>(true).color = new Color(0f, 0f, 0.8f, 1f);
 			this.crewmateButton.transform.Find("Icon").gameObject.SetActive(true);
+			this.impostorButton.GetComponentInChildren<TMP_Text>(true).color = this.randomButton.GetComponentInChildren<TMP_Text>(true).color;
+			this.impostorButton.transform.Find("Icon").gameObject.SetActive(false);
 		}
 	}
 
@@ -410,7 +417,7 @@ public class CustomizeManager : MonoBehaviour
 	public void OnChangeEmergencyCooldown(int delta)
 	{
 		SoundManager.instances.PlaySound(this.sharedData.buttonClip, 1f);
-		this.EmergencyCooldown = Mathf.Clamp(GameState.playerDatas[this.sharedData.editPlayer].emergencyCooldown + delta * 5, -1, 60);
+		this.EmergencyCooldown = Mathf.Clamp(GameState.playerDatas[this.sharedData.editPlayer].emergencyCooldown + delta * (this.EmergencyCooldown < 0 ? 1 : 5), -1, 60);
 	}
 
 	public void OnChangeVoteTime(int delta)
