@@ -391,7 +391,12 @@ public class CustomizeManager : MonoBehaviour
 		SoundManager.instances.PlaySound(this.sharedData.buttonClip, 1f);
 		if (GameState.playerDatas.Count > this.NumImposters * 2 || delta >= 0)
 		{
+			int numPlayers = GameState.playerDatas.Count;
 			this.NumPlayers = Mathf.Clamp(GameState.playerDatas.Count + delta, 4, 10);
+			if (GameState.playerDatas.Count <= numPlayers)
+			{
+				return;
+			}
 			PlayerData playerData = GameState.playerDatas[GameState.playerDatas.Count - 1];
 			playerData.colorIndex = GameState.playerDatas[GameState.playerDatas.Count - 2].colorIndex;
 			playerData.hatIndex = GameState.playerDatas[GameState.playerDatas.Count - 2].hatIndex;

@@ -93,10 +93,10 @@ public class HomeTests
     }
 
     [Fact]
-    public void BotsTakeNoneOfTheSavedColour()
+    public void BotsTakeNoneOfTheSavedColourAndKeepTheirOwnWhenPlayersAreRemoved()
     {
-        Play.Customize("ColorIndex=3");
-        Assert.Equal(10, GameState.playerDatas.Select(p => p.colorIndex).Distinct().Count());
+        Play.Customize("ColorIndex=3", "click NumPlayers-");
+        Assert.Equal(new[] { 3, 1, 2, 0, 4, 5, 6, 7, 8 }, GameState.playerDatas.Select(p => p.colorIndex));
     }
 
     [Fact]

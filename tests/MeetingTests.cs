@@ -6,9 +6,11 @@ public class MeetingTests
 {
     static AGameController Gc => AGameController.instance;
 
+    const string Prefs = "NumPlayers=4 NumImpostors=1 EmergencyCooldown=0 VoteTime2=0 RoleMode=1 ";
+
     static string Match(string prefs, params string[] then)
     {
-        return Play.Customize("NumPlayers=4 NumImpostors=1 EmergencyCooldown=0 VoteTime2=0 RoleMode=1 " + prefs, new[] { "click Start", "wait 20" }.Concat(then).ToArray());
+        return Play.Customize(Prefs + prefs, new[] { "click Start", "wait 20" }.Concat(then).ToArray());
     }
 
     static string Meeting(params string[] then) => Match("", new[] { "click UseButton", "click EmergencyButton" }.Concat(then).ToArray());
@@ -24,7 +26,7 @@ public class MeetingTests
     [Fact]
     public void MeetingRunsForTheVoteTimeThenResolves()
     {
-        string during = Meeting("wait 29", "show VoteTime");
+        string during = Meeting("click VoteItem3", "wait 29", "show VoteTime");
         Assert.Contains("text=\"00:01\"", during);
         Assert.DoesNotContain("The vote has ended", during);
         string after = Play.More("wait 12", "show AfterVote");
@@ -62,11 +64,11 @@ public class MeetingTests
     [Fact]
     public void ResultsShowEachVotedPlayerOnceWithTheirVotes()
     {
-        Meeting("click VoteItem2");
+        Meeting("click VoteItem3");
         Assert.Contains("Tie, no one was ejected", Until("The vote has ended"));
         var shown = Play.More(Enumerable.Range(0, 3).SelectMany(i => new[] { "show VoteItem" + i, "show VoteItem" + i + "/Full" }).ToArray()).Split('\n');
         Assert.Equal(3, shown.Where(l => l.StartsWith("VoteItem")).Select(l => l.Split(" color=")[1]).Distinct().Count());
-        Assert.Equal(3, shown.Count(l => l.StartsWith("Full active=True pos=(0.00, -1.30, 0.00)")));
+        Assert.Equal(2, shown.Count(l => l.StartsWith("Full active=True pos=(0.00, -2.60, 0.00)")));
     }
 
     [Fact]
@@ -74,8 +76,8 @@ public class MeetingTests
     {
         Assert.Contains("SkipOk active=True", Meeting("click SkipVote", "wait 0.5", "show SkipOk"));
         Assert.Contains("SkipOk active=False", Play.More("click SkipOk", "show SkipOk"));
-        Play.More("click VoteItem1");
-        Assert.Contains("Tie, no one was ejected", Until("The vote has ended"));
+        Play.More("click VoteItem3");
+        Assert.Contains("Voted out: Yellow", Until("The vote has ended"));
     }
 
     [Fact]
@@ -84,11 +86,11 @@ public class MeetingTests
         string output = Meeting(Enumerable.Range(0, 4).Select(i => "show VoteItem" + i).ToArray());
         for (int i = 0; i < 4; i++)
             Assert.Contains("VoteItem" + i + " active=True pos=(0.00, 0.00, 0.00) scale=(1.00, 1.00, 1.00) color=" + PlayerManager.instance.ColorMaterials[(int)Gc.activePlayers[i].color].color, output);
-        Play.More("click VoteItem3");
-        Assert.Contains("Voted out: Yellow", Until("The vote has ended"));
+        Play.Customize(Prefs, "click Start", "wait 10", "click UseButton", "click EmergencyButton");
+        Assert.Contains("Voted out: Red", Until("The vote has ended"));
         Assert.Contains("Defeat active=True", Play.More("show Defeat"));
-        Match("RoleMode=0 KillCooldown=10", "click KillButton", "wait 0.1", "click ReportButton", "click VoteItem3");
-        Assert.Matches(@"White\s+\d+:\d+:\d+:\d+:\d+:Red\s", Until("Show Match Complete"));
+        Match("RoleMode=0", "click UseButton", "click EmergencyButton", "click VoteItem1");
+        Assert.Matches(@":Red\s+[\d:]+Brown\s+[\d:]+Blue\s", Until("Show Match Complete"));
         Assert.Contains("Victory active=True", Play.More("show Victory"));
     }
 
@@ -96,7 +98,7 @@ public class MeetingTests
     public void AtLevelTenEjectingTheLastImpostorClosesTheResults()
     {
         Match("Level=10", "click UseButton", "click EmergencyButton", "click VoteItem1");
-        string output = Until("Voted out: Cyan") + Play.More("wait 3", "show AfterVote");
+        string output = Until("Voted out: Yellow") + Play.More("wait 3", "show AfterVote");
         Assert.DoesNotContain("Exception", output);
         Assert.Contains("AfterVote active=False", output);
     }
@@ -106,7 +108,7 @@ public class MeetingTests
     {
         Meeting("click VoteItem1");
         string output = Until("Mission: Win a match");
-        Assert.Contains("Voted out: Cyan", output);
+        Assert.Contains("Voted out: Yellow", output);
         output = Play.More("show Victory", "show MessageText");
         Assert.Contains("Victory active=True", output);
         Assert.Contains("text=\"Level up\"", output);
