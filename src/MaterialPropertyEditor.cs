@@ -15,6 +15,6 @@ public class MaterialPropertyEditor : MonoBehaviour
     public void SetColor(string property)
     {
         this.property = property;
-        GetComponent<Image>().color = color;
+        material.SetColor(property, color);
     }
 }

@@ -38,8 +38,9 @@ namespace UnityEngine.UI
     {
         [SerializeField] Color m_Color = Color.white;
         [SerializeField] Material m_Material;
+        static readonly Material defaultMaterial = new Material { name = "Default UI Material" };
         public virtual Color color { get => m_Color; set => m_Color = value; }
-        public virtual Material material { get => m_Material; set => m_Material = value; }
+        public virtual Material material { get => m_Material ? m_Material : defaultMaterial; set => m_Material = value; }
         public RectTransform rectTransform => transform as RectTransform;
     }
 
