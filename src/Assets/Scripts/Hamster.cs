@@ -13,6 +13,7 @@ public class Hamster : MonoBehaviour
 	}
 
 	public void OnClick(){
+		DOTween.Kill(transform);
 		currentHole = holes[Random.Range(0, holes.Length)];
 
 		InHole(currentHole, 0.5f);
