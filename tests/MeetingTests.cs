@@ -31,7 +31,7 @@ public class MeetingTests
         Assert.DoesNotContain("The vote has ended", during);
         string after = Play.More("wait 12", "show AfterVote");
         Assert.Contains("The vote has ended", after);
-        Assert.DoesNotContain("Show match complete", after);
+        Assert.DoesNotContain("Show Match Complete", after);
         Assert.DoesNotContain("LoadScene: MainMenu", after);
     }
 
