@@ -11,7 +11,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.U2D;
 using UnityEngine.UI;
 
-// Token: 0x0200006A RID: 106
 public class Level28 : MonoBehaviour
 {
     public GameObject[] bulbs;

@@ -9,7 +9,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.U2D;
 using UnityEngine.UI;
 
-// Token: 0x0200006B RID: 107
 public class Level29 : MonoBehaviour
 {
     public ZoomManager zoomManager;

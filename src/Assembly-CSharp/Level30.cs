@@ -13,7 +13,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.U2D;
 using UnityEngine.UI;
 
-// Token: 0x0200006C RID: 108
 public class Level30 : MonoBehaviour
 {
     public TextMeshPro numberPrefab;

@@ -9,7 +9,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.U2D;
 using UnityEngine.UI;
 
-// Token: 0x0200006D RID: 109
 public class Level31 : MonoBehaviour
 {
     public Transform box;

@@ -10,7 +10,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.U2D;
 using UnityEngine.UI;
 
-// Token: 0x0200006E RID: 110
 public class Level32 : MonoBehaviour
 {
     public Transform hammer;

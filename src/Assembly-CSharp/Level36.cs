@@ -9,7 +9,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.U2D;
 using UnityEngine.UI;
 
-// Token: 0x0200006F RID: 111
 public class Level36 : MonoBehaviour
 {
     public Transform fake;

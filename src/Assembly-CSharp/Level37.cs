@@ -10,7 +10,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.U2D;
 using UnityEngine.UI;
 
-// Token: 0x02000070 RID: 112
 public class Level37 : MonoBehaviour
 {
     public Vector3 destination;

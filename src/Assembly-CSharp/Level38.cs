@@ -9,7 +9,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.U2D;
 using UnityEngine.UI;
 
-// Token: 0x02000071 RID: 113
 public class Level38 : MonoBehaviour
 {
     public Transform chicken;

@@ -9,7 +9,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.U2D;
 using UnityEngine.UI;
 
-// Token: 0x02000072 RID: 114
 public class Level39 : MonoBehaviour
 {
     public Transform bag;

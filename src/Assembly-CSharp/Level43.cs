@@ -9,7 +9,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.U2D;
 using UnityEngine.UI;
 
-// Token: 0x02000073 RID: 115
 public class Level43 : MonoBehaviour
 {
     public SpriteRenderer paint;

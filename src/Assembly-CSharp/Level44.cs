@@ -12,7 +12,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.U2D;
 using UnityEngine.UI;
 
-// Token: 0x02000074 RID: 116
 public class Level44 : MonoBehaviour
 {
     public Sprite orange;

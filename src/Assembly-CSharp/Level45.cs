@@ -11,7 +11,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.U2D;
 using UnityEngine.UI;
 
-// Token: 0x02000075 RID: 117
 public class Level45 : MonoBehaviour
 {
     public GameObject god;

@@ -9,7 +9,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.U2D;
 using UnityEngine.UI;
 
-// Token: 0x02000076 RID: 118
 public class Level48 : MonoBehaviour
 {
     public SpriteRenderer pigHead;

@@ -10,7 +10,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.U2D;
 using UnityEngine.UI;
 
-// Token: 0x02000077 RID: 119
 public class Level49 : MonoBehaviour
 {
     public GameObject dog2;

@@ -9,7 +9,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.U2D;
 using UnityEngine.UI;
 
-// Token: 0x02000078 RID: 120
 public class Level5 : MonoBehaviour
 {
     public Transform target;

@@ -9,7 +9,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.U2D;
 using UnityEngine.UI;
 
-// Token: 0x02000079 RID: 121
 public class Level55 : MonoBehaviour
 {
     public GameObject tail;

@@ -9,7 +9,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.U2D;
 using UnityEngine.UI;
 
-// Token: 0x0200007A RID: 122
 public class Level56 : MonoBehaviour
 {
     public DropCheckComplete a;

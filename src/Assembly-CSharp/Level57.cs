@@ -9,7 +9,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.U2D;
 using UnityEngine.UI;
 
-// Token: 0x0200007B RID: 123
 public class Level57 : MonoBehaviour
 {
     public Transform hen;
