@@ -215,7 +215,7 @@ public class AGameController : BaseController
             Shared.Instance.Save(SharedData.ISHARDCORE, isHardcore);
         }
 
-        Dictionary<int, float> dict_lv = new Dictionary<int, float>
+        Dictionary<int, float> whiteChanceByLevel = new Dictionary<int, float>
             {
               {15,0.6f},
               {20,0.7f},
@@ -230,12 +230,12 @@ public class AGameController : BaseController
         bool isStage7Done = Shared.Instance.Load<bool>(Shared.KEY_COMPLETE_STAGE7);
         if (!isStage7Done || isHardcore)
         {
-            foreach (KeyValuePair<int, float> kvp_cd in dict_lv)
+            foreach (KeyValuePair<int, float> levelChance in whiteChanceByLevel)
             {
-                if (PlayerManager.instance.Level == kvp_cd.Key)
+                if (PlayerManager.instance.Level == levelChance.Key)
                 {
-                    int seed = Random.Range(100, 1000);
-                    if (seed < kvp_cd.Value * 1000)
+                    int roll = Random.Range(100, 1000);
+                    if (roll < levelChance.Value * 1000)
                     {
                         playerColors = new List<CPlayer.Colors> { CPlayer.Colors.White };
                         tempColors = new List<CPlayer.Colors> { CPlayer.Colors.White };
@@ -283,16 +283,15 @@ public class AGameController : BaseController
 
                 playerColors.Remove(color);
 
-                CPlayer player_AI;
                 Player_AI ai = Instantiate(aiPrefab, GameObject.Find("StartPosition").transform.position, Quaternion.identity).GetComponent<Player_AI>();
-                player_AI = ai.player;
-                player_AI.colorId = color.ToString();
-                player_AI.IsImpostor = (i - 1 < Sconfig.config.numImpostors - (player.IsImpostor ? 1 : 0));
+                CPlayer aiPlayer = ai.player;
+                aiPlayer.colorId = color.ToString();
+                aiPlayer.IsImpostor = (i - 1 < Sconfig.config.numImpostors - (player.IsImpostor ? 1 : 0));
 
                 var position = startingPoints[(int)color];
                 ai.transform.position = position;
                 AstarPath.active.Scan();
-                player_AI.AddID();
+                aiPlayer.AddID();
                 ai.Initialize();
 
                 playerAIs.Add(ai);
@@ -325,11 +324,11 @@ public class AGameController : BaseController
             }
             else
             {
-                var imtText = impostorText.Find("Text").GetComponent<TextMeshProUGUI>();
+                var impostorCountText = impostorText.Find("Text").GetComponent<TextMeshProUGUI>();
                 if (Sconfig.config.numImpostors == 1)
-                    imtText.text = "THERE IS 1 IMPOSTER AMONG THEM";
+                    impostorCountText.text = "THERE IS 1 IMPOSTER AMONG THEM";
                 else
-                    imtText.text = "THERE ARE " + Sconfig.config.numImpostors + " IMPOSTERS AMONG THEM";
+                    impostorCountText.text = "THERE ARE " + Sconfig.config.numImpostors + " IMPOSTERS AMONG THEM";
             }
             lightBackImpostor.Show();
             killTimerCoroutine = StartCoroutine(StartKillTimer(KillCoolDown));
@@ -405,13 +404,13 @@ public class AGameController : BaseController
 
     private Player_AI GetVictim()
     {
-        var neary_player = GetNearestPlayer();
-        if (neary_player == null)
+        var nearestPlayer = GetNearestPlayer();
+        if (nearestPlayer == null)
             return null;
-        var distance = Vector3.Distance(player.transform.position, neary_player.transform.position);
+        var distance = Vector3.Distance(player.transform.position, nearestPlayer.transform.position);
         if (distance > (1.7f / CPlayer.spriteScale))
             return null;
-        return neary_player;
+        return nearestPlayer;
     }
 
     private Player_AI GetBody()
@@ -430,7 +429,7 @@ public class AGameController : BaseController
         var players = playerAIs.FindAll(x => x.player != player && !x.player.IsImpostor);
         for (int i = players.Count - 1; i >= 0; i--)
         {
-            if(!players[i].transform.gameObject.activeInHierarchy)
+            if(!players[i].gameObject.activeInHierarchy)
             {
                 players.Remove(players[i]);
             }
@@ -537,10 +536,10 @@ public class AGameController : BaseController
         ai.DarkMode(() =>
         {
             AChatbox.Instance.AddTextToBox(victim.player.colorId + " was murdered and there are " + victim.AIDistance + " units away from you", Constants.MessageType.Game);
-            var flashPrefab = ai.player.NoHat ? Instantiate(GameObject.Find("PlayerAppearanceManager").GetComponent<PlayerAppearanceManager>().playerModels[0].flashPrefab) : Instantiate(killFlashPrefab);
-            flashPrefab.transform.position = victim.transform.position;
-            flashPrefab.GetComponent<SpriteRenderer>().sortingOrder = -1;
-            flashPrefab.Show();
+            var flash = ai.player.NoHat ? Instantiate(GameObject.Find("PlayerAppearanceManager").GetComponent<PlayerAppearanceManager>().playerModels[0].flashPrefab) : Instantiate(killFlashPrefab);
+            flash.transform.position = victim.transform.position;
+            flash.GetComponent<SpriteRenderer>().sortingOrder = -1;
+            flash.Show();
             victim.gameObject.Hide();
             deadBody = Instantiate(aiPrefab, victim.transform.position, Quaternion.identity).GetComponent<Player_AI>();
             deadBody.Died();
@@ -594,9 +593,9 @@ public class AGameController : BaseController
 
     public void ObserveNotReportBody(Player_AI ai, Player_AI body)
     {
-        var data = GetNotReportMessage(new ObserveData(ai, body, null, -1));
+        var message = GetNotReportMessage(new ObserveData(ai, body, null, -1));
         BaseController.debugLog("scheduled chat message from: " + ai.player.colorId);
-        chatDatas.Add(new ChatData(ai.player, data));
+        chatDatas.Add(new ChatData(ai.player, message));
     }
 
     public void CallEmergency(CPlayer caller)
@@ -635,7 +634,7 @@ public class AGameController : BaseController
         else
         {
             meetingCallerHandImage.gameObject.Hide();
-            meetingCallerImage.color = PlayerManager.instance.ColorMaterials[(int)ai.GetComponent<Player_AI>().player.color].color;
+            meetingCallerImage.color = PlayerManager.instance.ColorMaterials[(int)ai.player.color].color;
         }
     }
 
@@ -848,7 +847,7 @@ public class AGameController : BaseController
             {
                 var dialog = reportBodyImage.GetComponentInParent<ReportBodyDialog>();
                 dialog.Show();
-                reportBodyImage.color = PlayerManager.instance.ColorMaterials[(int)ai.GetComponent<Player_AI>().player.color].color;
+                reportBodyImage.color = PlayerManager.instance.ColorMaterials[(int)ai.player.color].color;
                 discussing = true;
             }
         }
@@ -1048,7 +1047,7 @@ public class AGameController : BaseController
                     }
                 }
             }
-            if (shouldChangeMood != false || changeMoodBySelf != false)
+            if (shouldChangeMood || changeMoodBySelf)
             {
                 RateDialog.changeMood(changeMoodBySelf);
             }
@@ -1138,9 +1137,9 @@ public class AGameController : BaseController
             messageText += "\r\n" + LocalizationManager.instance.GetLocalizedValue(Shared.LANG_THE_MAX_CREWMATES) + ":";
             messageText += "\r\n" + GetRemainImpostorString() + "\r\n";
 
-            string var_vote_defeated = LocalizationManager.instance.GetLocalizedValue(Shared.LANG_VOTE_DEFEATED);
-            string var_optimist = LocalizationManager.instance.GetLocalizedValue(Shared.LANG_OPTIMIST);
-            messageText += "\r\n [Impostor] " + var_vote_defeated + rejectedPlayer.color + ". " + var_optimist;
+            string voteDefeated = LocalizationManager.instance.GetLocalizedValue(Shared.LANG_VOTE_DEFEATED);
+            string optimist = LocalizationManager.instance.GetLocalizedValue(Shared.LANG_OPTIMIST);
+            messageText += "\r\n [Impostor] " + voteDefeated + rejectedPlayer.color + ". " + optimist;
             
         }
         else if (tie)
@@ -1193,7 +1192,7 @@ public class AGameController : BaseController
         {
             CPlayer crewmate = crewmates[crewmateIndex];
             string crewmateColor = crewmate.color.ToString().ToLower();
-            crewmateColor = crewmateColor.Substring(0, 1).ToUpper() + crewmateColor.ToString().Substring(1).ToLower();
+            crewmateColor = crewmateColor.Substring(0, 1).ToUpper() + crewmateColor.Substring(1).ToLower();
 
             if (PlayerManager.instance.Level == 10)
             {
@@ -1286,10 +1285,10 @@ public class AGameController : BaseController
         afterVoteMessageText.transform.localPosition = pos;
         Destroy(layoutElement);
         afterVoteMessageText.rectTransform.sizeDelta = new Vector2(afterVoteMessageText.rectTransform.sizeDelta.x, 0.75f);
-        var content_height = endgamePlayerLine.GetComponent<RectTransform>().sizeDelta.y;
-        var c_h = content_height * (Impostors.Count + Crewmates.Count + 4) * 0.947f;
-        var scroll_height = endgamePlayerLine.parent.parent.GetComponent<RectTransform>().sizeDelta.y;
-        if (c_h > scroll_height)
+        var contentHeight = endgamePlayerLine.GetComponent<RectTransform>().sizeDelta.y;
+        var neededHeight = contentHeight * (Impostors.Count + Crewmates.Count + 4) * 0.947f;
+        var scrollHeight = endgamePlayerLine.parent.parent.GetComponent<RectTransform>().sizeDelta.y;
+        if (neededHeight > scrollHeight)
             endgamePlayerLine.parent.parent.GetComponent<ScrollRect>().vertical = true;
         else
             endgamePlayerLine.parent.parent.GetComponent<ScrollRect>().vertical = false;
@@ -1315,13 +1314,11 @@ public class AGameController : BaseController
 
         if (PlayerManager.instance.Level == 1)
         {
-            ulong texp = PlayerManager.instance.TotalExp;
-            PlayerManager.instance.TotalExp = texp + (isVictory ? 333uL : Constants.LossExpHasPrize);
+            PlayerManager.instance.TotalExp += isVictory ? 333uL : Constants.LossExpHasPrize;
         }
         else
         {
-            ulong texp = PlayerManager.instance.TotalExp;
-            PlayerManager.instance.TotalExp = texp + (isVictory ? 100uL : Constants.LossExp);
+            PlayerManager.instance.TotalExp += isVictory ? 100uL : Constants.LossExp;
         }
 
         PlayerManager.instance.UseProperty(DataManager.POTIONEM);
@@ -1364,7 +1361,7 @@ public class AGameController : BaseController
         var text = panel.Find("MessageText").GetComponent<Text>();
         text.text = message;
         // hide the panel if it is already active.
-        if (panel.gameObject.activeInHierarchy == true)
+        if (panel.gameObject.activeInHierarchy)
         {
             BaseController.debugLog("message: " + message + ", hide panel because panel is already active in hierarchy");
             panel.gameObject.Hide();
@@ -1381,12 +1378,12 @@ public class AGameController : BaseController
     public void AddSmallAvatar(Transform parent, Material material)
     {
         BaseController.debugLog("transform name: " + parent.name);
-        var instance = Instantiate(smallAvatarPrefab);
-        instance.transform.parent = parent;
-        instance.transform.localScale = Vector3.one;
-        instance.transform.localRotation = Quaternion.Euler(0, 0, -12);
-        instance.material = material;
-        instance.Show();
+        var avatar = Instantiate(smallAvatarPrefab);
+        avatar.transform.parent = parent;
+        avatar.transform.localScale = Vector3.one;
+        avatar.transform.localRotation = Quaternion.Euler(0, 0, -12);
+        avatar.material = material;
+        avatar.Show();
     }
 
     public IEnumerator ShowVoteResult(Action onComplete)
@@ -1441,10 +1438,10 @@ public class AGameController : BaseController
                 AudioClip voteAudio = Resources.Load<AudioClip>("SFXs/sfx_vote");
                 SoundManager.Instance.PlaySound(voteAudio);
                 var y = voteItems[i].fullArea.position.y;
-                float n = y - gridLayoutComponent.cellSize.x * voteResult[index] * 0.013f;
+                float loweredY = y - gridLayoutComponent.cellSize.x * voteResult[index] * 0.013f;
                 var position = voteItems[i].fullArea.position;
-                if (n < y)
-                    position.y = n;
+                if (loweredY < y)
+                    position.y = loweredY;
                 else
                     position.y = y;
                 voteItems[i].fullArea.position = position;
@@ -1454,10 +1451,10 @@ public class AGameController : BaseController
             {
                 SoundManager.Instance.PlaySound(Constants.EMPTY_VOTE);
                 var y = voteItems[i].emptyArea.position.y;
-                float n = y - gridLayoutComponent.cellSize.x * 12 * 0.0425f;
+                float loweredY = y - gridLayoutComponent.cellSize.x * 12 * 0.0425f;
                 var position = voteItems[i].emptyArea.position;
-                if (n < y)
-                    position.y = n;
+                if (loweredY < y)
+                    position.y = loweredY;
                 else
                     position.y = y;
                 voteItems[i].emptyArea.position = position;
@@ -1482,8 +1479,7 @@ public class AGameController : BaseController
 
     public List<float> GetVoteResult(float impostorValue)
     {
-        var result = new List<float>() { 0, 0, 0, 0, 0, 0, impostorValue };
-        return result;
+        return new List<float>() { 0, 0, 0, 0, 0, 0, impostorValue };
     }
 
     public void OnQuitClick()
@@ -1551,7 +1547,7 @@ public class AGameController : BaseController
             mustWaitText.gameObject.Show();
             mustWaitTimerText.gameObject.Show();
             callLeftText.gameObject.Hide();
-            mustWaitTimerText.text = emergencyCooldown < 0 ? "Unavailable" : ((int)emergencyCooldown).ToString();
+            mustWaitTimerText.text = emergencyCooldown < 0 ? "Unavailable" : emergencyCooldown.ToString();
         }
         else if (EmergencyMeetings != 0)
         {
