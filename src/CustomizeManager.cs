@@ -182,14 +182,12 @@ public class CustomizeManager : MonoBehaviour
 	{
 		for (int i = 0; i < this.tabs.Length; i++)
 		{
-			GameObject gameObject = this.tabs[i];
-			gameObject.SetActive(i == this.sharedData.editTab);
+			this.tabs[i].SetActive(i == this.sharedData.editTab);
 			this.tabBacks[i].color = ((i == this.sharedData.editTab) ? this.selectedColor : new Color(0.490196079f, 0f, 1f, 1f));
 		}
-		GameObject gameObject2 = this.previewObj;
-		if (gameObject2 != null)
+		if (this.previewObj != null)
 		{
-			gameObject2.SetActive(this.sharedData.showPreview);
+			this.previewObj.SetActive(this.sharedData.showPreview);
 		}
 		if (this.sharedData.editPlayer == 0)
 		{
@@ -206,11 +204,11 @@ public class CustomizeManager : MonoBehaviour
 		this.playerPreview.UpdateSkin(this.sharedData.editPlayer);
 		for (int j = 0; j < this.hatScrollRect.content.childCount; j++)
 		{
-			GameObject gameObject3 = this.hatScrollRect.content.GetChild(j).gameObject;
-			HatImage component = gameObject3.GetComponent<HatImage>();
-			if (component != null)
+			GameObject hatButton = this.hatScrollRect.content.GetChild(j).gameObject;
+			HatImage hatImage = hatButton.GetComponent<HatImage>();
+			if (hatImage != null)
 			{
-				gameObject3.GetComponent<Image>().sprite = component.GetSprite();
+				hatButton.GetComponent<Image>().sprite = hatImage.GetSprite();
 			}
 		}
 		this.OnChangePlayerSpeed(0);
@@ -231,16 +229,14 @@ public class CustomizeManager : MonoBehaviour
 			return;
 		}
 		GameState.customizeOpenning = true;
-		GameObject gameObject = base.gameObject;
 		if (gameObject != null)
 		{
 			gameObject.SetActive(true);
 		}
 		this.playerPreview.UpdateSkin(this.sharedData.editPlayer);
-		GameObject gameObject2 = this.previewObj;
-		if (gameObject2 != null)
+		if (this.previewObj != null)
 		{
-			gameObject2.SetActive(this.sharedData.showPreview);
+			this.previewObj.SetActive(this.sharedData.showPreview);
 		}
 		AdManager.instances.InterBanner.Hide();
 		AdManager.instances.BannerAdView.Hide();
@@ -253,15 +249,13 @@ public class CustomizeManager : MonoBehaviour
 			return;
 		}
 		GameState.customizeOpenning = false;
-		GameObject gameObject = base.gameObject;
 		if (gameObject != null)
 		{
 			gameObject.SetActive(false);
 		}
-		GameObject gameObject2 = this.previewObj;
-		if (gameObject2 != null)
+		if (this.previewObj != null)
 		{
-			gameObject2.SetActive(false);
+			this.previewObj.SetActive(false);
 		}
 		this.sharedData.showPreview = true;
 		AdManager.instances.BannerAdView.Show();
@@ -293,15 +287,13 @@ public class CustomizeManager : MonoBehaviour
 		this.sharedData.hatIndex = index + 1;
 		APrefs.HatIndex = index + 1;
 		this.playerPreview.UpdateSkin(this.sharedData.editPlayer);
-		GameObject gameObject = base.gameObject;
 		if (gameObject != null)
 		{
 			gameObject.SetActive(false);
 		}
-		GameObject gameObject2 = this.previewObj;
-		if (gameObject2 != null)
+		if (this.previewObj != null)
 		{
-			gameObject2.SetActive(false);
+			this.previewObj.SetActive(false);
 		}
 		this.lobbyController.SendPlayerDataToAll();
 		AdManager.instances.BannerAdView.Show();
@@ -377,7 +369,7 @@ public class CustomizeManager : MonoBehaviour
 			this.PlayerSpeed = 0.5f;
 			return;
 		}
-		this.PlayerSpeed = Mathf.Clamp(GameState.playerDatas[this.sharedData.editPlayer].PlayerSpeed + (float)delta * 0.25f, 0.25f, 3f);
+		this.PlayerSpeed = Mathf.Clamp(GameState.playerDatas[this.sharedData.editPlayer].PlayerSpeed + delta * 0.25f, 0.25f, 3f);
 	}
 
 	public void OnChangeKillCooldown(int delta)

@@ -13,17 +13,17 @@ public partial class EnableVerticalLayoutGroup : MonoBehaviour
 		{
 			for (int i = 0; i < this.checkComponents.Length; i++)
 			{
-				HorizontalToVerticalLayoutGroup component = this.checkComponents[i].GetComponent<HorizontalToVerticalLayoutGroup>();
-				if (component != null)
+				HorizontalToVerticalLayoutGroup layoutGroup = this.checkComponents[i].GetComponent<HorizontalToVerticalLayoutGroup>();
+				if (layoutGroup != null)
 				{
-					component.needReEnable = false;
-					component.UpdateLayout();
+					layoutGroup.needReEnable = false;
+					layoutGroup.UpdateLayout();
 					Timer.CallDelay(delegate()
 					{
-						component.UpdateLayout();
+						layoutGroup.UpdateLayout();
 						Timer.CallDelay(delegate()
 						{
-							component.needReEnable = true;
+							layoutGroup.needReEnable = true;
 						}, 0.333f);
 					}, 0.333f);
 				}

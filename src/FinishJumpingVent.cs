@@ -9,21 +9,11 @@ public class FinishJumpingVent : MonoBehaviour
 
 	public void OnFinishJumpingIn()
 	{
-		Action action = this.onFinishedIn;
-		if (action == null)
-		{
-			return;
-		}
-		action();
+		this.onFinishedIn?.Invoke();
 	}
 
 	public void OnFinishJumpingOut()
 	{
-		Action action = this.onFinishedOut;
-		if (action == null)
-		{
-			return;
-		}
-		action();
+		this.onFinishedOut?.Invoke();
 	}
 }

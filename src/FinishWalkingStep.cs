@@ -9,21 +9,11 @@ public class FinishWalkingStep : MonoBehaviour
 
 	public void OnFinish()
 	{
-		Action action = this.onFinished;
-		if (action == null)
-		{
-			return;
-		}
-		action();
+		this.onFinished?.Invoke();
 	}
 
 	public void OnFinish2()
 	{
-		Action action = this.onFinished2;
-		if (action == null)
-		{
-			return;
-		}
-		action();
+		this.onFinished2?.Invoke();
 	}
 }

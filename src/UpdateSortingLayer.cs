@@ -10,24 +10,24 @@ public class UpdateSortingLayer : MonoBehaviour
         this.objects = new List<CPlayer>(objects);
     }
 
-    public void AddObject(CPlayer obj)
+    public void AddObject(CPlayer player)
     {
-        objects.Add(obj);
+        objects.Add(player);
     }
 
-    public void RemoveObject(CPlayer obj)
+    public void RemoveObject(CPlayer player)
     {
-        objects.Remove(obj);
+        objects.Remove(player);
     }
 
     private void LateUpdate()
     {
         objects.RemoveAll(x => x == null);
-        foreach (var obj in objects)
+        foreach (var player in objects)
         {
-            var sprite = obj.GetComponent<SpriteRenderer>();
-            if (sprite != null)
-                sprite.sortingOrder = Mathf.RoundToInt(-obj.transform.position.y * 100);
+            var spriteRenderer = player.GetComponent<SpriteRenderer>();
+            if (spriteRenderer != null)
+                spriteRenderer.sortingOrder = Mathf.RoundToInt(-player.transform.position.y * 100);
         }
     }
 }
