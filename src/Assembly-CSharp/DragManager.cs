@@ -164,7 +164,7 @@ public class DragManager : MonoBehaviour
         {
             if (useRigidbody)
             {
-                targetTr.transform.localPosition = originalPosition;
+                targetTr.localPosition = originalPosition;
                 
                 targetTr.GetComponent<Rigidbody>().MovePosition(targetTr.position);
             }

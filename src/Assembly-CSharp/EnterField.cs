@@ -13,9 +13,9 @@ public class EnterField : MonoBehaviour
 
     public void CheckCorrect()
     {
-        var text = GetComponent<InputField>();
+        var inputField = GetComponent<InputField>();
 
-        if (correctValue.Trim().ToLower().Equals(text.text.Trim().ToLower()))
+        if (correctValue.Trim().ToLower().Equals(inputField.text.Trim().ToLower()))
         {
             onCorrect.Invoke();
             return;

@@ -16,9 +16,9 @@ public class Fire : MonoBehaviour
         var hit = Physics2D.Raycast(beginPosition, Vector2.up, 2);
         if (hit.collider != null && hit.collider.gameObject.CompareTag("ice") && hit.collider.GetComponent<DropCheckComplete>().IsInDestination())
         {
-            var dorp = hit.collider.GetComponent<DropCheckComplete>();
+            var dropCheck = hit.collider.GetComponent<DropCheckComplete>();
 
-            dorp.CheckComplete();
+            dropCheck.CheckComplete();
         }
         else
         {
@@ -35,9 +35,9 @@ public class Fire : MonoBehaviour
         var hit = Physics2D.Raycast(transform.position, Vector2.up, 5);
         if (hit.collider != null && hit.collider.gameObject.CompareTag("ice"))
         {
-            var dorp = hit.collider.GetComponent<DropCheckComplete>();
+            var dropCheck = hit.collider.GetComponent<DropCheckComplete>();
 
-            dorp.CheckComplete();
+            dropCheck.CheckComplete();
         }
         else
         {

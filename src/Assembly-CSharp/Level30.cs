@@ -33,9 +33,8 @@ public class Level30 : MonoBehaviour
         {
             return;
         }
-        string name = obj.name;
-        int num = int.Parse(Regex.Replace(name, "Number ([0-9])\\(Clone\\)", "$1"));
-        if (num == this.currentNumber)
+        int number = int.Parse(Regex.Replace(obj.name, "Number ([0-9])\\(Clone\\)", "$1"));
+        if (number == this.currentNumber)
         {
             obj.GetComponent<PencilClick>().OnSuccess();
             this.clickedObjs.Add(obj);
@@ -47,7 +46,7 @@ public class Level30 : MonoBehaviour
                 textMeshPro.transform.eulerAngles = new Vector3(0f, 0f, UnityEngine.Random.Range(-45f, 45f));
                 textMeshPro.transform.localScale = Vector3.one * UnityEngine.Random.Range(0.8f, 1.2f);
                 textMeshPro.GetComponent<MeshRenderer>().sortingOrder = 50;
-                switch (num)
+                switch (number)
                 {
                     case 1:
                         textMeshPro.text = "One";
@@ -110,7 +109,7 @@ public class Level30 : MonoBehaviour
                         textMeshPro.text = "Twenty";
                         break;
                     default:
-                        textMeshPro.text = num.ToString();
+                        textMeshPro.text = number.ToString();
                         break;
                 }
                 textMeshPro.color = this.numberColor;
@@ -124,15 +123,15 @@ public class Level30 : MonoBehaviour
     {
         if (this.currentNumber == this.numbers.Count)
         {
-            bool flag = true;
+            bool allClicked = true;
             for (int i = 0; i < this.numbers.Count; i++)
             {
                 if (!this.clickedObjs.Contains(this.numbers[i]))
                 {
-                    flag = false;
+                    allClicked = false;
                 }
             }
-            if (flag)
+            if (allClicked)
             {
                 DOVirtual.DelayedCall(1.5f, delegate
                 {

@@ -26,10 +26,10 @@ public class Level45 : MonoBehaviour
     private void Start()
     {
         this.choicePositions = new List<Vector3>();
-        foreach (GameObject gameObject in this.choiceListObj)
+        foreach (GameObject choice in this.choiceListObj)
         {
-            this.dragTime += gameObject.GetComponent<DragCheckComplete>().dragTime;
-            this.choicePositions.Add(gameObject.transform.position);
+            this.dragTime += choice.GetComponent<DragCheckComplete>().dragTime;
+            this.choicePositions.Add(choice.transform.position);
         }
         this.dragTime *= 0.8f;
     }
@@ -41,15 +41,15 @@ public class Level45 : MonoBehaviour
 
     public void CheckComplete()
     {
-        float num = 0f;
-        foreach (GameObject gameObject in this.choiceListObj)
+        float movedDragTime = 0f;
+        foreach (GameObject choice in this.choiceListObj)
         {
-            if (gameObject.transform.position != this.choicePositions[Array.IndexOf<GameObject>(this.choiceListObj, gameObject)])
+            if (choice.transform.position != this.choicePositions[Array.IndexOf<GameObject>(this.choiceListObj, choice)])
             {
-                num += gameObject.GetComponent<DragCheckComplete>().dragTime;
+                movedDragTime += choice.GetComponent<DragCheckComplete>().dragTime;
             }
         }
-        if (num >= this.dragTime)
+        if (movedDragTime >= this.dragTime)
         {
             base.transform.GetChild(3).gameObject.SetActive(true);
             this.god.SetActive(true);

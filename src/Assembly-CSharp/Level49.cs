@@ -24,12 +24,10 @@ public class Level49 : MonoBehaviour
     {
         if (this.lastTapTime == null)
         {
-            this.lastTapTime = new float?(Time.time);
+            this.lastTapTime = Time.time;
             return;
         }
-        float? num = this.lastTapTime;
-        float time = Time.time;
-        if (!((num.GetValueOrDefault() < time) & (num != null)))
+        if (!(this.lastTapTime < Time.time))
         {
             this.numQuickTap = 0;
         }
@@ -38,7 +36,7 @@ public class Level49 : MonoBehaviour
             this.dog1.SetActive(false);
             this.dog2.SetActive(true);
         }
-        this.lastTapTime = new float?(Time.time);
+        this.lastTapTime = Time.time;
         this.numQuickTap++;
     }
 }

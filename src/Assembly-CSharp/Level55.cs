@@ -22,24 +22,24 @@ public class Level55 : MonoBehaviour
     public void OnDrag()
     {
         this.dragTime = 0f;
-        foreach (GameObject gameObject in new GameObject[]
+        foreach (GameObject group in new GameObject[]
         {
             this.tail,
             this.sad,
             this.happy
         })
         {
-            foreach (GameObject gameObject2 in new GameObject[]
+            foreach (GameObject piece in new GameObject[]
             {
-                gameObject.transform.GetChild(0).gameObject,
-                gameObject.transform.GetChild(1).gameObject,
-                gameObject.transform.GetChild(2).gameObject,
-                gameObject.transform.GetChild(3).gameObject
+                group.transform.GetChild(0).gameObject,
+                group.transform.GetChild(1).gameObject,
+                group.transform.GetChild(2).gameObject,
+                group.transform.GetChild(3).gameObject
             })
             {
-                if (gameObject2.gameObject.transform.position != new Vector3(0f, -3.65f, 0f))
+                if (piece.transform.position != new Vector3(0f, -3.65f, 0f))
                 {
-                    this.dragTime += gameObject2.gameObject.GetComponent<DragCheckComplete>().dragTime;
+                    this.dragTime += piece.GetComponent<DragCheckComplete>().dragTime;
                 }
             }
         }
