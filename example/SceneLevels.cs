@@ -140,8 +140,7 @@ static partial class Scenes
                 var l31 = LevelScript<Level31>(number);
                 l31.box = PieceTransform("Box31");
                 for (int i = 1; i <= 3; i++) Piece("Item" + i, l31.box.gameObject, i - 2, 0f);
-                var q = Piece("Question31");
-                OnPress(Draggable(q).gameObject, l31.OnQuestionTextEndDrag);
+                OnPress(Draggable(Piece("Question31")).gameObject, l31.OnQuestionTextEndDrag);
                 break;
             case 32:
                 var l32 = LevelScript<Level32>(number);

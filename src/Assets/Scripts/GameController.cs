@@ -133,13 +133,13 @@ public class GameController : BaseController
         Button button = buttons[Mathf.Clamp(level, 0, buttons.Length - 1)];
 
         RectTransform buttonRT = button.GetComponent<RectTransform>();
-        int col = levelsGrid.constraintCount;
-        int div = level / col;
-        int mod = level % col;
+        int columns = levelsGrid.constraintCount;
+        int row = level / columns;
+        int column = level % columns;
         int offsetByDot = 50;
         if (screenWidth < 640)
             offsetByDot = 25;
-        buttonRT.anchoredPosition = new Vector2((screenWidth/2-20)*4/3-(col-1-mod)*offsetByDot+80, (screenWidth/2+35)*4/5-div*offsetByDot);
+        buttonRT.anchoredPosition = new Vector2((screenWidth/2-20)*4/3-(columns-1-column)*offsetByDot+80, (screenWidth/2+35)*4/5-row*offsetByDot);
         button.OnSelect(null);
         DOTween.Init();
         levelSelectorCG.gameObject.SetActive(true);
@@ -287,8 +287,7 @@ public class GameController : BaseController
     {
         foreach (LanguageItem item in langItems)
             item.SetSelected(item.language == langConfigs.langConfigs[PlayerPrefs.GetInt("lang-idx")].language);
-        SystemLanguage language = langConfigs.langConfigs[PlayerPrefs.GetInt("lang-idx")].language;
-        Sound.instance.systemLanguage = language;
+        Sound.instance.systemLanguage = langConfigs.langConfigs[PlayerPrefs.GetInt("lang-idx")].language;
     }
 
     public void OnLanguageSelected(SystemLanguage systemLanguage)

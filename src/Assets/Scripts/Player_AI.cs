@@ -161,8 +161,7 @@ public class Player_AI : CPlayer
 
         if (task == null)
         {
-            float randomValue = Random.value;
-            if (randomValue < 0.8f)
+            if (Random.value < 0.8f)
             {
                 task = tasks[UnityEngine.Random.Range(0, tasks.Length)];
             }
@@ -173,10 +172,9 @@ public class Player_AI : CPlayer
         }
 
         Vector3 taskPos = task.transform.position;
-        Vector3 original = transform.position;
-        float dis = Vector3.Distance(taskPos, original);
-        float dis2 = Vector3.Distance(taskPos, target);
-        if (dis2 < dis)
+        float distanceToTask = Vector3.Distance(taskPos, transform.position);
+        float targetDistanceToTask = Vector3.Distance(taskPos, target);
+        if (targetDistanceToTask < distanceToTask)
             target = taskPos;
 
         seeker.StartPath(transform.position, target, OnFindPathComplete);

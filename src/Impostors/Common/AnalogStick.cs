@@ -45,13 +45,13 @@ public class AnalogStick : MonoBehaviour, IPointerDownHandler, IEventSystemHandl
 
 	private void Moving()
 	{
-		Vector3 a = this.GetTouchPos() - this.background.position;
-		if (a.magnitude > 40f)
+		Vector3 offset = this.GetTouchPos() - this.background.position;
+		if (offset.magnitude > 40f)
 		{
-			a = a.normalized * 40f;
+			offset = offset.normalized * 40f;
 		}
-		this.pointer.position = this.background.position + a;
-		this.direction = a / 40f;
+		this.pointer.position = this.background.position + offset;
+		this.direction = offset / 40f;
 		if (this.onMoving != null)
 		{
 			try
